@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using System.Xml.Serialization;
+
+namespace Obrefen.UAT.BusinessObjects
+{
+	/// <summary>
+	/// The printer discovery schedule (there is one). Travels as the XML of
+	/// SerializeDiscoverySchedule (root DiscoverySchedule).
+	/// </summary>
+	public class DiscoverySchedule : UATSchedule
+	{
+		/// <summary>When it runs.</summary>
+		public CDiscoveryScheduleOption scheduleOption = new CDiscoveryScheduleOption();
+
+		/// <summary>
+		/// Creates a schedule with a fresh scheduleOption.
+		/// </summary>
+		public DiscoverySchedule()
+		{
+		}
+
+		/// <summary>
+		/// Returns the schedule as XML text.
+		/// </summary>
+		public static string SerializeDiscoverySchedule(DiscoverySchedule schedule)
+		{
+			XmlSerializer serializer = new XmlSerializer(typeof(DiscoverySchedule));
+			StringWriter text = new StringWriter();
+			serializer.Serialize(text, schedule);
+			return text.ToString();
+		}
+
+		/// <summary>
+		/// Reads a schedule from the XML text of SerializeDiscoverySchedule; null or "" gives null.
+		/// </summary>
+		public static DiscoverySchedule DeSerializeDiscoverySchedule(string schedule)
+		{
+			if (schedule == null || schedule == "")
+				return null;
+			XmlSerializer serializer = new XmlSerializer(typeof(DiscoverySchedule));
+			StringReader reader = new StringReader(schedule);
+			try
+			{
+				return (DiscoverySchedule)serializer.Deserialize(reader);
+			}
+			finally
+			{
+				reader.Close();
+			}
+		}
+	}
+}
