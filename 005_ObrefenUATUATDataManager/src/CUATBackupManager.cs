@@ -158,7 +158,7 @@ namespace Obrefen.UAT.UATDataManager
 					{
 						// The Backup directory is created relative to the current working
 						// directory, like the database file.
-						dir = dir.CreateSubdirectory(CUATBackupManager.UAT_DB_BACKUP_PATH);
+						dir = System.IO.Directory.CreateDirectory(CUATBackupManager.UAT_DB_BACKUP_PATH);
 					}
 				
 					// Copy the database to the backup directory.
@@ -171,8 +171,8 @@ namespace Obrefen.UAT.UATDataManager
 								// The copy overwrites any backup of the same name. Surrounding
 								// spaces are trimmed from the name first.
 								System.IO.File.Copy(CUATBackupManager.UAT_DB_NAME,
-									"Backup\\" + fileName.Trim() +
-									".mdb", true);
+									System.IO.Path.Combine(CUATBackupManager.UAT_DB_BACKUP_PATH, fileName.Trim() +
+									".mdb"), true);
 							}
 							else
 							{							
@@ -237,9 +237,8 @@ namespace Obrefen.UAT.UATDataManager
 
 			if(fileName != null && fileName != "")
 			{
-				// The name is mapped to Backup\<name>.MDB. On a file system that ignores case,
-				// this finds files listed with either extension case.
-				fileName = "Backup\\" + fileName + ".MDB";
+				// The name is mapped to Backup/<name>.mdb, the file that BackupData writes.
+				fileName = System.IO.Path.Combine(CUATBackupManager.UAT_DB_BACKUP_PATH, fileName + ".mdb");
 				// Get the application lock
 				bLockStatus = CDBResource.LockDB(); 
 			

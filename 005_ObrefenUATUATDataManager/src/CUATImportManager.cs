@@ -144,6 +144,7 @@ namespace Obrefen.UAT.UATDataManager
 						if(iStatus != (int)enErrorCodes.ENOEXCEPTION)
 						{
 							uatDataSet.Dispose();	
+							jobDataSet.Dispose();
 							internalDataSet.Dispose();
 							return((int)enErrorCodes.ENODBCONNECTION);
 						}
