@@ -1,0 +1,97 @@
+// Stand-in for AxSHDocVw.AxWebBrowser (the IE browser control), written from its caller (BrowserThread): shows the page as text.
+using System;
+using System.Drawing;
+using System.IO;
+using System.Net;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+
+namespace AxSHDocVw
+{
+	/// <summary>
+	/// A plain control that shows the local HTML page it is navigated to: the first image on top,
+	/// the page's text (table cells tab-separated, one table row a line) below.
+	/// </summary>
+	public class AxWebBrowser : UserControl
+	{
+		private TextBox m_text;
+		private PictureBox m_picture;
+
+		/// <summary>
+		/// Creates the empty control.
+		/// </summary>
+		public AxWebBrowser()
+		{
+			m_text = new TextBox();
+			m_text.Multiline = true;
+			m_text.ReadOnly = true;
+			m_text.WordWrap = false;
+			m_text.ScrollBars = ScrollBars.Both;
+			m_text.Dock = DockStyle.Fill;
+			m_picture = new PictureBox();
+			m_picture.Dock = DockStyle.Top;
+			m_picture.SizeMode = PictureBoxSizeMode.Zoom;
+			m_picture.Visible = false;
+			Controls.Add(m_text);
+			Controls.Add(m_picture);
+		}
+
+		/// <summary>
+		/// Shows the page at url (a local file path or file: URL). The other arguments are
+		/// accepted as the browser takes them and not used. May be called from any thread.
+		/// </summary>
+		public void Navigate(string url, ref object flags, ref object targetFrameName, ref object postData, ref object headers)
+		{
+			if (InvokeRequired)
+			{
+				Invoke(new ShowPageDelegate(ShowPage), new object[] { url });
+			}
+			else
+			{
+				ShowPage(url);
+			}
+		}
+
+		private delegate void ShowPageDelegate(string url);
+
+		private void ShowPage(string url)
+		{
+			string path = url;
+			if (path.StartsWith("file:"))
+			{
+				path = new Uri(path).LocalPath;
+			}
+			path = path.Replace('\\', Path.DirectorySeparatorChar);
+			string html = File.ReadAllText(path);
+
+			m_picture.Visible = false;
+			Match image = Regex.Match(html, "<img[^>]*\\ssrc\\s*=\\s*[\"']([^\"']+)[\"']", RegexOptions.IgnoreCase);
+			if (image.Success)
+			{
+				string imagePath = Path.Combine(Path.GetDirectoryName(path), WebUtility.HtmlDecode(image.Groups[1].Value).Replace('\\', Path.DirectorySeparatorChar));
+				if (File.Exists(imagePath))
+				{
+					using (Image loaded = Image.FromFile(imagePath))
+					{
+						m_picture.Image = new Bitmap(loaded);
+					}
+					m_picture.Height = Math.Min(m_picture.Image.Height, Math.Max(Height / 2, 100));
+					m_picture.Visible = true;
+				}
+			}
+			m_text.Text = HtmlToText(html);
+		}
+
+		private static string HtmlToText(string html)
+		{
+			string text = Regex.Replace(html, "<(script|style|head)[^>]*>.*?</\\1\\s*>", "", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+			text = Regex.Replace(text, "\\s+", " ");
+			text = Regex.Replace(text, "</t[dh]\\s*>", "\t", RegexOptions.IgnoreCase);
+			text = Regex.Replace(text, "<br\\s*/?>|</(tr|p|div|h[1-6]|table|li)\\s*>", "\r\n", RegexOptions.IgnoreCase);
+			text = Regex.Replace(text, "<[^>]*>", "");
+			text = WebUtility.HtmlDecode(text);
+			text = Regex.Replace(text, "[ ]*\r\n[ \t]*", "\r\n");
+			return text.Trim();
+		}
+	}
+}
