@@ -745,7 +745,7 @@ namespace Obrefen.UAT.Client
                 // When a named group has no schedule of its own, the lookup is retried with an
                 // empty group name. That falls back to the schedule stored under "", and the call
                 // gives up with OPERATION_CANCELLED only when neither exists.
-                if ((downloadScheduleXML == null) && (printerGroupName != ""))
+                if (string.IsNullOrEmpty(downloadScheduleXML) && (printerGroupName != ""))
                 {
                     try
                     {
@@ -761,7 +761,7 @@ namespace Obrefen.UAT.Client
 
                     if (iStatus == Convert.ToInt32(ERRORCODES.ERR_NO_ERROR))
                     {
-                        if (downloadScheduleXML == null)
+                        if (string.IsNullOrEmpty(downloadScheduleXML))
                             return Convert.ToInt32(ERRORCODES.OPERATION_CANCELLED);
                     }
                 }
@@ -2352,6 +2352,9 @@ namespace Obrefen.UAT.Client
                     usageRecordTable.Rows.Add(usageRecordRow);
                 }
                 usageRecordView.Table = usageRecordTable;
+                // Unbound first: the grid ignores a DataSource equal to the one it has and would
+                // keep showing the rows of the cleared table.
+                UsageDataGrid.DataSource = null;
                 UsageDataGrid.DataSource = usageRecordView;
                 SetUsageDataTableStyle(UsageDataGrid, PRINTER_VIEW_NAME);
                 // The shared static collections are updated only after a successful fill. Exports
@@ -3211,7 +3214,7 @@ namespace Obrefen.UAT.Client
         #region OnExportUsageData
         /// <summary>
         /// bExportType true exports the records held in the grid's Tag. False fetches every
-        /// default-group record for the "Printers Default View" view from the server. Returns -1
+        /// default-group record for the "Printer Default Views" view from the server. Returns -1
         /// only when the save dialog is cancelled.
         /// </summary>
         public int OnExportUsageData(object sender, EventArgs e, DataGrid UsageDataGrid, bool bExportType)
@@ -3241,7 +3244,7 @@ namespace Obrefen.UAT.Client
                 saveFileDialog.Title = CUATMainForm.stringTableRes.GetString("EXPORT_ENTRE_DATA");
                 // A failed whole-database fetch leaves the XML null. Its exceptions are not caught
                 // here.
-                remSvrObj.GetPrinterGroupUsageData("", "Printers Default View", false, "defaultgroup", out printerUsageDataXml, out printerUsageSummaryXml);
+                remSvrObj.GetPrinterGroupUsageData("", "Printer Default Views", false, "defaultgroup", out printerUsageDataXml, out printerUsageSummaryXml);
                 usageRecords = CUsageRecordCollection.DeSerialize(printerUsageDataXml, false);
             }
             // A null record collection, meaning nothing has been loaded, shows an empty-table

@@ -149,8 +149,8 @@ namespace Obrefen.UAT.Client
 		}
 
 		/// <summary>
-		/// Loads the saved printer and user layouts. If a saved layout fails to load, the localized
-		/// default is loaded instead and stored as the current view name. Returns 0 on success, or
+		/// Loads the saved printer and user layouts. If a saved layout fails to load, the built-in
+		/// default (by its internal name) is loaded instead and stored as the current view name. Returns 0 on success, or
 		/// the error code of the first default layout that also failed.
 		/// </summary>
 		private int loadDefaultUILayouts()
@@ -165,12 +165,12 @@ namespace Obrefen.UAT.Client
 			if (result != 0)
 			{
 				// Get Default
-				result = Controller.GetLayout(stringTableRes.GetString("PRINTERS_DEFAULT_VIEW"), out CUATClientController.PRINTER_UI_LAYOUT);
+				result = Controller.GetLayout("Printer Default Views", out CUATClientController.PRINTER_UI_LAYOUT);
 				if (result != 0)
 				{
 					return result;
 				}
-				CUATClientController.PRINTER_VIEW_NAME = stringTableRes.GetString("PRINTERS_DEFAULT_VIEW");
+				CUATClientController.PRINTER_VIEW_NAME = "Printer Default Views";
 				Controller.setViewName("PrinterView", CUATClientController.PRINTER_VIEW_NAME);
 			}
 			else
@@ -191,12 +191,12 @@ namespace Obrefen.UAT.Client
 			if (result != 0)
 			{
 				// Get Default
-				result = Controller.GetLayout(stringTableRes.GetString("USERS_DEFAULT_VIEW"), out CUATClientController.USER_UI_LAYOUT);
+				result = Controller.GetLayout("User Default Views", out CUATClientController.USER_UI_LAYOUT);
 				if (result != 0)
 				{
 					return result;
 				}
-				CUATClientController.USER_VIEW_NAME = stringTableRes.GetString("USERS_DEFAULT_VIEW");
+				CUATClientController.USER_VIEW_NAME = "User Default Views";
 				Controller.setViewName("UserView", CUATClientController.USER_VIEW_NAME);
 			}
 			else
@@ -545,14 +545,15 @@ namespace Obrefen.UAT.Client
 
 		/// <summary>
 		/// After the delete dialog, the list of remaining layout names is compared with the current
-		/// printer and user view names. When either current name appears in that list, the default
-		/// layouts are reloaded.
+		/// printer and user view names. When either current name is missing from that list (its
+		/// view was deleted), the default layouts are reloaded and the active tab shows its view.
 		/// </summary>
 		private void menuItem_View_Delete_Click(object sender, System.EventArgs e)
 		{
 			int result = 0;
 			string[] viewNames;
-			bool printerViewOK = true;
+			bool printerViewOK = false;
+			bool userViewOK = false;
             
 			Controller.OnDeleteView(sender, e);
 
@@ -563,28 +564,27 @@ namespace Obrefen.UAT.Client
 				{
 					if (CUATClientController.PRINTER_VIEW_NAME == viewName)
 					{
-						printerViewOK = false;
+						printerViewOK = true;
 						break;
 					}
 				}
-				if (printerViewOK)
 				{
 					foreach (string viewName in viewNames)
 					{
 						if (CUATClientController.USER_VIEW_NAME == viewName)
 						{
-							printerViewOK = false;
+							userViewOK = true;
 							break;
 						}
 					}
 		
 				}
 				
-				if (printerViewOK == false)
+				if (printerViewOK == false || userViewOK == false)
 				{
 					loadDefaultUILayouts();
-					UpdateUATView("", 0);
-					UpdateUATView("", 1);
+					if (tabControl.SelectedIndex == 0) UpdateUATView(CUATClientController.PRINTER_VIEW_NAME, 0);
+					else UpdateUATView(CUATClientController.USER_VIEW_NAME, 1);
 				}
 			}
 		}

@@ -609,7 +609,7 @@ namespace Obrefen.UAT.Client
 				int retrunCode = this.Controller.DeletePrinterGroup(this.PrinterTreeView.SelectedNode.Text);
 				if (retrunCode == 0)
 				{
-					this.PrinterTreeView.Nodes.Remove(this.PrinterTreeView.SelectedNode);
+					this.PrinterTreeView.SelectedNode.Remove();
 				}
 				else if (retrunCode != -1)
 				{
@@ -674,7 +674,7 @@ namespace Obrefen.UAT.Client
 			int retrunCode = this.Controller.OnRemovePrinterFromGroup(this.PrinterTreeView.SelectedNode, this.PrinterTreeView.SelectedNode.Parent.Text);
 			if (retrunCode == 0)
 			{
-				this.PrinterTreeView.SelectedNode.Nodes.Remove(this.PrinterTreeView.SelectedNode);
+				this.PrinterTreeView.SelectedNode.Remove();
 				retrunCode = this.Controller.OnRefreshPrinters(this.PrinterTreeView);
 				if (retrunCode != 0)
 				{
@@ -792,7 +792,7 @@ namespace Obrefen.UAT.Client
 									{
                                         MessageBox.Show(stringTableRes.GetString("GROUP_EXISTS"), "Usage Analysis Tool");
 									}
-									this.PrinterTreeView.Nodes.Remove(e.Node);
+									e.Node.Remove();
 								}
 								else
 								{
@@ -894,7 +894,7 @@ namespace Obrefen.UAT.Client
 					}
 					else if (e.Node.Text == string.Empty)
 					{
-						this.PrinterTreeView.Nodes.Remove(e.Node);
+						e.Node.Remove();
 					}
 					else
 					{
@@ -903,7 +903,7 @@ namespace Obrefen.UAT.Client
                         // the node is removed instead.
                         if (this.originalGroupName == null)
                         {
-                            this.PrinterTreeView.Nodes.Remove(e.Node);
+                            e.Node.Remove();
                         }
                         else
                         {
@@ -923,14 +923,14 @@ namespace Obrefen.UAT.Client
 					}
 					if (e.Node.Text == string.Empty)
 					{
-						this.PrinterTreeView.Nodes.Remove(e.Node);
+						e.Node.Remove();
 					}
 					else
 					{
 						e.CancelEdit = true;
 	                    if (this.originalGroupName == null)
 	                    {
-	                        this.PrinterTreeView.Nodes.Remove(e.Node);
+	                        e.Node.Remove();
 	                    }
 	                    else
 	                    {
@@ -949,14 +949,14 @@ namespace Obrefen.UAT.Client
 			}
 			else if (e.Node.Text == string.Empty)
 			{
-				this.PrinterTreeView.Nodes.Remove(e.Node);
+				e.Node.Remove();
 			}
 			else
 			{
 				e.CancelEdit = true;
 	            if (this.originalGroupName == null)
 	            {
-	                this.PrinterTreeView.Nodes.Remove(e.Node);
+	                e.Node.Remove();
 	            }
 	            else
 	            {

@@ -10,7 +10,6 @@ using System.Data;
 using System.Threading;
 using System.Net.Sockets;
 using Obrefen.UAT.BusinessObjects;
-using Obrefen.UAT.BusinessObjects.CustomLookUpControls;
 namespace Obrefen.UAT.Client
 {
 	public partial class CUATMainForm : System.Windows.Forms.Form
@@ -737,7 +736,7 @@ namespace Obrefen.UAT.Client
 				if(errorCode ==0)
 				{ 
 					// The node is removed locally only after the server deletion returns 0.
-					UserTreeView.Nodes.Remove(UserTreeView.SelectedNode);
+					UserTreeView.SelectedNode.Remove();
 					return;
 				}
 				else if(errorCode != -1)
@@ -794,7 +793,7 @@ namespace Obrefen.UAT.Client
 			int errorCode =Controller.OnRemoveUser(UserTreeView.SelectedNode.Text,UserTreeView.SelectedNode.Parent.Text);
 			if(errorCode ==0)
 			{ 
-				UserTreeView.Nodes.Remove(UserTreeView.SelectedNode);
+				UserTreeView.SelectedNode.Remove();
 				return;
 			}
 			else if(errorCode != -1)

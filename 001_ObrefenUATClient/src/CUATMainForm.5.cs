@@ -86,7 +86,7 @@ namespace Obrefen.UAT.Client
 						{
 							MessageBox.Show(stringTableRes.GetString("GROUP_EXISTS"),"Usage Analysis Tool");
 						}
-						UserTreeView.Nodes.Remove(e.Node);
+						e.Node.Remove();
 					}
 					else
 					{
@@ -177,7 +177,7 @@ namespace Obrefen.UAT.Client
 					if(e.Node.Text == string.Empty )
 					{
 						//Removing the TreeNode
-						UserTreeView.Nodes.Remove(e.Node);
+						e.Node.Remove();
 					}
 					else
 					{
@@ -185,7 +185,7 @@ namespace Obrefen.UAT.Client
 						// A null originalUserGroupName means no rename was pending, so the
 						// blank-named node is dropped. Otherwise the name saved by F2 is put back.
 						if(originalUserGroupName == null)
-							UserTreeView.Nodes.Remove(e.Node);
+							e.Node.Remove();
 						else
 						{
 							e.Node.Text = originalUserGroupName;

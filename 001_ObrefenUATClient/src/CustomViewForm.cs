@@ -957,7 +957,7 @@ namespace Obrefen.UAT.Client
 				}
 
 				CUILayout newCUILayout = new CUILayout(comboBoxViewNames.Text.Trim(),
-					0,
+					checkBoxSetAsDefault.Checked ? (byte)1 : (byte)0,
 					isViewAllRecords,
 					dayOfWeek,
 					startDate,

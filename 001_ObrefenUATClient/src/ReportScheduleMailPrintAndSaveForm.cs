@@ -500,7 +500,7 @@ namespace Obrefen.UAT.Client
 		{
 			// Choosing an existing name counts as agreeing to overwrite. Checking the box raises
 			// CheckedChanged, which updates Next before EnableOverWriteCheckBox runs.
-			this.CReportScheduleController.reportSchedule.fileName = fileNameComboBox.SelectedItem.ToString();
+			CReportScheduleController.reportSchedule.fileName = fileNameComboBox.SelectedItem.ToString();
 
             // Check the overwrite check box, as the user has chosen an existing name
 			this.overwriteFileCheckBox.Checked = true;
@@ -514,12 +514,12 @@ namespace Obrefen.UAT.Client
 		private void fileTypeComboBox_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			//Save the Selected Item in the reportSchedule object.
-			foreach (int fileType in this.CReportScheduleController.supportedFileTypes)
+			foreach (int fileType in CReportScheduleController.supportedFileTypes)
 			{
 				enSupportedReportFileTypes supportedFileType = (enSupportedReportFileTypes)fileType;
 				if(supportedFileType.ToString() == fileTypeComboBox.SelectedItem.ToString())
 				{
-					this.CReportScheduleController.selectedFileType = supportedFileType;
+					CReportScheduleController.selectedFileType = supportedFileType;
 					break;
 				}
 			}
@@ -531,7 +531,7 @@ namespace Obrefen.UAT.Client
 		private void fileNameComboBox_TextChanged(object sender, System.EventArgs e)
 		{
             // Save the changed title to the schedule object
-			this.CReportScheduleController.reportSchedule.fileName = fileNameComboBox.Text;
+			CReportScheduleController.reportSchedule.fileName = fileNameComboBox.Text;
 
             // Ensure proper state of the overwrite check box
             EnableOverWriteCheckBox();
@@ -755,11 +755,11 @@ namespace Obrefen.UAT.Client
 			{
                 // The lower-cased type text becomes the extension. For example, name "Q1" with
                 // type "PDF" is stored as "Q1.pdf".
-                this.CReportScheduleController.reportSchedule.fileName = fileName + extn + fileExtn;
+                CReportScheduleController.reportSchedule.fileName = fileName + extn + fileExtn;
 			}
 			else
 			{
-				this.CReportScheduleController.reportSchedule.fileName = fileName;
+				CReportScheduleController.reportSchedule.fileName = fileName;
 			}
 		}
 
@@ -796,10 +796,10 @@ namespace Obrefen.UAT.Client
 				int nIndex = 0;
 				// The array is sized to the non-empty addresses only. An empty To box skips this
 				// block and leaves the stored toAddresses as they were.
-				this.CReportScheduleController.reportSchedule.toAddresses = new String[allAddresses.Count];
+				CReportScheduleController.reportSchedule.toAddresses = new String[allAddresses.Count];
 				foreach(String item in allAddresses)
 				{
-					this.CReportScheduleController.reportSchedule.toAddresses[nIndex++] = item;
+					CReportScheduleController.reportSchedule.toAddresses[nIndex++] = item;
 				}
 			}
 
@@ -819,11 +819,11 @@ namespace Obrefen.UAT.Client
 					}
 				}
 
-				this.CReportScheduleController.reportSchedule.ccAddresses = new String[allAddresses.Count];
+				CReportScheduleController.reportSchedule.ccAddresses = new String[allAddresses.Count];
 				int nIndex = 0;
 				foreach(String item in allAddresses)
 				{
-					this.CReportScheduleController.reportSchedule.ccAddresses[nIndex++] = item;
+					CReportScheduleController.reportSchedule.ccAddresses[nIndex++] = item;
 				}
 			}
 			
@@ -835,7 +835,7 @@ namespace Obrefen.UAT.Client
 				// Only non-empty boxes are stored, after trimming. An empty box keeps the earlier
 				// value.
 				temp = temp.Trim();
-				this.CReportScheduleController.reportSchedule.fromAddress = temp;
+				CReportScheduleController.reportSchedule.fromAddress = temp;
 			}
 
 			if (smtpServerTextBox.Text != "")
@@ -844,7 +844,7 @@ namespace Obrefen.UAT.Client
 				String tempSMTP = null;
 				tempSMTP = smtpServerTextBox.Text;
 				tempSMTP = tempSMTP.Trim();
-				this.CReportScheduleController.reportSchedule.smtpServerName = tempSMTP;
+				CReportScheduleController.reportSchedule.smtpServerName = tempSMTP;
 			}
 		}
 
