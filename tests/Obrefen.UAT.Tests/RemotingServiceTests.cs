@@ -1,6 +1,5 @@
 using System;
 using System.Reflection;
-using System.ServiceProcess;
 using Obrefen.UAT.RemotingServer;
 using Obrefen.UAT.RemotingService;
 using Xunit;
@@ -15,13 +14,18 @@ namespace Obrefen.UAT.Tests
 	{
 		public const string SERVER_URL = "http://localhost:8080/UATRemotingServer.rem";
 
+		private static CUATRemotingService s_service;
+
 		/// <summary>
-		/// Runs the service's OnStart or OnStop, as mono-service does.
+		/// Runs the service's OnStart, as mono-service does, once for the whole test run (a well-known object
+		/// can be published only once in a process).
 		/// </summary>
-		public static void Run(ServiceBase service, string method)
+		public static void Start()
 		{
-			MethodInfo m = typeof(CUATRemotingService).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance);
-			m.Invoke(service, method == "OnStart" ? new object[] { new string[0] } : null);
+			if (s_service != null)
+				return;
+			s_service = new CUATRemotingService();
+			typeof(CUATRemotingService).GetMethod("OnStart", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(s_service, new object[] { new string[0] });
 		}
 
 		[Fact]
@@ -29,22 +33,14 @@ namespace Obrefen.UAT.Tests
 		{
 			using (ServerFolder folder = new ServerFolder())
 			{
-				CUATRemotingService service = new CUATRemotingService();
-				Run(service, "OnStart");
+				Start();
 				// OnStart moves to the exe's folder; the server's files are in the test's folder.
 				Environment.CurrentDirectory = folder.Path;
-				try
-				{
-					IUATRemotingServer server = (IUATRemotingServer)Activator.GetObject(typeof(IUATRemotingServer), SERVER_URL);
-					Assert.Equal(0, server.AddPrinterGroup("Second floor"));
-					string groups;
-					Assert.Equal(0, server.GetPrinterGroups(out groups));
-					Assert.Contains("<GroupName>Second floor</GroupName>", groups);
-				}
-				finally
-				{
-					Run(service, "OnStop");
-				}
+				IUATRemotingServer server = (IUATRemotingServer)Activator.GetObject(typeof(IUATRemotingServer), SERVER_URL);
+				Assert.Equal(0, server.AddPrinterGroup("Second floor"));
+				string groups;
+				Assert.Equal(0, server.GetPrinterGroups(out groups));
+				Assert.Contains("<GroupName>Second floor</GroupName>", groups);
 			}
 		}
 	}
