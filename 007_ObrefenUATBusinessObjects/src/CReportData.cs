@@ -1,8 +1,4 @@
 using System;
-using System.IO;
-using System.Text;
-using System.Xml;
-using System.Xml.Serialization;
 
 namespace Obrefen.UAT.BusinessObjects
 {
@@ -55,39 +51,7 @@ namespace Obrefen.UAT.BusinessObjects
 		/// <returns>A string containing the serialized xml of this report.</returns>
 		public string Serialize(string fileName)
 		{
-			XmlSerializer	xmls1		= null ;
-			TextWriter		wr			= null ;
-			StringWriter	strWr		= null ;
-
-			try
-			{
-				xmls1 = new XmlSerializer(typeof(CReportData));
-
-				if((fileName != null) && (fileName != ""))
-				{
-					wr = new StreamWriter(fileName);
-					xmls1.Serialize(wr, this) ;
-					wr.Close() ;
-					wr = null ;
-				}
-
-				strWr = new StringWriter(new StringBuilder()) ;
-				xmls1.Serialize(strWr, this);
-				string strData = strWr.ToString() ;
-				strWr.Close() ;
-				strWr = null ;
-				return strData ;
-			}
-			catch(System.Exception excep)
-			{
-				if(wr != null)
-					wr.Close() ;
-
-				if(strWr != null)
-					strWr.Close() ;
-
-				throw new UATException(enErrorCodes.SerializationException, excep.Message) ;
-			}
+			return CXmlHelper.SerializeReport(this, fileName) ;
 		}	// end of Serialize method
 
 		/// <summary>
@@ -99,54 +63,18 @@ namespace Obrefen.UAT.BusinessObjects
 		/// <returns>A report object or null if the input is empty.</returns>
 		public static CReportData DeSerialize(string str, bool isFile)
 		{
-			if((str == null) || (str == ""))
+			CReportData reportData = CXmlHelper.DeSerializeReport<CReportData>(str, isFile) ;
+			if(reportData == null)
 				return null ;
 
-			XmlSerializer xmls1 = null ;
-			XmlTextReader rdr = null ;
-			StringReader strRdr = null ;
+			// XmlSerializer makes an empty collection where none was written; a report
+			// without printers or groups holds null there, as the wizard leaves it.
+			if(reportData.printers != null && reportData.printers.Count == 0)
+				reportData.printers = null ;
+			if(reportData.groups != null && reportData.groups.Count == 0)
+				reportData.groups = null ;
 
-			try
-			{
-				xmls1 = new XmlSerializer(typeof(CReportData));
-
-				CReportData reportData = null ;
-
-				if(isFile)
-				{
-					rdr = new XmlTextReader(str);
-					rdr.XmlResolver = null ;
-					reportData = (CReportData) xmls1.Deserialize(rdr) ;
-					rdr.Close();
-					rdr = null ;
-				}
-				else
-				{
-					strRdr = new StringReader(str) ;
-					reportData = (CReportData) xmls1.Deserialize(strRdr) ;
-					strRdr.Close() ;
-					strRdr = null ;
-				}
-
-				// XmlSerializer makes an empty collection where none was written; a report
-				// without printers or groups holds null there, as the wizard leaves it.
-				if(reportData.printers != null && reportData.printers.Count == 0)
-					reportData.printers = null ;
-				if(reportData.groups != null && reportData.groups.Count == 0)
-					reportData.groups = null ;
-
-				return reportData ;
-			}
-			catch(System.Exception excep)
-			{
-				if(rdr != null)
-					rdr.Close() ;
-
-				if(strRdr != null)
-					strRdr.Close() ;
-
-				throw new UATException(enErrorCodes.DeserializationException, excep.Message) ;
-			}
+			return reportData ;
 		}	// end of DeSerialize method
 
 		#endregion	// public methods

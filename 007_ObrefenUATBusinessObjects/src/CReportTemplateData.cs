@@ -1,9 +1,5 @@
 using System;
-using System.IO;
 using System.Resources;
-using System.Text;
-using System.Xml;
-using System.Xml.Serialization;
 
 namespace Obrefen.UAT.BusinessObjects
 {
@@ -56,39 +52,7 @@ namespace Obrefen.UAT.BusinessObjects
 		/// <returns>A string containing the serialized xml of this template.</returns>
 		public string Serialize(string fileName)
 		{
-			XmlSerializer	xmls1		= null ;
-			TextWriter		wr			= null ;
-			StringWriter	strWr		= null ;
-
-			try
-			{
-				xmls1 = new XmlSerializer(typeof(CReportTemplateData));
-
-				if((fileName != null) && (fileName != ""))
-				{
-					wr = new StreamWriter(fileName);
-					xmls1.Serialize(wr, this) ;
-					wr.Close() ;
-					wr = null ;
-				}
-
-				strWr = new StringWriter(new StringBuilder()) ;
-				xmls1.Serialize(strWr, this);
-				string strData = strWr.ToString() ;
-				strWr.Close() ;
-				strWr = null ;
-				return strData ;
-			}
-			catch(System.Exception excep)
-			{
-				if(wr != null)
-					wr.Close() ;
-
-				if(strWr != null)
-					strWr.Close() ;
-
-				throw new UATException(enErrorCodes.SerializationException, excep.Message) ;
-			}
+			return CXmlHelper.SerializeReport(this, fileName) ;
 		}	// end of Serialize method
 
 		/// <summary>
@@ -100,47 +64,7 @@ namespace Obrefen.UAT.BusinessObjects
 		/// <returns>A template object or null if the input is empty.</returns>
 		public static CReportTemplateData DeSerialize(string str, bool isFile)
 		{
-			if((str == null) || (str == ""))
-				return null ;
-
-			XmlSerializer xmls1 = null ;
-			XmlTextReader rdr = null ;
-			StringReader strRdr = null ;
-
-			try
-			{
-				xmls1 = new XmlSerializer(typeof(CReportTemplateData));
-
-				CReportTemplateData templateData = null ;
-
-				if(isFile)
-				{
-					rdr = new XmlTextReader(str);
-					rdr.XmlResolver = null ;
-					templateData = (CReportTemplateData) xmls1.Deserialize(rdr) ;
-					rdr.Close();
-					rdr = null ;
-				}
-				else
-				{
-					strRdr = new StringReader(str) ;
-					templateData = (CReportTemplateData) xmls1.Deserialize(strRdr) ;
-					strRdr.Close() ;
-					strRdr = null ;
-				}
-
-				return templateData ;
-			}
-			catch(System.Exception excep)
-			{
-				if(rdr != null)
-					rdr.Close() ;
-
-				if(strRdr != null)
-					strRdr.Close() ;
-
-				throw new UATException(enErrorCodes.DeserializationException, excep.Message) ;
-			}
+			return CXmlHelper.DeSerializeReport<CReportTemplateData>(str, isFile) ;
 		}	// end of DeSerialize method
 
 		#endregion	// public methods

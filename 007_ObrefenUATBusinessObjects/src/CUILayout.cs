@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Xml.Serialization;
 
 namespace Obrefen.UAT.BusinessObjects
 {
@@ -53,17 +51,7 @@ namespace Obrefen.UAT.BusinessObjects
 		/// </summary>
 		public string Serialize(string fileName)
 		{
-			XmlSerializer serializer = new XmlSerializer(typeof(CUILayout));
-			if (fileName != null && fileName != "")
-			{
-				using (StreamWriter writer = new StreamWriter(fileName))
-				{
-					serializer.Serialize(writer, this);
-				}
-			}
-			StringWriter text = new StringWriter();
-			serializer.Serialize(text, this);
-			return text.ToString();
+			return CXmlHelper.Serialize(this, fileName);
 		}
 
 		/// <summary>
@@ -72,16 +60,7 @@ namespace Obrefen.UAT.BusinessObjects
 		/// </summary>
 		public static CUILayout DeSerialize(string str, bool isFile)
 		{
-			XmlSerializer serializer = new XmlSerializer(typeof(CUILayout));
-			TextReader reader = isFile ? (TextReader)new StreamReader(str) : new StringReader(str);
-			try
-			{
-				return (CUILayout)serializer.Deserialize(reader);
-			}
-			finally
-			{
-				reader.Close();
-			}
+			return CXmlHelper.DeSerialize<CUILayout>(str, isFile, false);
 		}
 	}
 }

@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Xml.Serialization;
 
 namespace Obrefen.UAT.BusinessObjects
 {
@@ -25,10 +23,7 @@ namespace Obrefen.UAT.BusinessObjects
 		/// </summary>
 		public static string SerializeDiscoverySchedule(DiscoverySchedule schedule)
 		{
-			XmlSerializer serializer = new XmlSerializer(typeof(DiscoverySchedule));
-			StringWriter text = new StringWriter();
-			serializer.Serialize(text, schedule);
-			return text.ToString();
+			return CXmlHelper.Serialize(schedule, null);
 		}
 
 		/// <summary>
@@ -38,16 +33,7 @@ namespace Obrefen.UAT.BusinessObjects
 		{
 			if (schedule == null || schedule == "")
 				return null;
-			XmlSerializer serializer = new XmlSerializer(typeof(DiscoverySchedule));
-			StringReader reader = new StringReader(schedule);
-			try
-			{
-				return (DiscoverySchedule)serializer.Deserialize(reader);
-			}
-			finally
-			{
-				reader.Close();
-			}
+			return CXmlHelper.DeSerialize<DiscoverySchedule>(schedule, false, false);
 		}
 	}
 }

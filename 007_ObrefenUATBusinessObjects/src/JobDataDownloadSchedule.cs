@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Xml.Serialization;
 
 namespace Obrefen.UAT.BusinessObjects
 {
@@ -27,10 +25,7 @@ namespace Obrefen.UAT.BusinessObjects
 		/// </summary>
 		public static string SerializeDownloadSchedule(JobDataDownloadSchedule schedule)
 		{
-			XmlSerializer serializer = new XmlSerializer(typeof(JobDataDownloadSchedule));
-			StringWriter text = new StringWriter();
-			serializer.Serialize(text, schedule);
-			return text.ToString();
+			return CXmlHelper.Serialize(schedule, null);
 		}
 
 		/// <summary>
@@ -40,16 +35,7 @@ namespace Obrefen.UAT.BusinessObjects
 		{
 			if (schedule == null || schedule == "")
 				return null;
-			XmlSerializer serializer = new XmlSerializer(typeof(JobDataDownloadSchedule));
-			StringReader reader = new StringReader(schedule);
-			try
-			{
-				return (JobDataDownloadSchedule)serializer.Deserialize(reader);
-			}
-			finally
-			{
-				reader.Close();
-			}
+			return CXmlHelper.DeSerialize<JobDataDownloadSchedule>(schedule, false, false);
 		}
 	}
 }

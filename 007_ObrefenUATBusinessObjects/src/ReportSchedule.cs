@@ -1,6 +1,4 @@
 using System;
-using System.IO;
-using System.Xml.Serialization;
 
 namespace Obrefen.UAT.BusinessObjects
 {
@@ -42,10 +40,7 @@ namespace Obrefen.UAT.BusinessObjects
 		/// </summary>
 		public static string SerializeReportSchedule(ReportSchedule schedule)
 		{
-			XmlSerializer serializer = new XmlSerializer(typeof(ReportSchedule));
-			StringWriter text = new StringWriter();
-			serializer.Serialize(text, schedule);
-			return text.ToString();
+			return CXmlHelper.Serialize(schedule, null);
 		}
 
 		/// <summary>
@@ -55,16 +50,7 @@ namespace Obrefen.UAT.BusinessObjects
 		{
 			if (schedule == null || schedule == "")
 				return null;
-			XmlSerializer serializer = new XmlSerializer(typeof(ReportSchedule));
-			StringReader reader = new StringReader(schedule);
-			try
-			{
-				return (ReportSchedule)serializer.Deserialize(reader);
-			}
-			finally
-			{
-				reader.Close();
-			}
+			return CXmlHelper.DeSerialize<ReportSchedule>(schedule, false, false);
 		}
 	}
 }
