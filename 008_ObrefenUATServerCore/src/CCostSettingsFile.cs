@@ -1,6 +1,4 @@
-using System;
 using System.IO;
-using System.Xml;
 using System.Xml.Serialization;
 using Obrefen.UAT.BusinessObjects;
 
@@ -112,24 +110,7 @@ namespace Obrefen.UAT.ServerCore
 				{
 					return new CCostSettingsFile();
 				}
-				try
-				{
-					XmlTextReader reader = new XmlTextReader(COST_SETTINGS_FILE);
-					reader.DtdProcessing = DtdProcessing.Ignore;
-					reader.XmlResolver = null;
-					try
-					{
-						return (CCostSettingsFile)new XmlSerializer(typeof(CCostSettingsFile)).Deserialize(reader);
-					}
-					finally
-					{
-						reader.Close();
-					}
-				}
-				catch(Exception ex)
-				{
-					throw new UATException(enErrorCodes.ECONFIGFILEPROBLEM, ex.Message);
-				}
+				return (CCostSettingsFile)CXmlSettingsFile.Read(typeof(CCostSettingsFile), COST_SETTINGS_FILE, enErrorCodes.ECONFIGFILEPROBLEM);
 			}
 		}
 
@@ -140,16 +121,7 @@ namespace Obrefen.UAT.ServerCore
 		{
 			lock(m_lock)
 			{
-				XmlTextWriter writer = new XmlTextWriter(new StreamWriter(COST_SETTINGS_FILE));
-				writer.Formatting = Formatting.Indented;
-				try
-				{
-					new XmlSerializer(typeof(CCostSettingsFile)).Serialize(writer, file);
-				}
-				finally
-				{
-					writer.Close();
-				}
+				CXmlSettingsFile.Write(typeof(CCostSettingsFile), COST_SETTINGS_FILE, file);
 			}
 		}
 	}

@@ -22,7 +22,9 @@ namespace Obrefen.UAT.ServerCore
 		/// </summary>
 		internal const int PRINTER_GROUP_TYPE = 1;
 
-		private static readonly string[] m_tableNames = new string[] { CUATDataSet.printerTableName, CUATDataSet.groupTableName, CUATDataSet.printerGroupTableName };
+		private static readonly CGroupTable m_groups = new CGroupTable(PRINTER_GROUP_TYPE, CUATDataSet.printerTableName, CUATDataSet.printerGroupTableName,
+			CUATDataSet.prnGrpTableColNameGroupID, CUATDataSet.prnGrpTableColNameMac_address, CUATDataSet.prnGrpTableColNameIsModelGroup,
+			ERRORCODES.ERR_NO_PRINTER_GROUP, IsModelGroup);
 
 		public CPrinterGroupManager()
 		{
@@ -33,34 +35,7 @@ namespace Obrefen.UAT.ServerCore
 		/// </summary>
 		public int AddPrinterGroup(string groupName)
 		{
-			if(groupName == null || groupName.Trim() == "")
-			{
-				return (int)ERRORCODES.ERR_INVALID_PARAMETER;
-			}
-			CUATTables tables = new CUATTables(m_tableNames);
-			try
-			{
-				if(FindGroup(tables, groupName) != null || IsModelGroup(tables, groupName))
-				{
-					return (int)ERRORCODES.ERR_GROUP_EXISTS;
-				}
-				DataTable groups = tables[CUATDataSet.groupTableName];
-				DataRow group = groups.NewRow();
-				group[CUATDataSet.grpTableColNameGroupID] = NextGroupID(groups);
-				group[CUATDataSet.grpTableColNameGroupName] = groupName;
-				group[CUATDataSet.grpTableColNameGroupType] = PRINTER_GROUP_TYPE;
-				group[CUATDataSet.grpTableColNameParentGroupID] = 0;
-				group[CUATDataSet.grpTableColNameNoOfLeaves] = 0;
-				group[CUATDataSet.grpTableColNameNoOfSubGroups] = 0;
-				group[CUATDataSet.grpTableColNameLevel] = 1;
-				groups.Rows.Add(group);
-				tables.Save(CUATDataSet.groupTableName);
-				return 0;
-			}
-			finally
-			{
-				tables.Dispose();
-			}
+			return m_groups.AddGroup(groupName);
 		}
 
 		/// <summary>
@@ -70,32 +45,12 @@ namespace Obrefen.UAT.ServerCore
 		public int AddPrintersToGroup(string printers, string groupName)
 		{
 			CPrinterCollection printerCollection = (CPrinterCollection)new XmlSerializer(typeof(CPrinterCollection)).Deserialize(new StringReader(printers));
-			CUATTables tables = new CUATTables(m_tableNames);
-			try
+			string[] macAddresses = new string[printerCollection.Count];
+			for(int index = 0; index < macAddresses.Length; index++)
 			{
-				DataRow group = FindGroup(tables, groupName);
-				if(group == null)
-				{
-					return IsModelGroup(tables, groupName) ? (int)ERRORCODES.ERR_CANNOT_MODIFY_DEFAULT_GROUP : (int)ERRORCODES.ERR_NO_PRINTER_GROUP;
-				}
-				foreach(CPrinter printer in printerCollection)
-				{
-					if(tables[CUATDataSet.printerTableName].Rows.Find(printer.MacAddress) == null)
-					{
-						return (int)ERRORCODES.ERR_ADD_PRN_TO_GROUP_FAILED;
-					}
-				}
-				foreach(CPrinter printer in printerCollection)
-				{
-					AddLink(tables, (int)group[CUATDataSet.grpTableColNameGroupID], printer.MacAddress);
-				}
-				tables.Save(CUATDataSet.printerGroupTableName);
-				return 0;
+				macAddresses[index] = printerCollection[index].MacAddress;
 			}
-			finally
-			{
-				tables.Dispose();
-			}
+			return m_groups.AddMembers(macAddresses, groupName, ERRORCODES.ERR_ADD_PRN_TO_GROUP_FAILED);
 		}
 
 		/// <summary>
@@ -103,35 +58,7 @@ namespace Obrefen.UAT.ServerCore
 		/// </summary>
 		public int AddPrinterToGroups(string printerMacAddress, string groups)
 		{
-			string[] groupNames = (string[])new XmlSerializer(typeof(string[])).Deserialize(new StringReader(groups));
-			CUATTables tables = new CUATTables(m_tableNames);
-			try
-			{
-				if(tables[CUATDataSet.printerTableName].Rows.Find(printerMacAddress) == null)
-				{
-					return (int)ERRORCODES.ERR_ADD_PRN_TO_GROUP_FAILED;
-				}
-				ArrayList groupRows = new ArrayList();
-				foreach(string groupName in groupNames)
-				{
-					DataRow group = FindGroup(tables, groupName);
-					if(group == null)
-					{
-						return IsModelGroup(tables, groupName) ? (int)ERRORCODES.ERR_CANNOT_MODIFY_DEFAULT_GROUP : (int)ERRORCODES.ERR_NO_PRINTER_GROUP;
-					}
-					groupRows.Add(group);
-				}
-				foreach(DataRow group in groupRows)
-				{
-					AddLink(tables, (int)group[CUATDataSet.grpTableColNameGroupID], printerMacAddress);
-				}
-				tables.Save(CUATDataSet.printerGroupTableName);
-				return 0;
-			}
-			finally
-			{
-				tables.Dispose();
-			}
+			return m_groups.AddToGroups(printerMacAddress, groups, ERRORCODES.ERR_ADD_PRN_TO_GROUP_FAILED);
 		}
 
 		/// <summary>
@@ -140,40 +67,28 @@ namespace Obrefen.UAT.ServerCore
 		/// </summary>
 		public int RemovePrinterFromGroup(string printerMacAddress, string groupName, bool isManualImport)
 		{
-			CUATTables tables = new CUATTables(m_tableNames);
+			if(!isManualImport)
+			{
+				return m_groups.RemoveMember(printerMacAddress, groupName, ERRORCODES.ERR_NO_PRINTER);
+			}
+			CUATTables tables = m_groups.OpenTables();
 			try
 			{
-				if(isManualImport)
+				DataRow printer = tables[CUATDataSet.printerTableName].Rows.Find(printerMacAddress);
+				if(printer == null || !IsManualPrinter(printer))
 				{
-					DataRow printer = tables[CUATDataSet.printerTableName].Rows.Find(printerMacAddress);
-					if(printer == null || !IsManualPrinter(printer))
+					return (int)ERRORCODES.ERR_DELETE_PRINTER_FAILED;
+				}
+				foreach(DataRow link in tables[CUATDataSet.printerGroupTableName].Select())
+				{
+					if((string)link[CUATDataSet.prnGrpTableColNameMac_address] == printerMacAddress)
 					{
-						return (int)ERRORCODES.ERR_DELETE_PRINTER_FAILED;
+						link.Delete();
 					}
-					foreach(DataRow link in tables[CUATDataSet.printerGroupTableName].Select())
-					{
-						if((string)link[CUATDataSet.prnGrpTableColNameMac_address] == printerMacAddress)
-						{
-							link.Delete();
-						}
-					}
-					printer.Delete();
-					tables.Save(CUATDataSet.printerGroupTableName);
-					tables.Save(CUATDataSet.printerTableName);
-					return 0;
 				}
-				DataRow group = FindGroup(tables, groupName);
-				if(group == null)
-				{
-					return IsModelGroup(tables, groupName) ? (int)ERRORCODES.ERR_CANNOT_MODIFY_DEFAULT_GROUP : (int)ERRORCODES.ERR_NO_PRINTER_GROUP;
-				}
-				DataRow memberLink = FindLink(tables, (int)group[CUATDataSet.grpTableColNameGroupID], printerMacAddress);
-				if(memberLink == null)
-				{
-					return (int)ERRORCODES.ERR_NO_PRINTER;
-				}
-				memberLink.Delete();
+				printer.Delete();
 				tables.Save(CUATDataSet.printerGroupTableName);
+				tables.Save(CUATDataSet.printerTableName);
 				return 0;
 			}
 			finally
@@ -187,32 +102,12 @@ namespace Obrefen.UAT.ServerCore
 		/// </summary>
 		public int RemovePrinterGroup(string groupName)
 		{
-			CUATTables tables = new CUATTables(m_tableNames);
-			try
+			int status = m_groups.RemoveGroup(groupName);
+			if(status == 0)
 			{
-				DataRow group = FindGroup(tables, groupName);
-				if(group == null)
-				{
-					return IsModelGroup(tables, groupName) ? (int)ERRORCODES.ERR_CANNOT_MODIFY_DEFAULT_GROUP : (int)ERRORCODES.ERR_NO_PRINTER_GROUP;
-				}
-				int groupID = (int)group[CUATDataSet.grpTableColNameGroupID];
-				foreach(DataRow link in tables[CUATDataSet.printerGroupTableName].Select())
-				{
-					if(IsLinkOf(link, groupID))
-					{
-						link.Delete();
-					}
-				}
-				group.Delete();
-				tables.Save(CUATDataSet.printerGroupTableName);
-				tables.Save(CUATDataSet.groupTableName);
+				CScheduleConfigFile.RenameJobDataDownloadSchedule(groupName, null);
 			}
-			finally
-			{
-				tables.Dispose();
-			}
-			CScheduleConfigFile.RenameJobDataDownloadSchedule(groupName, null);
-			return 0;
+			return status;
 		}
 
 		/// <summary>
@@ -220,35 +115,12 @@ namespace Obrefen.UAT.ServerCore
 		/// </summary>
 		public int RenamePrinterGroup(string oldGroupName, string newGroupName)
 		{
-			if(newGroupName == null || newGroupName.Trim() == "")
+			int status = m_groups.RenameGroup(oldGroupName, newGroupName);
+			if(status == 0 && newGroupName != oldGroupName)
 			{
-				return (int)ERRORCODES.ERR_INVALID_PARAMETER;
+				CScheduleConfigFile.RenameJobDataDownloadSchedule(oldGroupName, newGroupName);
 			}
-			CUATTables tables = new CUATTables(m_tableNames);
-			try
-			{
-				DataRow group = FindGroup(tables, oldGroupName);
-				if(group == null)
-				{
-					return IsModelGroup(tables, oldGroupName) ? (int)ERRORCODES.ERR_CANNOT_RENAME_DEFAULT_GROUP : (int)ERRORCODES.ERR_NO_PRINTER_GROUP;
-				}
-				if(newGroupName == oldGroupName)
-				{
-					return 0;
-				}
-				if(FindGroup(tables, newGroupName) != null || IsModelGroup(tables, newGroupName))
-				{
-					return (int)ERRORCODES.ERR_CANNOT_RENAME_GROUP_EXISTS;
-				}
-				group[CUATDataSet.grpTableColNameGroupName] = newGroupName;
-				tables.Save(CUATDataSet.groupTableName);
-			}
-			finally
-			{
-				tables.Dispose();
-			}
-			CScheduleConfigFile.RenameJobDataDownloadSchedule(oldGroupName, newGroupName);
-			return 0;
+			return status;
 		}
 
 		/// <summary>
@@ -256,25 +128,23 @@ namespace Obrefen.UAT.ServerCore
 		/// </summary>
 		public int MovePrinter(string printerMacAddress, string srcGroup, string dstGroup)
 		{
-			CUATTables tables = new CUATTables(m_tableNames);
+			CUATTables tables = m_groups.OpenTables();
 			try
 			{
-				DataRow source = FindGroup(tables, srcGroup);
-				DataRow destination = FindGroup(tables, dstGroup);
+				DataRow source = m_groups.FindGroup(tables, srcGroup);
+				DataRow destination = m_groups.FindGroup(tables, dstGroup);
 				if(source == null || destination == null)
 				{
 					return (IsModelGroup(tables, srcGroup) || IsModelGroup(tables, dstGroup)) ? (int)ERRORCODES.ERR_CANNOT_MODIFY_DEFAULT_GROUP : (int)ERRORCODES.ERR_NO_PRINTER_GROUP;
 				}
-				DataRow memberLink = FindLink(tables, (int)source[CUATDataSet.grpTableColNameGroupID], printerMacAddress);
+				DataRow memberLink = m_groups.FindLink(tables, (int)source[CUATDataSet.grpTableColNameGroupID], printerMacAddress);
 				if(memberLink == null)
 				{
 					return (int)ERRORCODES.ERR_MOVE_PRINTER_FAILED;
 				}
 				if(source != destination)
 				{
-					memberLink.Delete();
-					AddLink(tables, (int)destination[CUATDataSet.grpTableColNameGroupID], printerMacAddress);
-					tables.Save(CUATDataSet.printerGroupTableName);
+					m_groups.MoveLink(tables, memberLink, destination, printerMacAddress);
 				}
 				return 0;
 			}
@@ -291,10 +161,10 @@ namespace Obrefen.UAT.ServerCore
 		public int GetPrinterGroups(out string printerGroups)
 		{
 			CPrinterGroupCollection collection = new CPrinterGroupCollection();
-			CUATTables tables = new CUATTables(m_tableNames);
+			CUATTables tables = m_groups.OpenTables();
 			try
 			{
-				foreach(DataRow group in tables[CUATDataSet.groupTableName].Select(CUATDataSet.grpTableColNameGroupType + " = " + PRINTER_GROUP_TYPE, CUATDataSet.grpTableColNameGroupName))
+				foreach(DataRow group in m_groups.Groups(tables))
 				{
 					collection.Add(CustomGroup(tables, group));
 				}
@@ -319,10 +189,10 @@ namespace Obrefen.UAT.ServerCore
 		{
 			printerGroup = null;
 			CPrinterGroup result;
-			CUATTables tables = new CUATTables(m_tableNames);
+			CUATTables tables = m_groups.OpenTables();
 			try
 			{
-				DataRow group = FindGroup(tables, printerGroupName);
+				DataRow group = m_groups.FindGroup(tables, printerGroupName);
 				if(group != null)
 				{
 					result = CustomGroup(tables, group);
@@ -354,36 +224,6 @@ namespace Obrefen.UAT.ServerCore
 			return writer.ToString();
 		}
 
-		/// <summary>
-		/// A free GROUP_ID: one above the highest in the table.
-		/// </summary>
-		internal static int NextGroupID(DataTable groups)
-		{
-			int groupID = 0;
-			foreach(DataRow row in groups.Rows)
-			{
-				if(row.RowState != DataRowState.Deleted)
-				{
-					groupID = Math.Max(groupID, (int)row[CUATDataSet.grpTableColNameGroupID]);
-				}
-			}
-			return groupID + 1;
-		}
-
-		private static DataRow FindGroup(CUATTables tables, string groupName)
-		{
-			foreach(DataRow group in tables[CUATDataSet.groupTableName].Rows)
-			{
-				if(group.RowState != DataRowState.Deleted && !group.IsNull(CUATDataSet.grpTableColNameGroupType)
-					&& (int)group[CUATDataSet.grpTableColNameGroupType] == PRINTER_GROUP_TYPE
-					&& group[CUATDataSet.grpTableColNameGroupName].ToString() == groupName)
-				{
-					return group;
-				}
-			}
-			return null;
-		}
-
 		private static bool IsModelGroup(CUATTables tables, string groupName)
 		{
 			return groupName != null && ModelNames(tables).Contains(groupName);
@@ -412,39 +252,6 @@ namespace Obrefen.UAT.ServerCore
 				&& Number(printer, CUATDataSet.prnTableColNameDownloadStatus) == (int)DOWNLOAD_STATES.DOWNLOAD_NONE;
 		}
 
-		private static bool IsLinkOf(DataRow link, int groupID)
-		{
-			return !link.IsNull(CUATDataSet.prnGrpTableColNameGroupID) && (int)link[CUATDataSet.prnGrpTableColNameGroupID] == groupID
-				&& !Flag(link, CUATDataSet.prnGrpTableColNameIsModelGroup);
-		}
-
-		private static DataRow FindLink(CUATTables tables, int groupID, string printerMacAddress)
-		{
-			foreach(DataRow link in tables[CUATDataSet.printerGroupTableName].Rows)
-			{
-				if(link.RowState != DataRowState.Deleted && IsLinkOf(link, groupID)
-					&& link[CUATDataSet.prnGrpTableColNameMac_address].ToString() == printerMacAddress)
-				{
-					return link;
-				}
-			}
-			return null;
-		}
-
-		private static void AddLink(CUATTables tables, int groupID, string printerMacAddress)
-		{
-			if(FindLink(tables, groupID, printerMacAddress) != null)
-			{
-				return;
-			}
-			DataTable links = tables[CUATDataSet.printerGroupTableName];
-			DataRow link = links.NewRow();
-			link[CUATDataSet.prnGrpTableColNameGroupID] = groupID;
-			link[CUATDataSet.prnGrpTableColNameMac_address] = printerMacAddress;
-			link[CUATDataSet.prnGrpTableColNameIsModelGroup] = false;
-			links.Rows.Add(link);
-		}
-
 		private static CPrinterGroup CustomGroup(CUATTables tables, DataRow group)
 		{
 			CPrinterGroup printerGroup = new CPrinterGroup();
@@ -454,7 +261,7 @@ namespace Obrefen.UAT.ServerCore
 			int groupID = (int)group[CUATDataSet.grpTableColNameGroupID];
 			foreach(DataRow link in tables[CUATDataSet.printerGroupTableName].Rows)
 			{
-				DataRow printer = IsLinkOf(link, groupID) ? tables[CUATDataSet.printerTableName].Rows.Find(link[CUATDataSet.prnGrpTableColNameMac_address]) : null;
+				DataRow printer = m_groups.IsLinkOf(link, groupID) ? tables[CUATDataSet.printerTableName].Rows.Find(link[CUATDataSet.prnGrpTableColNameMac_address]) : null;
 				if(printer != null)
 				{
 					printerGroup.printerCollection.Add(Printer(printer));

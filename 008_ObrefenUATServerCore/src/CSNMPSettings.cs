@@ -1,6 +1,4 @@
-using System;
 using System.IO;
-using System.Xml;
 using System.Xml.Serialization;
 using Obrefen.UAT.BusinessObjects;
 
@@ -50,25 +48,7 @@ namespace Obrefen.UAT.ServerCore
 			{
 				if(!File.Exists(SETTINGS_FILE))
 					return new CSNMPSettings();
-				try
-				{
-					XmlSerializer serializer = new XmlSerializer(typeof(CSNMPSettings));
-					XmlTextReader reader = new XmlTextReader(SETTINGS_FILE);
-					reader.DtdProcessing = DtdProcessing.Ignore;
-					reader.XmlResolver = null;
-					try
-					{
-						return (CSNMPSettings)serializer.Deserialize(reader);
-					}
-					finally
-					{
-						reader.Close();
-					}
-				}
-				catch(Exception ex)
-				{
-					throw new UATException(enErrorCodes.ECONFIGFILEPROBLEM, ex.Message);
-				}
+				return (CSNMPSettings)CXmlSettingsFile.Read(typeof(CSNMPSettings), SETTINGS_FILE, enErrorCodes.ECONFIGFILEPROBLEM);
 			}
 		}
 
@@ -79,24 +59,7 @@ namespace Obrefen.UAT.ServerCore
 		{
 			lock(m_lock)
 			{
-				try
-				{
-					XmlSerializer serializer = new XmlSerializer(typeof(CSNMPSettings));
-					XmlTextWriter writer = new XmlTextWriter(new StreamWriter(SETTINGS_FILE));
-					writer.Formatting = Formatting.Indented;
-					try
-					{
-						serializer.Serialize(writer, this);
-					}
-					finally
-					{
-						writer.Close();
-					}
-				}
-				catch(Exception ex)
-				{
-					throw new UATException(enErrorCodes.ECONFIGFILEPROBLEM, ex.Message);
-				}
+				CXmlSettingsFile.Write(typeof(CSNMPSettings), SETTINGS_FILE, this, enErrorCodes.ECONFIGFILEPROBLEM);
 			}
 		}
 	}

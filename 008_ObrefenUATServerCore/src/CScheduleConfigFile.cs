@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.IO;
-using System.Xml;
 using System.Xml.Serialization;
 using Obrefen.UAT.BusinessObjects;
 
@@ -114,17 +113,7 @@ namespace Obrefen.UAT.ServerCore
 			lock(m_lock)
 			{
 				CScheduleConfigFile file = Read();
-				ArrayList list = new ArrayList(file.JobDownloadSchedules);
-				int index = file.FindJobDataDownloadSchedule(schedule.printerGroupName);
-				if(index < 0)
-				{
-					list.Add(schedule);
-				}
-				else
-				{
-					list[index] = schedule;
-				}
-				file.JobDownloadSchedules = (JobDataDownloadSchedule[])list.ToArray(typeof(JobDataDownloadSchedule));
+				file.JobDownloadSchedules = (JobDataDownloadSchedule[])Store(file.JobDownloadSchedules, file.FindJobDataDownloadSchedule(schedule.printerGroupName), schedule);
 				Write(file);
 			}
 		}
@@ -188,17 +177,7 @@ namespace Obrefen.UAT.ServerCore
 			lock(m_lock)
 			{
 				CScheduleConfigFile file = Read();
-				ArrayList list = new ArrayList(file.ReportSchedules);
-				int index = file.FindReportSchedule(schedule.reportScheduleName);
-				if(index < 0)
-				{
-					list.Add(schedule);
-				}
-				else
-				{
-					list[index] = schedule;
-				}
-				file.ReportSchedules = (ReportSchedule[])list.ToArray(typeof(ReportSchedule));
+				file.ReportSchedules = (ReportSchedule[])Store(file.ReportSchedules, file.FindReportSchedule(schedule.reportScheduleName), schedule);
 				Write(file);
 			}
 			return 0;
@@ -312,58 +291,40 @@ namespace Obrefen.UAT.ServerCore
 			return -1;
 		}
 
+		/// <summary>
+		/// A copy of the schedules with schedule at index, or added at the end when index is -1.
+		/// </summary>
+		private static Array Store(Array schedules, int index, object schedule)
+		{
+			ArrayList list = new ArrayList(schedules);
+			if(index < 0)
+			{
+				list.Add(schedule);
+			}
+			else
+			{
+				list[index] = schedule;
+			}
+			return list.ToArray(schedules.GetType().GetElementType());
+		}
+
 		private static CScheduleConfigFile Read()
 		{
 			if(!File.Exists(SCHEDULE_CONFIG_FILE))
 			{
 				return new CScheduleConfigFile();
 			}
-			try
+			CScheduleConfigFile file = (CScheduleConfigFile)CXmlSettingsFile.Read(typeof(CScheduleConfigFile), SCHEDULE_CONFIG_FILE, enErrorCodes.UATERR_READ_SCHEDULES_FILE);
+			if(file.discoverySchedule == null)
 			{
-				XmlSerializer serializer = new XmlSerializer(typeof(CScheduleConfigFile));
-				XmlTextReader reader = new XmlTextReader(SCHEDULE_CONFIG_FILE);
-				reader.DtdProcessing = DtdProcessing.Ignore;
-				reader.XmlResolver = null;
-				try
-				{
-					CScheduleConfigFile file = (CScheduleConfigFile)serializer.Deserialize(reader);
-					if(file.discoverySchedule == null)
-					{
-						file.discoverySchedule = new DiscoverySchedule();
-					}
-					return file;
-				}
-				finally
-				{
-					reader.Close();
-				}
+				file.discoverySchedule = new DiscoverySchedule();
 			}
-			catch(Exception ex)
-			{
-				throw new UATException(enErrorCodes.UATERR_READ_SCHEDULES_FILE, ex.Message);
-			}
+			return file;
 		}
 
 		private static void Write(CScheduleConfigFile file)
 		{
-			try
-			{
-				XmlSerializer serializer = new XmlSerializer(typeof(CScheduleConfigFile));
-				XmlTextWriter writer = new XmlTextWriter(new StreamWriter(SCHEDULE_CONFIG_FILE));
-				writer.Formatting = Formatting.Indented;
-				try
-				{
-					serializer.Serialize(writer, file);
-				}
-				finally
-				{
-					writer.Close();
-				}
-			}
-			catch(Exception ex)
-			{
-				throw new UATException(enErrorCodes.UATERR_READ_SCHEDULES_FILE, ex.Message);
-			}
+			CXmlSettingsFile.Write(typeof(CScheduleConfigFile), SCHEDULE_CONFIG_FILE, file, enErrorCodes.UATERR_READ_SCHEDULES_FILE);
 		}
 	}
 }

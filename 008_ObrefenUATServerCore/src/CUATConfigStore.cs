@@ -1,7 +1,3 @@
-using System;
-using System.IO;
-using System.Xml;
-using System.Xml.Serialization;
 using Obrefen.UAT.BusinessObjects;
 using Obrefen.UAT.UATDataManager;
 
@@ -24,27 +20,9 @@ namespace Obrefen.UAT.ServerCore
 		/// </summary>
 		public static CUATConfigFile Load()
 		{
-			try
+			lock(m_lock)
 			{
-				lock(m_lock)
-				{
-					XmlSerializer serializer = new XmlSerializer(typeof(CUATConfigFile));
-					XmlTextReader reader = new XmlTextReader(UAT_CONFIG_FILE);
-					reader.DtdProcessing = DtdProcessing.Ignore;
-					reader.XmlResolver = null;
-					try
-					{
-						return (CUATConfigFile)serializer.Deserialize(reader);
-					}
-					finally
-					{
-						reader.Close();
-					}
-				}
-			}
-			catch(Exception ex)
-			{
-				throw new UATException(enErrorCodes.ECONFIGFILEPROBLEM, ex.Message);
+				return (CUATConfigFile)CXmlSettingsFile.Read(typeof(CUATConfigFile), UAT_CONFIG_FILE, enErrorCodes.ECONFIGFILEPROBLEM);
 			}
 		}
 
@@ -53,26 +31,9 @@ namespace Obrefen.UAT.ServerCore
 		/// </summary>
 		public static void Save(CUATConfigFile configFile)
 		{
-			try
+			lock(m_lock)
 			{
-				lock(m_lock)
-				{
-					XmlSerializer serializer = new XmlSerializer(typeof(CUATConfigFile));
-					XmlTextWriter writer = new XmlTextWriter(new StreamWriter(UAT_CONFIG_FILE));
-					writer.Formatting = Formatting.Indented;
-					try
-					{
-						serializer.Serialize(writer, configFile);
-					}
-					finally
-					{
-						writer.Close();
-					}
-				}
-			}
-			catch(Exception ex)
-			{
-				throw new UATException(enErrorCodes.ECONFIGFILEPROBLEM, ex.Message);
+				CXmlSettingsFile.Write(typeof(CUATConfigFile), UAT_CONFIG_FILE, configFile, enErrorCodes.ECONFIGFILEPROBLEM);
 			}
 		}
 

@@ -1,5 +1,3 @@
-using System;
-using System.Collections;
 using System.Data;
 using System.IO;
 using System.Xml.Serialization;
@@ -20,7 +18,8 @@ namespace Obrefen.UAT.ServerCore
 		/// </summary>
 		internal const int USER_GROUP_TYPE = 2;
 
-		private static readonly string[] m_tableNames = new string[] { CUATDataSet.userTableName, CUATDataSet.groupTableName, CUATDataSet.userGroupTableName };
+		private static readonly CGroupTable m_groups = new CGroupTable(USER_GROUP_TYPE, CUATDataSet.userTableName, CUATDataSet.userGroupTableName,
+			CUATDataSet.usrGrpTableColNameGroupID, CUATDataSet.usrGrpTableColNameUserName, null, ERRORCODES.ERR_NO_USER_GROUP, IsUngrouped);
 
 		public CUserGroupManager()
 		{
@@ -31,34 +30,7 @@ namespace Obrefen.UAT.ServerCore
 		/// </summary>
 		public int AddUserGroup(string groupName)
 		{
-			if(groupName == null || groupName.Trim() == "")
-			{
-				return (int)ERRORCODES.ERR_INVALID_PARAMETER;
-			}
-			CUATTables tables = new CUATTables(m_tableNames);
-			try
-			{
-				if(FindGroup(tables, groupName) != null)
-				{
-					return (int)ERRORCODES.ERR_GROUP_EXISTS;
-				}
-				DataTable groups = tables[CUATDataSet.groupTableName];
-				DataRow group = groups.NewRow();
-				group[CUATDataSet.grpTableColNameGroupID] = CPrinterGroupManager.NextGroupID(groups);
-				group[CUATDataSet.grpTableColNameGroupName] = groupName;
-				group[CUATDataSet.grpTableColNameGroupType] = USER_GROUP_TYPE;
-				group[CUATDataSet.grpTableColNameParentGroupID] = 0;
-				group[CUATDataSet.grpTableColNameNoOfLeaves] = 0;
-				group[CUATDataSet.grpTableColNameNoOfSubGroups] = 0;
-				group[CUATDataSet.grpTableColNameLevel] = 1;
-				groups.Rows.Add(group);
-				tables.Save(CUATDataSet.groupTableName);
-				return 0;
-			}
-			finally
-			{
-				tables.Dispose();
-			}
+			return m_groups.AddGroup(groupName);
 		}
 
 		/// <summary>
@@ -68,32 +40,12 @@ namespace Obrefen.UAT.ServerCore
 		public int AddUsersToGroup(string users, string groupName)
 		{
 			CUserCollection userCollection = (CUserCollection)new XmlSerializer(typeof(CUserCollection)).Deserialize(new StringReader(users));
-			CUATTables tables = new CUATTables(m_tableNames);
-			try
+			string[] userNames = new string[userCollection.Count];
+			for(int index = 0; index < userNames.Length; index++)
 			{
-				DataRow group = FindGroup(tables, groupName);
-				if(group == null)
-				{
-					return (groupName == "") ? (int)ERRORCODES.ERR_CANNOT_MODIFY_DEFAULT_GROUP : (int)ERRORCODES.ERR_NO_USER_GROUP;
-				}
-				foreach(CUser user in userCollection)
-				{
-					if(tables[CUATDataSet.userTableName].Rows.Find(user.UserName) == null)
-					{
-						return (int)ERRORCODES.ERR_ADD_USR_TO_GROUP_FAILED;
-					}
-				}
-				foreach(CUser user in userCollection)
-				{
-					AddLink(tables, (int)group[CUATDataSet.grpTableColNameGroupID], user.UserName);
-				}
-				tables.Save(CUATDataSet.userGroupTableName);
-				return 0;
+				userNames[index] = userCollection[index].UserName;
 			}
-			finally
-			{
-				tables.Dispose();
-			}
+			return m_groups.AddMembers(userNames, groupName, ERRORCODES.ERR_ADD_USR_TO_GROUP_FAILED);
 		}
 
 		/// <summary>
@@ -101,35 +53,7 @@ namespace Obrefen.UAT.ServerCore
 		/// </summary>
 		public int AddUserToGroups(string userName, string groups)
 		{
-			string[] groupNames = (string[])new XmlSerializer(typeof(string[])).Deserialize(new StringReader(groups));
-			CUATTables tables = new CUATTables(m_tableNames);
-			try
-			{
-				if(tables[CUATDataSet.userTableName].Rows.Find(userName) == null)
-				{
-					return (int)ERRORCODES.ERR_ADD_USR_TO_GROUP_FAILED;
-				}
-				ArrayList groupRows = new ArrayList();
-				foreach(string groupName in groupNames)
-				{
-					DataRow group = FindGroup(tables, groupName);
-					if(group == null)
-					{
-						return (groupName == "") ? (int)ERRORCODES.ERR_CANNOT_MODIFY_DEFAULT_GROUP : (int)ERRORCODES.ERR_NO_USER_GROUP;
-					}
-					groupRows.Add(group);
-				}
-				foreach(DataRow group in groupRows)
-				{
-					AddLink(tables, (int)group[CUATDataSet.grpTableColNameGroupID], userName);
-				}
-				tables.Save(CUATDataSet.userGroupTableName);
-				return 0;
-			}
-			finally
-			{
-				tables.Dispose();
-			}
+			return m_groups.AddToGroups(userName, groups, ERRORCODES.ERR_ADD_USR_TO_GROUP_FAILED);
 		}
 
 		/// <summary>
@@ -137,27 +61,7 @@ namespace Obrefen.UAT.ServerCore
 		/// </summary>
 		public int RemoveUserFromGroup(string userName, string groupName)
 		{
-			CUATTables tables = new CUATTables(m_tableNames);
-			try
-			{
-				DataRow group = FindGroup(tables, groupName);
-				if(group == null)
-				{
-					return (groupName == "") ? (int)ERRORCODES.ERR_CANNOT_MODIFY_DEFAULT_GROUP : (int)ERRORCODES.ERR_NO_USER_GROUP;
-				}
-				DataRow memberLink = FindLink(tables, (int)group[CUATDataSet.grpTableColNameGroupID], userName);
-				if(memberLink == null)
-				{
-					return (int)ERRORCODES.ERR_DELETE_USER_FAILED;
-				}
-				memberLink.Delete();
-				tables.Save(CUATDataSet.userGroupTableName);
-				return 0;
-			}
-			finally
-			{
-				tables.Dispose();
-			}
+			return m_groups.RemoveMember(userName, groupName, ERRORCODES.ERR_DELETE_USER_FAILED);
 		}
 
 		/// <summary>
@@ -165,31 +69,7 @@ namespace Obrefen.UAT.ServerCore
 		/// </summary>
 		public int RemoveUserGroup(string groupName)
 		{
-			CUATTables tables = new CUATTables(m_tableNames);
-			try
-			{
-				DataRow group = FindGroup(tables, groupName);
-				if(group == null)
-				{
-					return (groupName == "") ? (int)ERRORCODES.ERR_CANNOT_MODIFY_DEFAULT_GROUP : (int)ERRORCODES.ERR_NO_USER_GROUP;
-				}
-				int groupID = (int)group[CUATDataSet.grpTableColNameGroupID];
-				foreach(DataRow link in tables[CUATDataSet.userGroupTableName].Select())
-				{
-					if(IsLinkOf(link, groupID))
-					{
-						link.Delete();
-					}
-				}
-				group.Delete();
-				tables.Save(CUATDataSet.userGroupTableName);
-				tables.Save(CUATDataSet.groupTableName);
-				return 0;
-			}
-			finally
-			{
-				tables.Dispose();
-			}
+			return m_groups.RemoveGroup(groupName);
 		}
 
 		/// <summary>
@@ -197,34 +77,7 @@ namespace Obrefen.UAT.ServerCore
 		/// </summary>
 		public int RenameUserGroup(string oldGroupName, string newGroupName)
 		{
-			if(newGroupName == null || newGroupName.Trim() == "")
-			{
-				return (int)ERRORCODES.ERR_INVALID_PARAMETER;
-			}
-			CUATTables tables = new CUATTables(m_tableNames);
-			try
-			{
-				DataRow group = FindGroup(tables, oldGroupName);
-				if(group == null)
-				{
-					return (oldGroupName == "") ? (int)ERRORCODES.ERR_CANNOT_RENAME_DEFAULT_GROUP : (int)ERRORCODES.ERR_NO_USER_GROUP;
-				}
-				if(newGroupName == oldGroupName)
-				{
-					return 0;
-				}
-				if(FindGroup(tables, newGroupName) != null)
-				{
-					return (int)ERRORCODES.ERR_CANNOT_RENAME_GROUP_EXISTS;
-				}
-				group[CUATDataSet.grpTableColNameGroupName] = newGroupName;
-				tables.Save(CUATDataSet.groupTableName);
-				return 0;
-			}
-			finally
-			{
-				tables.Dispose();
-			}
+			return m_groups.RenameGroup(oldGroupName, newGroupName);
 		}
 
 		/// <summary>
@@ -232,18 +85,19 @@ namespace Obrefen.UAT.ServerCore
 		/// </summary>
 		public int MoveUser(string userName, string srcGroup, string dstGroup)
 		{
-			CUATTables tables = new CUATTables(m_tableNames);
+			CUATTables tables = m_groups.OpenTables();
 			try
 			{
-				DataRow destination = FindGroup(tables, dstGroup);
+				DataRow destination = m_groups.FindGroup(tables, dstGroup);
 				if(destination == null || tables[CUATDataSet.userTableName].Rows.Find(userName) == null)
 				{
 					return (int)ERRORCODES.ERR_MOVE_USER_FAILED;
 				}
+				DataRow memberLink = null;
 				if(srcGroup != "")
 				{
-					DataRow source = FindGroup(tables, srcGroup);
-					DataRow memberLink = (source == null) ? null : FindLink(tables, (int)source[CUATDataSet.grpTableColNameGroupID], userName);
+					DataRow source = m_groups.FindGroup(tables, srcGroup);
+					memberLink = (source == null) ? null : m_groups.FindLink(tables, (int)source[CUATDataSet.grpTableColNameGroupID], userName);
 					if(memberLink == null)
 					{
 						return (int)ERRORCODES.ERR_MOVE_USER_FAILED;
@@ -252,10 +106,8 @@ namespace Obrefen.UAT.ServerCore
 					{
 						return 0;
 					}
-					memberLink.Delete();
 				}
-				AddLink(tables, (int)destination[CUATDataSet.grpTableColNameGroupID], userName);
-				tables.Save(CUATDataSet.userGroupTableName);
+				m_groups.MoveLink(tables, memberLink, destination, userName);
 				return 0;
 			}
 			finally
@@ -271,7 +123,7 @@ namespace Obrefen.UAT.ServerCore
 		public int GetUserGroups(out string userGroups)
 		{
 			CUserGroupCollection collection = new CUserGroupCollection();
-			CUATTables tables = new CUATTables(m_tableNames);
+			CUATTables tables = m_groups.OpenTables();
 			try
 			{
 				CUserGroup ungrouped = new CUserGroup();
@@ -285,14 +137,14 @@ namespace Obrefen.UAT.ServerCore
 					}
 				}
 				collection.Add(ungrouped);
-				foreach(DataRow group in tables[CUATDataSet.groupTableName].Select(CUATDataSet.grpTableColNameGroupType + " = " + USER_GROUP_TYPE, CUATDataSet.grpTableColNameGroupName))
+				foreach(DataRow group in m_groups.Groups(tables))
 				{
 					CUserGroup userGroup = new CUserGroup();
 					userGroup.GroupName = group[CUATDataSet.grpTableColNameGroupName].ToString();
 					int groupID = (int)group[CUATDataSet.grpTableColNameGroupID];
 					foreach(DataRow link in tables[CUATDataSet.userGroupTableName].Select("", CUATDataSet.usrGrpTableColNameUserName))
 					{
-						if(IsLinkOf(link, groupID))
+						if(m_groups.IsLinkOf(link, groupID))
 						{
 							userGroup.userCollection.Add(User(link[CUATDataSet.usrGrpTableColNameUserName].ToString()));
 						}
@@ -315,49 +167,12 @@ namespace Obrefen.UAT.ServerCore
 			return user;
 		}
 
-		private static DataRow FindGroup(CUATTables tables, string groupName)
+		/// <summary>
+		/// Whether a name is the group "" of the users in no group.
+		/// </summary>
+		private static bool IsUngrouped(CUATTables tables, string groupName)
 		{
-			foreach(DataRow group in tables[CUATDataSet.groupTableName].Rows)
-			{
-				if(group.RowState != DataRowState.Deleted && !group.IsNull(CUATDataSet.grpTableColNameGroupType)
-					&& (int)group[CUATDataSet.grpTableColNameGroupType] == USER_GROUP_TYPE
-					&& group[CUATDataSet.grpTableColNameGroupName].ToString() == groupName)
-				{
-					return group;
-				}
-			}
-			return null;
-		}
-
-		private static bool IsLinkOf(DataRow link, int groupID)
-		{
-			return !link.IsNull(CUATDataSet.usrGrpTableColNameGroupID) && (int)link[CUATDataSet.usrGrpTableColNameGroupID] == groupID;
-		}
-
-		private static DataRow FindLink(CUATTables tables, int groupID, string userName)
-		{
-			foreach(DataRow link in tables[CUATDataSet.userGroupTableName].Rows)
-			{
-				if(link.RowState != DataRowState.Deleted && IsLinkOf(link, groupID)
-					&& link[CUATDataSet.usrGrpTableColNameUserName].ToString() == userName)
-				{
-					return link;
-				}
-			}
-			return null;
-		}
-
-		private static void AddLink(CUATTables tables, int groupID, string userName)
-		{
-			if(FindLink(tables, groupID, userName) != null)
-			{
-				return;
-			}
-			DataTable links = tables[CUATDataSet.userGroupTableName];
-			DataRow link = links.NewRow();
-			link[CUATDataSet.usrGrpTableColNameGroupID] = groupID;
-			link[CUATDataSet.usrGrpTableColNameUserName] = userName;
-			links.Rows.Add(link);
+			return groupName == "";
 		}
 	}
 }
