@@ -60,6 +60,8 @@ namespace Obrefen.UAT.Tests
 					Application.Run(main);
 				});
 				ui.SetApartmentState(ApartmentState.STA);
+				// A window that never opens fails the test below instead of keeping the run alive.
+				ui.IsBackground = true;
 				ui.Start();
 				Assert.True(ui.Join(TimeSpan.FromSeconds(120)));
 				Assert.True(filled);
