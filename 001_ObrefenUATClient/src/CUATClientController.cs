@@ -1787,6 +1787,9 @@ namespace Obrefen.UAT.Client
         #region UpdateUsersTreeView
         public void UpdateUsersTreeView(TreeView UserTreeView)
         {
+            // The tree is rebuilt without drawing: expanding an attached node scrolls the window,
+            // which under Mono can wait forever on the X events that the splash thread takes.
+            UserTreeView.BeginUpdate();
             UserTreeView.Nodes.Clear();
 			TreeNode defaultGroupsNode=new TreeNode(CUATMainForm.stringTableRes.GetString("DEFAULT_USER_GROUP_NAME"));
 			TreeNode customGroupsNode=new TreeNode(CUATMainForm.stringTableRes.GetString("CUSTOM_USER_GROUP_NAME"));
@@ -1824,6 +1827,7 @@ namespace Obrefen.UAT.Client
             defaultGroupsNode.Expand();
             customGroupsNode.Expand();
             UserTreeView.Nodes.Add(customGroupsNode);
+            UserTreeView.EndUpdate();
             // Clears the selection so no stale node stays selected after the tree is rebuilt.
             UserTreeView.SelectedNode = null;
         }
