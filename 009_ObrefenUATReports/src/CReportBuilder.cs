@@ -5,8 +5,8 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Xml;
-using System.Xml.Serialization;
 using Obrefen.UAT.BusinessObjects;
+using Obrefen.UAT.ServerCore;
 using Obrefen.UAT.UATDataManager;
 
 namespace Obrefen.UAT.Reports
@@ -95,10 +95,12 @@ namespace Obrefen.UAT.Reports
 		/// </summary>
 		public void Build(DateTime from, DateTime to)
 		{
-			DataSet data = ReadTables(new string[] { CUATDataSet.usageDataTableName, CUATDataSet.printerTableName,
+			CUATTables data = new CUATTables(new string[] { CUATDataSet.usageDataTableName, CUATDataSet.printerTableName,
 				CUATDataSet.groupTableName, CUATDataSet.printerGroupTableName, CUATDataSet.userGroupTableName,
 				CUATDataSet.nonConsumableCostTableName });
-			foreach(DataRow row in data.Tables[CUATDataSet.printerTableName].Rows)
+			// Only read: the database reference is released at once, the rows stay readable.
+			data.Dispose();
+			foreach(DataRow row in data[CUATDataSet.printerTableName].Rows)
 			{
 				m_printerNames[row["MAC_ADDRESS"].ToString()] = row["PRINTER_NAME"].ToString();
 				m_printerIPs[row["MAC_ADDRESS"].ToString()] = row["PRINTER_IP"].ToString();
@@ -106,7 +108,7 @@ namespace Obrefen.UAT.Reports
 			MakeSeries(data);
 
 			int count = 0;
-			foreach(DataRow row in data.Tables[CUATDataSet.usageDataTableName].Rows)
+			foreach(DataRow row in data[CUATDataSet.usageDataTableName].Rows)
 			{
 				if(!InPeriod(row["JAT_START_TIME"], from, to) || !PassesFilters(row))
 					continue;
@@ -121,7 +123,7 @@ namespace Obrefen.UAT.Reports
 			}
 			if(count == 0)
 				throw new UATException((enErrorCodes)ERRORCODES.ERR_REPORT_NO_RECORDS, "No usage records for report " + m_report.m_name);
-			foreach(DataRow row in data.Tables[CUATDataSet.nonConsumableCostTableName].Rows)
+			foreach(DataRow row in data[CUATDataSet.nonConsumableCostTableName].Rows)
 			{
 				if(!InPeriod(row["NC_INCURRED_DATE"], from, to))
 					continue;
@@ -157,52 +159,10 @@ namespace Obrefen.UAT.Reports
 		}
 
 		/// <summary>
-		/// Reads whole tables of the UAT database, typed by UATDatabase.xsd.
-		/// </summary>
-		private static DataSet ReadTables(string[] tableNames)
-		{
-			XmlTextReader reader = new XmlTextReader("UAT.config");
-			CUATConfigFile config;
-			try
-			{
-				reader.XmlResolver = null;
-				config = (CUATConfigFile)new XmlSerializer(typeof(CUATConfigFile)).Deserialize(reader);
-			}
-			catch(Exception ex)
-			{
-				throw new UATException(enErrorCodes.ECONFIGFILEPROBLEM, ex.Message);
-			}
-			finally
-			{
-				reader.Close();
-			}
-
-			CUATDataSet uatDataSet = new CUATDataSet(tableNames);
-			DataSet data = null;
-			enErrorCodes status = uatDataSet.GetDataSet(ref data);
-			if(data == null)
-				throw new UATException(status, "The database tables could not be built");
-			try
-			{
-				CUATDatabase database = new CUATDatabase();
-				foreach(string tableName in tableNames)
-				{
-					if(database.ExecuteQuery(config.appSettings.dbConnection, "SELECT * FROM " + tableName + ";", tableName, ref data) != 0)
-						throw new UATException(enErrorCodes.ENODBCONNECTION, "Cannot read " + tableName);
-				}
-			}
-			finally
-			{
-				uatDataSet.Dispose();
-			}
-			return data;
-		}
-
-		/// <summary>
 		/// The series of the report: its users (type 1), printers (type 2) or each printer with
 		/// each user (type 3), or their groups when the report is by groups.
 		/// </summary>
-		private void MakeSeries(DataSet data)
+		private void MakeSeries(CUATTables data)
 		{
 			ArrayList printers = new ArrayList();
 			ArrayList users = new ArrayList();
@@ -254,16 +214,16 @@ namespace Obrefen.UAT.Reports
 		/// <summary>
 		/// MAC addresses (printer group) or user names (user group) of the groups of that name.
 		/// </summary>
-		private static Hashtable GroupMembers(DataSet data, string groupName, bool isPrinterGroup)
+		private static Hashtable GroupMembers(CUATTables data, string groupName, bool isPrinterGroup)
 		{
 			Hashtable groupIds = new Hashtable();
-			foreach(DataRow row in data.Tables[CUATDataSet.groupTableName].Rows)
+			foreach(DataRow row in data[CUATDataSet.groupTableName].Rows)
 			{
 				if(row["GROUP_NAME"].ToString() == groupName)
 					groupIds[row["GROUP_ID"].ToString()] = true;
 			}
 			Hashtable members = new Hashtable();
-			DataTable links = data.Tables[isPrinterGroup ? CUATDataSet.printerGroupTableName : CUATDataSet.userGroupTableName];
+			DataTable links = data[isPrinterGroup ? CUATDataSet.printerGroupTableName : CUATDataSet.userGroupTableName];
 			string column = isPrinterGroup ? "MAC_ADDRESS" : "USER_NAME";
 			foreach(DataRow row in links.Rows)
 			{
