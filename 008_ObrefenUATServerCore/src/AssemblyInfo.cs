@@ -1,4 +1,4 @@
 using System.Runtime.CompilerServices;
 
-// Reports reads the usage tables through the internal CUATTables, as ServerCore's managers do.
+// Reports reads the usage tables and its XML files through the internal CUATTables and CXmlSettingsFile.
 [assembly: InternalsVisibleTo("Obrefen.UAT.Reports")]

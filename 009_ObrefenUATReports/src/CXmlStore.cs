@@ -1,14 +1,13 @@
 using System;
 using System.IO;
-using System.Xml;
-using System.Xml.Serialization;
 using Obrefen.UAT.BusinessObjects;
+using Obrefen.UAT.ServerCore;
 
 namespace Obrefen.UAT.Reports
 {
 	/// <summary>
-	/// Reads and writes the XML files of the reports part with XmlSerializer; one lock for all of
-	/// them within the process.
+	/// Reads and writes the XML files of the reports part through ServerCore's CXmlSettingsFile;
+	/// one lock for all of them within the process.
 	/// </summary>
 	public class CXmlStore
 	{
@@ -23,23 +22,7 @@ namespace Obrefen.UAT.Reports
 			{
 				if(!File.Exists(fileName))
 					return Activator.CreateInstance(type);
-				XmlTextReader reader = null;
-				try
-				{
-					reader = new XmlTextReader(fileName);
-					reader.DtdProcessing = DtdProcessing.Ignore;
-					reader.XmlResolver = null;
-					return new XmlSerializer(type).Deserialize(reader);
-				}
-				catch(Exception ex)
-				{
-					throw new UATException(enErrorCodes.DeserializationException, fileName + ": " + ex.Message);
-				}
-				finally
-				{
-					if(reader != null)
-						reader.Close();
-				}
+				return CXmlSettingsFile.Read(type, fileName, enErrorCodes.DeserializationException);
 			}
 		}
 
@@ -50,22 +33,7 @@ namespace Obrefen.UAT.Reports
 		{
 			lock(m_lock)
 			{
-				XmlTextWriter writer = null;
-				try
-				{
-					writer = new XmlTextWriter(new StreamWriter(fileName));
-					writer.Formatting = Formatting.Indented;
-					new XmlSerializer(data.GetType()).Serialize(writer, data);
-				}
-				catch(Exception ex)
-				{
-					throw new UATException(enErrorCodes.SerializationException, fileName + ": " + ex.Message);
-				}
-				finally
-				{
-					if(writer != null)
-						writer.Close();
-				}
+				CXmlSettingsFile.Write(data.GetType(), fileName, data, enErrorCodes.SerializationException);
 			}
 		}
 	}
