@@ -1,6 +1,4 @@
-using System;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 using Obrefen.UAT.Client;
 using Obrefen.UAT.ServerCore;
@@ -13,7 +11,10 @@ namespace Obrefen.UAT.Tests
 	/// </summary>
 	public class ClientTests
 	{
-		private static bool Holds(TreeNodeCollection nodes, string text)
+		/// <summary>
+		/// Whether a node below nodes has text in its label.
+		/// </summary>
+		public static bool Holds(TreeNodeCollection nodes, string text)
 		{
 			foreach (TreeNode node in nodes)
 			{
@@ -23,48 +24,21 @@ namespace Obrefen.UAT.Tests
 			return false;
 		}
 
+		/// <summary>
+		/// Imports the printer stand-in's sample job log for a printer named "Lobby printer".
+		/// </summary>
+		public static void ImportLobbyPrinter()
+		{
+			Assert.Equal(0, new CUsageDataManager().ImportJAR("00:AA:BB:CC:DD:41", "Lobby printer", "127.0.0.41",
+				Path.Combine(ClientWindow.Repo, "stubs", "PrinterStandIn", "SampleJobLog.xml")));
+		}
+
 		[Fact]
 		public void MainWindowOpensWithThePrinterTreeFilled()
 		{
-			using (ServerFolder folder = new ServerFolder())
+			using (ClientWindow window = new ClientWindow(ImportLobbyPrinter))
 			{
-				string repo = AppDomain.CurrentDomain.BaseDirectory;
-				while (!File.Exists(Path.Combine(repo, "Directory.Build.props")))
-					repo = Path.GetDirectoryName(repo);
-				Assert.Equal(0, new CUsageDataManager().ImportJAR("00:AA:BB:CC:DD:41", "Lobby printer", "127.0.0.41",
-					Path.Combine(repo, "stubs", "PrinterStandIn", "SampleJobLog.xml")));
-				// The client and the server both work in the folder of their assemblies: here, the tests' folder.
-				string here = AppDomain.CurrentDomain.BaseDirectory;
-				foreach (string file in Directory.GetFiles(folder.Path))
-					File.Copy(file, Path.Combine(here, Path.GetFileName(file)), true);
-				File.Copy(Path.Combine(repo, "001_ObrefenUATClient", "UATClient.config"), Path.Combine(here, "UATClient.config"), true);
-
-				RemotingServiceTests.Start();
-				bool filled = false;
-				Thread ui = new Thread(delegate ()
-				{
-					CUATMainForm main = new CUATMainForm();
-					System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-					timer.Interval = 500;
-					int ticks = 0;
-					timer.Tick += delegate
-					{
-						filled = Holds(main.PrinterTreeView.Nodes, "Lobby printer");
-						if (filled || ++ticks > 120)
-						{
-							timer.Stop();
-							main.Close();
-						}
-					};
-					timer.Start();
-					Application.Run(main);
-				});
-				ui.SetApartmentState(ApartmentState.STA);
-				// A window that never opens fails the test below instead of keeping the run alive.
-				ui.IsBackground = true;
-				ui.Start();
-				Assert.True(ui.Join(TimeSpan.FromSeconds(120)));
-				Assert.True(filled);
+				Assert.True(window.WaitFor(m => Holds(m.PrinterTreeView.Nodes, "Lobby printer"), 60));
 			}
 		}
 	}
