@@ -2446,17 +2446,13 @@ namespace Obrefen.UAT.Client
                     DisplayError((int)ERRORCODES.ERR_SERIALIZATION_FAILED);
                 }
             }
-            // The records are bound directly first, and the bound source is cleared when no XML
-            // came back. If a summary also arrives, the block below rebinds the grid to the table
-            // view.
+            // The grid is unbound first: the block below binds it to the table view when a
+            // summary also arrives (bound to the raw records, the grid would rebuild the table
+            // style's columns without PRINTER_NAME).
+            UsageDataGrid.DataSource = null;
             if ((UserUsageDataXml != null) && (UserUsageDataXml != string.Empty))
             {
-                UsageDataGrid.DataSource = userUsageRecords;
                 UsageDataGrid.Tag = userUsageRecords;
-            }
-            else
-            {
-                UsageDataGrid.DataSource = null;
             }
             CUsageSummary userUsageSummery = new CUsageSummary();
 

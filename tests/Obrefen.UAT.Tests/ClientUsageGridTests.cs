@@ -1,0 +1,50 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Windows.Forms;
+using Obrefen.UAT.Client;
+using Xunit;
+
+namespace Obrefen.UAT.Tests
+{
+	/// <summary>
+	/// The usage grid of the client's main window (under Xvfb) against the server on loopback, filled with
+	/// the printer stand-in's sample job log (alice 0.25 and 0.75, bob 0.50).
+	/// </summary>
+	public class ClientUsageGridTests
+	{
+		/// <summary>
+		/// The grid's rows as "count cost" and the summary's "jobs cost" for the node selected in tree.
+		/// </summary>
+		private static string Select(ClientWindow window, string tree, string table, TreeNode node)
+		{
+			return window.Do(m =>
+			{
+				ClientWindow.Field<TreeView>(m, tree).SelectedNode = node;
+				DataTable rows = ClientWindow.Field<DataTable>(m, table);
+				ListView summary = ClientWindow.Field<ListView>(m, "listViewUsageDataSummery");
+				return rows.Rows.Count + " " + rows.Compute("Sum(JAT_TOTAL_JOB_COST)", "") + " / "
+					+ summary.Items[0].SubItems[1].Text + " " + summary.Items[0].SubItems[3].Text;
+			});
+		}
+
+		[Fact]
+		public void UsersTab_EverySelectionShowsItsRowsAndSummary()
+		{
+			using (ClientWindow window = new ClientWindow(ClientTests.ImportLobbyPrinter))
+			{
+				TreeNode root = window.Do(m =>
+				{
+					ClientWindow.Field<TabControl>(m, "tabControl").SelectedIndex = 1;
+					return ClientWindow.Field<TreeView>(m, "UserTreeView").Nodes[0];
+				});
+				TreeNode alice = window.Do(m => root.Nodes[0].Text == "alice" ? root.Nodes[0] : root.Nodes[1]);
+				TreeNode bob = window.Do(m => root.Nodes[0].Text == "bob" ? root.Nodes[0] : root.Nodes[1]);
+				Assert.Equal("2 1 / 2 1", Select(window, "UserTreeView", "UserusageRecordTable", alice));
+				Assert.Equal("1 0.5 / 1 0.5", Select(window, "UserTreeView", "UserusageRecordTable", bob));
+				Assert.Equal("3 1.5 / 3 1.5", Select(window, "UserTreeView", "UserusageRecordTable", root));
+				Assert.Equal("2 1 / 2 1", Select(window, "UserTreeView", "UserusageRecordTable", alice));
+			}
+		}
+	}
+}
