@@ -1114,9 +1114,9 @@ namespace Obrefen.UAT.Client
                     return iStatus;
                 }
 
-                UpdatePrintersTreeView(PrinterTreeView);
-                // The MAC-to-name map is rebuilt from model groups only. Each printer appears in
-                // exactly one model group, so Hashtable.Add does not meet duplicates. A printer
+                // The MAC-to-name map is rebuilt from model groups only, before the tree: the
+                // rebuild selects a node, which fills the grid from this map. Each printer appears
+                // in exactly one model group, so Hashtable.Add does not meet duplicates. A printer
                 // listed twice would throw and land in the catch below.
                 printerNamebyMacAddress.Clear();
 
@@ -1130,6 +1130,7 @@ namespace Obrefen.UAT.Client
                         }
                     }
                 }
+                UpdatePrintersTreeView(PrinterTreeView);
 
                 // An empty group list is reported as OPERATION_CANCELLED, even though the tree has
                 // already been redrawn with empty roots.

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Windows.Forms;
@@ -44,6 +45,28 @@ namespace Obrefen.UAT.Tests
 				Assert.Equal("1 0.5 / 1 0.5", Select(window, "UserTreeView", "UserusageRecordTable", bob));
 				Assert.Equal("3 1.5 / 3 1.5", Select(window, "UserTreeView", "UserusageRecordTable", root));
 				Assert.Equal("2 1 / 2 1", Select(window, "UserTreeView", "UserusageRecordTable", alice));
+			}
+		}
+
+		[Fact]
+		public void ImportJAR_TheGridNamesTheNewPrinter()
+		{
+			using (ClientWindow window = new ClientWindow(ClientTests.ImportLobbyPrinter))
+			{
+				Select(window, "PrinterTreeView", "PrinterusageRecordTable", window.Do(m => m.PrinterTreeView.Nodes[0]));
+				string names = window.Do(m =>
+				{
+					// What the Import JAR dialog's OK does after its file dialog.
+					Assert.Equal(0, CUATClientController.GetInstance().UATImportJAR("00:AA:BB:CC:DD:42", "Annex printer", "127.0.0.42",
+						Path.Combine(ClientWindow.Repo, "stubs", "PrinterStandIn", "SampleJobLog.xml")));
+					m.RefreshTreeview(0, m.PrinterTreeView, ClientWindow.Field<TreeView>(m, "UserTreeView"));
+					List<string> shown = new List<string>();
+					foreach (DataRow row in ClientWindow.Field<DataTable>(m, "PrinterusageRecordTable").Rows)
+						shown.Add(row.IsNull("PRINTER_NAME") ? "(null)" : (string)row["PRINTER_NAME"]);
+					shown.Sort();
+					return string.Join(";", shown.ToArray());
+				});
+				Assert.Equal("Annex printer;Annex printer;Annex printer;Lobby printer;Lobby printer;Lobby printer", names);
 			}
 		}
 	}
