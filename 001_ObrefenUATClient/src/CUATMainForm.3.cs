@@ -595,21 +595,23 @@ namespace Obrefen.UAT.Client
 		{
 			DialogResult res = System.Windows.Forms.DialogResult.OK;
 			MessageBoxButtons buttons = MessageBoxButtons.OKCancel;
+			// The group is the one selected now: the box ends an in-place edit, which may move the selection.
+			TreeNode groupNode = this.PrinterTreeView.SelectedNode;
 			if (currentUserCulture.LCID == LOCALE_ID_HEBREW)
 			{
-                res = MessageBox.Show(stringTableRes.GetString("DELETE_GROUP_WARNING") + " " + this.PrinterTreeView.SelectedNode.Text + " ?", "Usage Analysis Tool", buttons, MessageBoxIcon.None, MessageBoxDefaultButton.Button1,
+                res = MessageBox.Show(stringTableRes.GetString("DELETE_GROUP_WARNING") + " " + groupNode.Text + " ?", "Usage Analysis Tool", buttons, MessageBoxIcon.None, MessageBoxDefaultButton.Button1,
                     MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
 			}
 			else
 			{
-                res = MessageBox.Show(stringTableRes.GetString("DELETE_GROUP_WARNING") + " " + this.PrinterTreeView.SelectedNode.Text + " ?", "Usage Analysis Tool", buttons);
+                res = MessageBox.Show(stringTableRes.GetString("DELETE_GROUP_WARNING") + " " + groupNode.Text + " ?", "Usage Analysis Tool", buttons);
 			}
 			if (res == DialogResult.OK)
 			{
-				int retrunCode = this.Controller.DeletePrinterGroup(this.PrinterTreeView.SelectedNode.Text);
+				int retrunCode = this.Controller.DeletePrinterGroup(groupNode.Text);
 				if (retrunCode == 0)
 				{
-					this.PrinterTreeView.SelectedNode.Remove();
+					groupNode.Remove();
 				}
 				else if (retrunCode != -1)
 				{
@@ -899,13 +901,8 @@ namespace Obrefen.UAT.Client
 					else
 					{
 						e.CancelEdit = true;
-                        // A null originalGroupName means there is no earlier name to restore, so
-                        // the node is removed instead.
-                        if (this.originalGroupName == null)
-                        {
-                            e.Node.Remove();
-                        }
-                        else
+                        // An existing group keeps its node; a name kept by Rename or F2 is put back.
+                        if (!string.IsNullOrEmpty(this.originalGroupName))
                         {
                             e.Node.Text = this.originalGroupName;
                             this.originalGroupName = null;
@@ -928,11 +925,7 @@ namespace Obrefen.UAT.Client
 					else
 					{
 						e.CancelEdit = true;
-	                    if (this.originalGroupName == null)
-	                    {
-	                        e.Node.Remove();
-	                    }
-	                    else
+	                    if (!string.IsNullOrEmpty(this.originalGroupName))
 	                    {
 	                        e.Node.Text = this.originalGroupName;
 	                        this.originalGroupName = null;
@@ -954,11 +947,7 @@ namespace Obrefen.UAT.Client
 			else
 			{
 				e.CancelEdit = true;
-	            if (this.originalGroupName == null)
-	            {
-	                e.Node.Remove();
-	            }
-	            else
+	            if (!string.IsNullOrEmpty(this.originalGroupName))
 	            {
 	                e.Node.Text = this.originalGroupName;
 	                this.originalGroupName = null;

@@ -717,26 +717,28 @@ namespace Obrefen.UAT.Client
 		{
 			DialogResult result=DialogResult.OK;
 			MessageBoxButtons okCancel= MessageBoxButtons.OKCancel;
+			// The group is the one selected now: the box ends an in-place edit, which may move the selection.
+			TreeNode groupNode = UserTreeView.SelectedNode;
 			// Hebrew needs right-aligned, right-to-left reading in the message box.
 			if(currentUserCulture.LCID ==LOCALE_ID_HEBREW)
 			{
 				result= MessageBox.Show(stringTableRes.GetString("DELETE_GROUP_WARNING")
-					+" "+UserTreeView.SelectedNode.Text+" ?","Usage Analysis Tool",okCancel,MessageBoxIcon.None,MessageBoxDefaultButton.Button1, 
+					+" "+groupNode.Text+" ?","Usage Analysis Tool",okCancel,MessageBoxIcon.None,MessageBoxDefaultButton.Button1, 
 					MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);	
 			}
 			else
 			{
 				result= MessageBox.Show(stringTableRes.GetString("DELETE_GROUP_WARNING")
-					+" "+UserTreeView.SelectedNode.Text+" ?","Usage Analysis Tool",okCancel); 
+					+" "+groupNode.Text+" ?","Usage Analysis Tool",okCancel); 
 
 			}
 			if(result==DialogResult.OK)
 			{
-				int errorCode =Controller.DeleteUserGroup(UserTreeView.SelectedNode.Text);
+				int errorCode =Controller.DeleteUserGroup(groupNode.Text);
 				if(errorCode ==0)
 				{ 
 					// The node is removed locally only after the server deletion returns 0.
-					UserTreeView.SelectedNode.Remove();
+					groupNode.Remove();
 					return;
 				}
 				else if(errorCode != -1)

@@ -182,11 +182,8 @@ namespace Obrefen.UAT.Client
 					else
 					{
 						e.CancelEdit = true;
-						// A null originalUserGroupName means no rename was pending, so the
-						// blank-named node is dropped. Otherwise the name saved by F2 is put back.
-						if(originalUserGroupName == null)
-							e.Node.Remove();
-						else
+						// An existing group keeps its node; a name kept by Rename or F2 is put back.
+						if(!string.IsNullOrEmpty(originalUserGroupName))
 						{
 							e.Node.Text = originalUserGroupName;
 							originalUserGroupName = null;
