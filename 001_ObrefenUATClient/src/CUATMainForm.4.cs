@@ -392,9 +392,9 @@ namespace Obrefen.UAT.Client
 					return;
 				
 				case (PRINTER_TREE_NODE_TYPE.CustomGroup):
-					// Bit 8 of KeyState is the Ctrl key, so holding Ctrl while dragging a custom
-					// group copies it instead of moving it.
-					if((e.KeyState & 8) == 8)
+					// Holding Ctrl while dragging a custom group copies it instead of moving it. The
+					// key is read from ModifierKeys, because Mono leaves KeyState 0 during a drag.
+					if((Control.ModifierKeys & Keys.Control) == Keys.Control)
 					{
 						e.Effect= DragDropEffects.Copy;
 						return;
@@ -407,7 +407,7 @@ namespace Obrefen.UAT.Client
 					return;
 				
 				case (PRINTER_TREE_NODE_TYPE.CustomPrinter):
-					if((e.KeyState & 8) == 8)
+					if((Control.ModifierKeys & Keys.Control) == Keys.Control)
 					{
 						e.Effect= DragDropEffects.Copy;
 						return;

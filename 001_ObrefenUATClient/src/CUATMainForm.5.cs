@@ -327,8 +327,8 @@ namespace Obrefen.UAT.Client
 					
 				case USER_TREE_NODE_TYPE.CustomGroup:
 				{
-					// Bit 8 of KeyState is the Ctrl key. Holding Ctrl turns a move into a copy.
-					if((e.KeyState & 8) == 8)
+					// Holding Ctrl turns a move into a copy (read from ModifierKeys: Mono leaves KeyState 0).
+					if((Control.ModifierKeys & Keys.Control) == Keys.Control)
 					{
 						e.Effect = DragDropEffects.Copy;
 					}
@@ -342,7 +342,7 @@ namespace Obrefen.UAT.Client
 
 				case USER_TREE_NODE_TYPE.CustomUser:
 				{
-					if((e.KeyState & 8) == 8)
+					if((Control.ModifierKeys & Keys.Control) == Keys.Control)
 					{
 						e.Effect = DragDropEffects.Copy;
 					}
