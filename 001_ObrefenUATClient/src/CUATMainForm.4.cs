@@ -392,9 +392,9 @@ namespace Obrefen.UAT.Client
 					return;
 				
 				case (PRINTER_TREE_NODE_TYPE.CustomGroup):
-					// Bit 8 of KeyState is the Ctrl key, so holding Ctrl while dragging a custom
-					// group copies it instead of moving it.
-					if((e.KeyState & 8) == 8)
+					// Holding Ctrl while dragging a custom group copies it instead of moving it. The
+					// key is read from ModifierKeys, because Mono leaves KeyState 0 during a drag.
+					if((Control.ModifierKeys & Keys.Control) == Keys.Control)
 					{
 						e.Effect= DragDropEffects.Copy;
 						return;
@@ -407,7 +407,7 @@ namespace Obrefen.UAT.Client
 					return;
 				
 				case (PRINTER_TREE_NODE_TYPE.CustomPrinter):
-					if((e.KeyState & 8) == 8)
+					if((Control.ModifierKeys & Keys.Control) == Keys.Control)
 					{
 						e.Effect= DragDropEffects.Copy;
 						return;
@@ -717,26 +717,28 @@ namespace Obrefen.UAT.Client
 		{
 			DialogResult result=DialogResult.OK;
 			MessageBoxButtons okCancel= MessageBoxButtons.OKCancel;
+			// The group is the one selected now: the box ends an in-place edit, which may move the selection.
+			TreeNode groupNode = UserTreeView.SelectedNode;
 			// Hebrew needs right-aligned, right-to-left reading in the message box.
 			if(currentUserCulture.LCID ==LOCALE_ID_HEBREW)
 			{
 				result= MessageBox.Show(stringTableRes.GetString("DELETE_GROUP_WARNING")
-					+" "+UserTreeView.SelectedNode.Text+" ?","Usage Analysis Tool",okCancel,MessageBoxIcon.None,MessageBoxDefaultButton.Button1, 
+					+" "+groupNode.Text+" ?","Usage Analysis Tool",okCancel,MessageBoxIcon.None,MessageBoxDefaultButton.Button1, 
 					MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);	
 			}
 			else
 			{
 				result= MessageBox.Show(stringTableRes.GetString("DELETE_GROUP_WARNING")
-					+" "+UserTreeView.SelectedNode.Text+" ?","Usage Analysis Tool",okCancel); 
+					+" "+groupNode.Text+" ?","Usage Analysis Tool",okCancel); 
 
 			}
 			if(result==DialogResult.OK)
 			{
-				int errorCode =Controller.DeleteUserGroup(UserTreeView.SelectedNode.Text);
+				int errorCode =Controller.DeleteUserGroup(groupNode.Text);
 				if(errorCode ==0)
 				{ 
 					// The node is removed locally only after the server deletion returns 0.
-					UserTreeView.SelectedNode.Remove();
+					groupNode.Remove();
 					return;
 				}
 				else if(errorCode != -1)

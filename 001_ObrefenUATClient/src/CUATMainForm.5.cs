@@ -182,11 +182,8 @@ namespace Obrefen.UAT.Client
 					else
 					{
 						e.CancelEdit = true;
-						// A null originalUserGroupName means no rename was pending, so the
-						// blank-named node is dropped. Otherwise the name saved by F2 is put back.
-						if(originalUserGroupName == null)
-							e.Node.Remove();
-						else
+						// An existing group keeps its node; a name kept by Rename or F2 is put back.
+						if(!string.IsNullOrEmpty(originalUserGroupName))
 						{
 							e.Node.Text = originalUserGroupName;
 							originalUserGroupName = null;
@@ -330,8 +327,8 @@ namespace Obrefen.UAT.Client
 					
 				case USER_TREE_NODE_TYPE.CustomGroup:
 				{
-					// Bit 8 of KeyState is the Ctrl key. Holding Ctrl turns a move into a copy.
-					if((e.KeyState & 8) == 8)
+					// Holding Ctrl turns a move into a copy (read from ModifierKeys: Mono leaves KeyState 0).
+					if((Control.ModifierKeys & Keys.Control) == Keys.Control)
 					{
 						e.Effect = DragDropEffects.Copy;
 					}
@@ -345,7 +342,7 @@ namespace Obrefen.UAT.Client
 
 				case USER_TREE_NODE_TYPE.CustomUser:
 				{
-					if((e.KeyState & 8) == 8)
+					if((Control.ModifierKeys & Keys.Control) == Keys.Control)
 					{
 						e.Effect = DragDropEffects.Copy;
 					}
