@@ -38,8 +38,9 @@ namespace Obrefen.UAT.Client
 		private static CConsumableCapacityCollection ConsumableCapacityCollection = new CConsumableCapacityCollection();
 		private System.Windows.Forms.CheckBox checkBoxMediaCostInclude;
         /// <summary>
-        /// Set by any Validating event of the grid or the form, even if no value changed. Apply and
-        /// OK save only when this is set or the media checkbox differs from IsMediaCostChecked.
+        /// Set by any Validating event of the grid or the form, even if no value changed, and by a
+        /// model's block merged from the web cost file. Apply and OK save only when this is set or
+        /// the media checkbox differs from IsMediaCostChecked.
         /// </summary>
         private bool costEditChange = false;
         private bool IsMediaCostChecked = false;
@@ -724,6 +725,8 @@ namespace Obrefen.UAT.Client
 
 			if(ModelFound)
 			{
+				// The model's block merged from the file is a change for Apply and OK to save.
+				this.costEditChange = true;
 				do
 				{
                     // The first child's value is compared with supply names, so each supply is
@@ -828,7 +831,7 @@ namespace Obrefen.UAT.Client
                             else
                             {
                                 consumableCapacity.ConsumableName = costNew.ConsumableName;
-                                consumableCapacity.IsConsumableMedia = costNew.ConsumableMedia = true;
+                                consumableCapacity.IsConsumableMedia = costNew.ConsumableMedia;
                             }
                         }
                     } while (xPathNav.MoveToNext());
