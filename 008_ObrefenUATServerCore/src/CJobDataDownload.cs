@@ -16,7 +16,7 @@ namespace Obrefen.UAT.ServerCore
 	/// <summary>
 	/// One job-data download run on a background thread: for each printer, fetches its
 	/// job-accounting XML (a CUsageRecordCollection) from http://printer-IP:port/jobaccounting.xml,
-	/// stores the records not stored yet through CUATImportManager, sets the printer's download
+	/// prices the records not stored yet (PriceJobs) and stores them through CUATImportManager, sets the printer's download
 	/// dates, writes the CSV export when enabled, and leaves the printer's JOB_DATA_DOWNLOAD_STATUS
 	/// in the status file ("download:MAC"). The cancel flag there ("cancel") stops the run.
 	/// </summary>
@@ -34,6 +34,18 @@ namespace Obrefen.UAT.ServerCore
 
 		/// <summary>JOB_DATA_DOWNLOAD_STATUS values (the client's Constants.cs).</summary>
 		public const int PROGRESS = 0, FAILURE = 1, COMPLETE = 2, DATE_MISMATCH = 3, NO_RECORDS = 4, DISABLED = 5, CANCELLED = 6;
+
+		/// <summary>
+		/// The job log's fields of non-media supplies used, each with the word (lower case) that
+		/// names its supply.
+		/// </summary>
+		private static readonly string[,] SUPPLIES_USED = new string[,] {
+			{ "JAT_STD_CYAN_USED", "cyan" }, { "JAT_STD_MAGENTA_USED", "magenta" }, { "JAT_STD_YELLOW_USED", "yellow" },
+			{ "JAT_STD_BLACK_USED", "black" }, { "JAT_STD_MAINT_KIT_USED", "maintenance kit" },
+			{ "JAT_HI_CAP_CYAN_USED", "cyan" }, { "JAT_HI_CAP_MAGENTA_USED", "magenta" }, { "JAT_HI_CAP_YELLOW_USED", "yellow" },
+			{ "JAT_HI_CAP_BLACK_USED", "black" }, { "JAT_HI_CAP_MAINT_KIT_USED", "maintenance kit" }, { "JAT_STAPLES_USED", "staple" } };
+		/// <summary>The word (lower case) in the name of a high-capacity supply.</summary>
+		private const string HI_CAP = "hi-cap";
 
 		private ArrayList m_printers;
 
@@ -140,6 +152,7 @@ namespace Obrefen.UAT.ServerCore
 			}
 			if(newRecords.Count > 0)
 			{
+				PriceJobs(newRecords, model);
 				if(new CUATImportManager().UpdateDataBase(newRecords) != 0)
 					return FAILURE;
 				if(settings.csvEnabled)
@@ -149,6 +162,81 @@ namespace Obrefen.UAT.ServerCore
 			if(newRecords.Count == 0)
 				return NO_RECORDS;
 			return futureJob ? DATE_MISMATCH : COMPLETE;
+		}
+
+		/// <summary>
+		/// Sets each job's JAT_TOTAL_JOB_COST and JAT_MEDIA_COST from the supplies costs of the
+		/// printer model (COST_TABLE, CAPACITY_CONSTANT and the model's include-media flag), in
+		/// place of the costs the job log carries.
+		/// </summary>
+		internal static void PriceJobs(CUsageRecordCollection jobs, string model)
+		{
+			// The rule: a supply costs (used / capacity) * (cost / quantity) for a job, with the
+			// cost and quantity of the supply's row in effect on the job's date (the latest row
+			// dated on or before that day; for a job older than all its rows, the earliest row),
+			// its capacity (1 when none is set) and a quantity of 0 taken as 1. A non-media supply
+			// is used as the job log's SUPPLIES_USED fields whose word its name holds: the Hi-Cap
+			// fields when its name holds "Hi-Cap", else the standard ones. A media supply named
+			// as the job's media type is used once a sheet printed. The job cost is the supplies'
+			// cost plus the media cost; a model whose include-media flag is off gets media cost 0.
+			CCostSettingsFile.ModelCostSettings settings = CCostSettingsFile.Load().GetModel(model);
+			bool includeMedia = (settings == null) ? true : settings.includeMedia;
+			CUATTables tables = new CUATTables(new string[] { CUATDataSet.consumableCostTableName, CUATDataSet.capacityConstantTableName });
+			try
+			{
+				Hashtable capacities = new Hashtable();
+				foreach(DataRow row in tables[CUATDataSet.capacityConstantTableName].Rows)
+				{
+					if(row[CUATDataSet.capacityConstantTableColNamePrinterModel].ToString() == model && !row.IsNull(CUATDataSet.capacityConstantTableColNameCcCapacity))
+						capacities[row[CUATDataSet.capacityConstantTableColNameCcConsuName].ToString() + "\n" + Flag(row, CUATDataSet.capacityConstantTableColNameCtConsuIsMedia)] = Convert.ToDouble(row[CUATDataSet.capacityConstantTableColNameCcCapacity]);
+				}
+				DataRow[] costs = tables[CUATDataSet.consumableCostTableName].Select("", CUATDataSet.consumableCostTableColNameCtEffectiveDate);
+				foreach(CUsageRecord job in jobs)
+				{
+					// Oldest row first: the first row of a supply, then each one in effect by the job's day.
+					Hashtable inEffect = new Hashtable();
+					foreach(DataRow row in costs)
+					{
+						string supply = row[CUATDataSet.consumableCostTableColNameCtConsuName].ToString() + "\n" + Flag(row, CUATDataSet.consumableCostTableColNameCtConsuIsMedia);
+						if(row[CUATDataSet.consumableCostTableColNamePrinterModel].ToString() == model && (inEffect[supply] == null
+							|| row.IsNull(CUATDataSet.consumableCostTableColNameCtEffectiveDate)
+							|| ((DateTime)row[CUATDataSet.consumableCostTableColNameCtEffectiveDate]).Date <= job.JAT_START_TIME.Date))
+							inEffect[supply] = row;
+					}
+					double suppliesCost = 0, mediaCost = 0;
+					foreach(string supply in inEffect.Keys)
+					{
+						DataRow row = (DataRow)inEffect[supply];
+						string name = row[CUATDataSet.consumableCostTableColNameCtConsuName].ToString().ToLower();
+						double quantity = row.IsNull(CUATDataSet.consumableCostTableColNameCtQnty) ? 0 : Convert.ToDouble(row[CUATDataSet.consumableCostTableColNameCtQnty]);
+						double capacity = (capacities[supply] == null) ? 0 : (double)capacities[supply];
+						double unitCost = (row.IsNull(CUATDataSet.consumableCostTableColNameCtCost) ? 0 : Convert.ToDouble(row[CUATDataSet.consumableCostTableColNameCtCost]))
+							/ (quantity > 0 ? quantity : 1) / (capacity > 0 ? capacity : 1);
+						if(Flag(row, CUATDataSet.consumableCostTableColNameCtConsuIsMedia))
+						{
+							if(string.Compare(name, job.JAT_MEDIA_TYPE, true) == 0)
+								mediaCost += job.JAT_SHEETS_PRINTED * unitCost;
+							continue;
+						}
+						for(int i = 0; i < SUPPLIES_USED.GetLength(0); i++)
+						{
+							if(name.IndexOf(SUPPLIES_USED[i, 1]) >= 0 && (name.IndexOf(HI_CAP) >= 0) == SUPPLIES_USED[i, 0].StartsWith("JAT_HI_CAP_"))
+								suppliesCost += Convert.ToDouble(typeof(CUsageRecord).GetProperty(SUPPLIES_USED[i, 0]).GetValue(job, null)) * unitCost;
+						}
+					}
+					job.JAT_MEDIA_COST = includeMedia ? mediaCost : 0;
+					job.JAT_TOTAL_JOB_COST = suppliesCost + job.JAT_MEDIA_COST;
+				}
+			}
+			finally
+			{
+				tables.Dispose();
+			}
+		}
+
+		private static bool Flag(DataRow row, string column)
+		{
+			return !row.IsNull(column) && Convert.ToBoolean(row[column]);
 		}
 
 		/// <summary>

@@ -332,9 +332,9 @@ namespace Obrefen.UAT.ServerCore
 		/// <summary>
 		/// Imports a printer's job-accounting file (a CUsageRecordCollection XML file) for a
 		/// printer that discovery did not find: the printer is added as a manually imported
-		/// printer of the records' model and the records are stored. 31 when the file can't be
-		/// read, 81 when it holds no records, 80 when the MAC is already known, 79 when the model
-		/// is not supported.
+		/// printer of the records' model and the records, priced from the supplies costs, are
+		/// stored. 31 when the file can't be read, 81 when it holds no records, 80 when the MAC is
+		/// already known, 79 when the model is not supported.
 		/// </summary>
 		public int ImportJAR(string macAddress, string printerName, string printerIPAddress, string xmlPath)
 		{
@@ -404,6 +404,7 @@ namespace Obrefen.UAT.ServerCore
 				record.MAC_ADDRESS = mac;
 				record.PRINTER_MODEL = supported.modelName;
 			}
+			CJobDataDownload.PriceJobs(jobs, supported.modelName);
 			return new CUATImportManager().UpdateDataBase(jobs);
 		}
 

@@ -10,8 +10,8 @@ namespace Obrefen.UAT.Tests
 {
 	/// <summary>
 	/// Usage data: download from a printer stand-in, views over the stored jobs, deletion and the
-	/// import of a job-accounting file (the stand-in's sample: alice Mon 2 Mar, 2 sheets, 0.25;
-	/// bob Wed 4 Mar, 5 sheets, 0.50; alice Sat 7 Mar, 8 transparency sheets, 0.75).
+	/// import of a job-accounting file (the stand-in's sample: alice Mon 2 Mar, 2 sheets, 0.5
+	/// black used; bob Wed 4 Mar, 5 sheets, 1; alice Sat 7 Mar, 8 transparency sheets, 1.5).
 	/// </summary>
 	public class UsageDataTests
 	{
@@ -120,6 +120,18 @@ namespace Obrefen.UAT.Tests
 		{
 			using (new ServerFolder())
 			{
+				// Black toner at 0.5 a unit prices the sample's jobs at 0.25, 0.50 and 0.75.
+				CConsumableCostCollection costs = new CConsumableCostCollection();
+				CConsumableCost toner = new CConsumableCost();
+				toner.PrinterModel = MODEL;
+				toner.ConsumableName = "Black Toner";
+				toner.Quantity = 1;
+				toner.NewCost = 0.5;
+				toner.EffectiveDate = new DateTime(2026, 1, 1);
+				costs.Add(toner);
+				StringWriter costXml = new StringWriter();
+				new XmlSerializer(typeof(CConsumableCostCollection)).Serialize(costXml, costs);
+				Assert.Equal(0, new CConsumableCostManager().UpdateNewCost(null, costXml.ToString()));
 				ImportSample();
 				CUsageDataManager manager = new CUsageDataManager();
 				string data, summary;
