@@ -16,9 +16,10 @@ namespace Obrefen.UAT.ServerCore
 	/// <summary>
 	/// One job-data download run on a background thread: for each printer, fetches its
 	/// job-accounting XML (a CUsageRecordCollection) from http://printer-IP:port/jobaccounting.xml,
-	/// prices the records not stored yet (PriceJobs) and stores them through CUATImportManager, sets the printer's download
-	/// dates, writes the CSV export when enabled, and leaves the printer's JOB_DATA_DOWNLOAD_STATUS
-	/// in the status file ("download:MAC"). The cancel flag there ("cancel") stops the run.
+	/// prices the records not stored yet (PriceJobs) and stores them through CUATImportManager,
+	/// sets the printer's download dates, writes the CSV export when enabled, and leaves the
+	/// printer's JOB_DATA_DOWNLOAD_STATUS in the status file ("download:MAC"). The cancel flag
+	/// there ("cancel") stops the run.
 	/// </summary>
 	internal class CJobDataDownload
 	{
