@@ -10,12 +10,12 @@ namespace Obrefen.UAT.Tests
 {
 	/// <summary>
 	/// The usage grid of the client's main window (under Xvfb) against the server on loopback, filled with
-	/// the printer stand-in's sample job log (alice 0.25 and 0.75, bob 0.50).
+	/// the printer stand-in's sample job log (alice 2 and 8 sheets, bob 5).
 	/// </summary>
 	public class ClientUsageGridTests
 	{
 		/// <summary>
-		/// The grid's rows as "count cost" and the summary's "jobs cost" for the node selected in tree.
+		/// The grid's rows as "count sheets" and the summary's "jobs sheets" for the node selected in tree.
 		/// </summary>
 		private static string Select(ClientWindow window, string tree, string table, TreeNode node)
 		{
@@ -24,8 +24,8 @@ namespace Obrefen.UAT.Tests
 				ClientWindow.Field<TreeView>(m, tree).SelectedNode = node;
 				DataTable rows = ClientWindow.Field<DataTable>(m, table);
 				ListView summary = ClientWindow.Field<ListView>(m, "listViewUsageDataSummery");
-				return rows.Rows.Count + " " + rows.Compute("Sum(JAT_TOTAL_JOB_COST)", "") + " / "
-					+ summary.Items[0].SubItems[1].Text + " " + summary.Items[0].SubItems[3].Text;
+				return rows.Rows.Count + " " + rows.Compute("Sum(JAT_SHEETS_PRINTED)", "") + " / "
+					+ summary.Items[0].SubItems[1].Text + " " + summary.Items[1].SubItems[1].Text;
 			});
 		}
 
@@ -41,10 +41,10 @@ namespace Obrefen.UAT.Tests
 				});
 				TreeNode alice = window.Do(m => root.Nodes[0].Text == "alice" ? root.Nodes[0] : root.Nodes[1]);
 				TreeNode bob = window.Do(m => root.Nodes[0].Text == "bob" ? root.Nodes[0] : root.Nodes[1]);
-				Assert.Equal("2 1 / 2 1", Select(window, "UserTreeView", "UserusageRecordTable", alice));
-				Assert.Equal("1 0.5 / 1 0.5", Select(window, "UserTreeView", "UserusageRecordTable", bob));
-				Assert.Equal("3 1.5 / 3 1.5", Select(window, "UserTreeView", "UserusageRecordTable", root));
-				Assert.Equal("2 1 / 2 1", Select(window, "UserTreeView", "UserusageRecordTable", alice));
+				Assert.Equal("2 10 / 2 10", Select(window, "UserTreeView", "UserusageRecordTable", alice));
+				Assert.Equal("1 5 / 1 5", Select(window, "UserTreeView", "UserusageRecordTable", bob));
+				Assert.Equal("3 15 / 3 15", Select(window, "UserTreeView", "UserusageRecordTable", root));
+				Assert.Equal("2 10 / 2 10", Select(window, "UserTreeView", "UserusageRecordTable", alice));
 			}
 		}
 
