@@ -188,12 +188,15 @@ namespace Obrefen.UAT.ServerCore
 		/// The usage data of a printer group, as the view shows it. typeofnode "customgroup": the
 		/// named custom group, or with no name every custom group's printers; "defaultgroup" and
 		/// "manualgroup": the discovered or the manually imported printers, of the named model
-		/// or, with no name, of all models.
+		/// or, with no name (null), of all models. An empty name ("", the client's export of the
+		/// entire usage data) gives every record.
 		/// </summary>
 		public int GetPrinterGroupUsageData(string printerGroupName, string uiLayoutName, bool bAllCustomGroups, string typeofnode, out string usageData, out string usageSummary)
 		{
 			usageData = null;
 			usageSummary = null;
+			if(printerGroupName == "")
+				return GetUsageData(null, false, uiLayoutName, out usageData, out usageSummary);
 			bool allGroups = printerGroupName == null || printerGroupName == "";
 			Hashtable printers = new Hashtable();
 			CUATTables tables = new CUATTables(new string[] { CUATDataSet.printerTableName, CUATDataSet.groupTableName, CUATDataSet.printerGroupTableName });
@@ -283,7 +286,7 @@ namespace Obrefen.UAT.ServerCore
 
 		/// <summary>
 		/// Deletes the usage records of the printers (an XmlSerializer CPrinterCollection) that
-		/// started between the two en-US dates (both included), or all their records.
+		/// started between the two en-US dates (both whole days), or all their records.
 		/// </summary>
 		public int DeleteUsageData(string strprinterCollection, string strstartDate, string strendDate, bool selectAllRecs)
 		{
@@ -296,8 +299,8 @@ namespace Obrefen.UAT.ServerCore
 				if(!selectAllRecs)
 				{
 					CultureInfo us = new CultureInfo("en-US", false);
-					startDate = DateTime.Parse(strstartDate, us);
-					endDate = DateTime.Parse(strendDate, us);
+					startDate = DateTime.Parse(strstartDate, us).Date;
+					endDate = DateTime.Parse(strendDate, us).Date.AddDays(1);
 				}
 			}
 			catch(Exception)
@@ -316,7 +319,7 @@ namespace Obrefen.UAT.ServerCore
 						continue;
 					if(!selectAllRecs && (row.IsNull(CUATDataSet.usageDataTableColNameJatStartTime)
 						|| (DateTime)row[CUATDataSet.usageDataTableColNameJatStartTime] < startDate
-						|| (DateTime)row[CUATDataSet.usageDataTableColNameJatStartTime] > endDate))
+						|| (DateTime)row[CUATDataSet.usageDataTableColNameJatStartTime] >= endDate))
 						continue;
 					row.Delete();
 				}
@@ -410,9 +413,9 @@ namespace Obrefen.UAT.ServerCore
 		#endregion
 
 		/// <summary>
-		/// The records of the given printers (MACs) or users, filtered by the view's dates and
-		/// weekdays and sorted by its sort columns, as CUsageRecordCollection XML, and their
-		/// CUsageSummary as XmlSerializer XML.
+		/// The records of the given printers (MACs) or users (of all when null), filtered by the
+		/// view's dates and weekdays and sorted by its sort columns, as CUsageRecordCollection XML,
+		/// and their CUsageSummary as XmlSerializer XML.
 		/// </summary>
 		private int GetUsageData(Hashtable keys, bool byUser, string uiLayoutName, out string usageData, out string usageSummary)
 		{
@@ -425,8 +428,9 @@ namespace Obrefen.UAT.ServerCore
 			CUILayout layout = CUILayout.DeSerialize(layoutXml, false);
 
 			Hashtable upperKeys = new Hashtable();
-			foreach(string key in keys.Keys)
-				upperKeys[key == null ? "" : key.ToUpper()] = true;
+			if(keys != null)
+				foreach(string key in keys.Keys)
+					upperKeys[key == null ? "" : key.ToUpper()] = true;
 			string keyColumn = byUser ? CUATDataSet.usageDataTableColNameUserName : CUATDataSet.usageDataTableColNameMacAddress;
 			PropertyInfo[] properties = typeof(CUsageRecord).GetProperties(BindingFlags.Public | BindingFlags.Instance);
 			CUsageRecordCollection records = new CUsageRecordCollection();
@@ -439,7 +443,7 @@ namespace Obrefen.UAT.ServerCore
 				DataTable jobs = tables[CUATDataSet.usageDataTableName];
 				foreach(DataRow row in jobs.Select("", SortOrder(layout, jobs)))
 				{
-					if(upperKeys[row[keyColumn].ToString().ToUpper()] == null || !InView(layout, row))
+					if((keys != null && upperKeys[row[keyColumn].ToString().ToUpper()] == null) || !InView(layout, row))
 						continue;
 					CUsageRecord record = new CUsageRecord();
 					foreach(PropertyInfo property in properties)

@@ -233,12 +233,15 @@ namespace Obrefen.UAT.Reports
 			return members;
 		}
 
+		/// <summary>
+		/// Whether a date falls from the start day's 00:00 to the end of the end day.
+		/// </summary>
 		private static bool InPeriod(object value, DateTime from, DateTime to)
 		{
 			if(value == DBNull.Value)
 				return false;
 			DateTime date = Convert.ToDateTime(value, CultureInfo.InvariantCulture);
-			return date >= from && date <= to;
+			return date >= from.Date && date < to.Date.AddDays(1);
 		}
 
 		/// <summary>
