@@ -60,6 +60,10 @@ namespace Obrefen.UAT.Client
             splashThread.Start();
 
 			Controller.SetFormsToXPStyle(Controls);
+			// The progress bar is hidden at design time: its window is made here, on the UI thread, so
+			// that it does not belong to the first worker thread that shows it (later Invoke calls on it
+			// would never return once that thread ended).
+			IntPtr progressBarHandle = this.progressBarPollStatus.Handle;
 
 			// Any non-zero result falls back to "$" and "USD", so the currency labels below always
 			// have a value.

@@ -565,7 +565,7 @@ namespace Obrefen.UAT.Client
 									else
 									{
 										statusMsg = stringTableRes.GetString("STATUS_DOWNLOAD_DISABLED");
-										statusBarPanelStatusText.Text = statusMsg + " " + printerInfo.PrinterName.ToString();
+										ShowStatusText(statusMsg + " " + printerInfo.PrinterName.ToString());
 									}
 								}
 							}
@@ -594,7 +594,7 @@ namespace Obrefen.UAT.Client
 								else
 								{
 									statusMsg = stringTableRes.GetString("STATUS_DOWNLOAD_DISABLED");
-									statusBarPanelStatusText.Text = statusMsg + " " + printerInfo.PrinterName.ToString();
+									ShowStatusText(statusMsg + " " + printerInfo.PrinterName.ToString());
 								}
 							}
 							break;
@@ -616,7 +616,7 @@ namespace Obrefen.UAT.Client
 							else
 							{
 								statusMsg = stringTableRes.GetString("STATUS_DOWNLOAD_DISABLED");
-								statusBarPanelStatusText.Text = statusMsg + " " + printerInfo.PrinterName.ToString();	
+								ShowStatusText(statusMsg + " " + printerInfo.PrinterName.ToString());
 							}
 							break;
 					}
@@ -651,7 +651,7 @@ namespace Obrefen.UAT.Client
 							promptStr = promptStr+"\n" +printerAddr;
 						}
 						EventLog.WriteEntry(stringTableRes.GetString("SERVICE_NAME"),promptStr);
-						statusBarPanelStatusText.Text = stringTableRes.GetString("STATUS_DOWNLOAD_GROUP");
+						ShowStatusText(stringTableRes.GetString("STATUS_DOWNLOAD_GROUP"));
 					}
 
 					lock(this)
@@ -679,7 +679,7 @@ namespace Obrefen.UAT.Client
 							UserTreeViewInvoker = new GeneralDelegate(UpdateTreeView);
 							this.UserTreeView.Invoke(UserTreeViewInvoker);
 							ProgressBarInvoker = new GeneralDelegate(UpdateProgressBar);
-							this.progressBarPollStatus.Invoke(ProgressBarInvoker);
+							this.Invoke(ProgressBarInvoker);
 						}
 					}
 					else
@@ -689,7 +689,7 @@ namespace Obrefen.UAT.Client
 							UserTreeViewInvoker = new GeneralDelegate(UpdateTreeView);
 							this.UserTreeView.Invoke(UserTreeViewInvoker);
 							ProgressBarInvoker = new GeneralDelegate(UpdateProgressBar);
-							this.progressBarPollStatus.Invoke(ProgressBarInvoker);
+							this.Invoke(ProgressBarInvoker);
 						}
 					}
 				}
@@ -698,7 +698,7 @@ namespace Obrefen.UAT.Client
 					if(this != null)
 					{
 						ProgressBarInvoker = new GeneralDelegate(UpdateProgressBar);
-						this.progressBarPollStatus.Invoke(ProgressBarInvoker);
+						this.Invoke(ProgressBarInvoker);
 					}
 				}
 				
@@ -801,7 +801,7 @@ namespace Obrefen.UAT.Client
 				DownloadMenuItemEnableInvoker = new GeneralDelegate(DownloadMenuItemEnable);
 				toolBarMain.Invoke(DownloadMenuItemEnableInvoker);
 				ProgressBarInvoker = new GeneralDelegate(UpdateProgressBar);
-				this.progressBarPollStatus.Invoke(ProgressBarInvoker);
+				this.Invoke(ProgressBarInvoker);
 			}
 			catch{
 				//This is to catch thread exception that doesnot use the try catch and handler in this thread.
@@ -838,10 +838,7 @@ namespace Obrefen.UAT.Client
 		{
 			bool showNewModelsDlg = false;
 			int status = 0;
-			this.progressBarPollStatus.Value = 0;
-			this.progressBarPollStatus.Visible = true;
-			this.progressBarVisible = true;
-			this.progressBarPollStatus.Enabled =true;
+			this.Invoke(new GeneralDelegate(ShowProgressBar));
 			if(statusTimer != null)
 			{
 				statusTimer.Stop();
@@ -862,26 +859,26 @@ namespace Obrefen.UAT.Client
 					switch(status)
 					{
 						case 0:
-							statusBarPanelStatusText.Text = stringTableRes.GetString("STATUS_DISCOVERY_IN_PROGRESS");
+							ShowStatusText(stringTableRes.GetString("STATUS_DISCOVERY_IN_PROGRESS"));
 							break;
 						case 2:
-							statusBarPanelStatusText.Text = stringTableRes.GetString("STATUS_DISCOVERED_NEW_MODEL");
+							ShowStatusText(stringTableRes.GetString("STATUS_DISCOVERED_NEW_MODEL"));
 							showNewModelsDlg = true;
 							break;
 						case 1:
-							statusBarPanelStatusText.Text = stringTableRes.GetString("STATUS_DISCOVERED_PRINTER");
+							ShowStatusText(stringTableRes.GetString("STATUS_DISCOVERED_PRINTER"));
 							break;
 						case 3:
-							statusBarPanelStatusText.Text = stringTableRes.GetString("STATUS_DISCOVERY_NO_PRINTERS_FOUND");
+							ShowStatusText(stringTableRes.GetString("STATUS_DISCOVERY_NO_PRINTERS_FOUND"));
 							break;
 						case 4:
-							statusBarPanelStatusText.Text = stringTableRes.GetString("STATUS_DISCOVERY_FAILED");
+							ShowStatusText(stringTableRes.GetString("STATUS_DISCOVERY_FAILED"));
 							break;
 						case 5:
-							statusBarPanelStatusText.Text = stringTableRes.GetString("DISCOVERY_COMPLETE");
+							ShowStatusText(stringTableRes.GetString("DISCOVERY_COMPLETE"));
 							break;
 						case 6:
-							statusBarPanelStatusText.Text = stringTableRes.GetString("DISCOVERY_ICF_ENABLED");
+							ShowStatusText(stringTableRes.GetString("DISCOVERY_ICF_ENABLED"));
 							break;
 						default:
 							break;
@@ -912,21 +909,21 @@ namespace Obrefen.UAT.Client
 					// The bar fills step by step and wraps to 0 at 20, which assumes a Maximum of
 					// 20. Status 5 fills the bar and ends the loop. Statuses 1 to 4 and 6 also
 					// leave the while loop, without filling the bar.
-					if(this.progressBarPollStatus.Value != 20)
-						this.progressBarPollStatus.PerformStep();
-					else
-						this.progressBarPollStatus.Value = 0;
+					this.Invoke(new GeneralDelegate(StepProgressBar));
 				}
 				else
 				{
-					this.progressBarPollStatus.Value = 20;
+					this.Invoke(new GeneralDelegate(delegate { this.progressBarPollStatus.Value = 20; }));
 					break;
 				}
 			}
 			
-			this.progressBarPollStatus.Visible = false;
-			this.progressBarVisible = false;
-			this.progressBarPollStatus.Enabled =false;
+			this.Invoke(new GeneralDelegate(delegate
+			{
+				this.progressBarPollStatus.Visible = false;
+				this.progressBarVisible = false;
+				this.progressBarPollStatus.Enabled =false;
+			}));
 
 			if(showNewModelsDlg == true)
 			{

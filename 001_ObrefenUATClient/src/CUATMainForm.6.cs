@@ -81,12 +81,9 @@ namespace Obrefen.UAT.Client
 			int result = 0;
 			downloadOk = false;
 
-			this.progressBarPollStatus.Value = 0;
-			this.progressBarPollStatus.Visible = true;
-			this.progressBarVisible = true;
-			this.progressBarPollStatus.Enabled = true;
+			this.Invoke(new GeneralDelegate(ShowProgressBar));
 			this.cancelClick.Enabled = true;
-			statusBarPanelStatusText.Text = stringTableRes.GetString("STATUS_DOWNLOADING") + " " + printerName;
+			ShowStatusText(stringTableRes.GetString("STATUS_DOWNLOADING") + " " + printerName);
 
 			for (int poll = 0; poll < MAX_DOWNLOAD_STATUS_POLLS; poll++)
 			{
@@ -100,10 +97,7 @@ namespace Obrefen.UAT.Client
 					break;
 
 				Thread.Sleep(100);
-				if (this.progressBarPollStatus.Value != 20)
-					this.progressBarPollStatus.PerformStep();
-				else
-					this.progressBarPollStatus.Value = 0;
+				this.Invoke(new GeneralDelegate(StepProgressBar));
 			}
 			this.cancelClick.Enabled = false;
 
@@ -113,38 +107,71 @@ namespace Obrefen.UAT.Client
 				{
 					CUATClientController.DisplayError(result);
 				}
-				statusBarPanelStatusText.Text = stringTableRes.GetString("STATUS_DOWNLOAD_FAILED") + " " + printerName;
+				ShowStatusText(stringTableRes.GetString("STATUS_DOWNLOAD_FAILED") + " " + printerName);
 				return;
 			}
 
 			switch ((JOB_DATA_DOWNLOAD_STATUS)status)
 			{
 				case JOB_DATA_DOWNLOAD_STATUS.JobDataDownloadComplete:
-					statusBarPanelStatusText.Text = stringTableRes.GetString("STATUS_DOWNLOAD_COMPLETE") + " " + printerName;
+					ShowStatusText(stringTableRes.GetString("STATUS_DOWNLOAD_COMPLETE") + " " + printerName);
 					downloadOk = true;
 					break;
 				case JOB_DATA_DOWNLOAD_STATUS.JobDataDownloadDateMismatch:
 					DateDifferencePrinterList.Add(printerName + " - " + macAddress);
-					statusBarPanelStatusText.Text = stringTableRes.GetString("STATUS_DOWNLOAD_COMPLETE") + " " + printerName;
+					ShowStatusText(stringTableRes.GetString("STATUS_DOWNLOAD_COMPLETE") + " " + printerName);
 					downloadOk = true;
 					break;
 				case JOB_DATA_DOWNLOAD_STATUS.JobDataDownloadNoRecordsToUpdate:
-					statusBarPanelStatusText.Text = stringTableRes.GetString("STATUS_DOWNLOAD_NO_RECORDS") + " " + printerName;
+					ShowStatusText(stringTableRes.GetString("STATUS_DOWNLOAD_NO_RECORDS") + " " + printerName);
 					downloadOk = true;
 					break;
 				case JOB_DATA_DOWNLOAD_STATUS.JobDataDownloadDisabled:
-					statusBarPanelStatusText.Text = stringTableRes.GetString("STATUS_DOWNLOAD_DISABLED") + " " + printerName;
+					ShowStatusText(stringTableRes.GetString("STATUS_DOWNLOAD_DISABLED") + " " + printerName);
 					downloadOk = true;
 					break;
 				case JOB_DATA_DOWNLOAD_STATUS.jobDataDownloadCancelled:
-					statusBarPanelStatusText.Text = stringTableRes.GetString("DATA_DOWNLOAD_CANCELLED");
+					ShowStatusText(stringTableRes.GetString("DATA_DOWNLOAD_CANCELLED"));
 					downloadOk = true;
 					break;
 				default:
 					// Failure, or still in progress when the polling ended.
-					statusBarPanelStatusText.Text = stringTableRes.GetString("STATUS_DOWNLOAD_FAILED") + " " + printerName;
+					ShowStatusText(stringTableRes.GetString("STATUS_DOWNLOAD_FAILED") + " " + printerName);
 					break;
 			}
+		}
+
+		/// <summary>
+		/// Shows the poll progress bar empty. Runs on the UI thread: the DISCOVERY and DOWNLOAD worker
+		/// threads call it through the form's Invoke.
+		/// </summary>
+		private void ShowProgressBar()
+		{
+			this.progressBarPollStatus.Value = 0;
+			this.progressBarPollStatus.Visible = true;
+			this.progressBarVisible = true;
+			this.progressBarPollStatus.Enabled = true;
+		}
+
+		/// <summary>
+		/// Steps the poll progress bar, back to 0 once it is full (Maximum 20). Runs on the UI thread:
+		/// the worker threads call it through the form's Invoke.
+		/// </summary>
+		private void StepProgressBar()
+		{
+			if (this.progressBarPollStatus.Value != 20)
+				this.progressBarPollStatus.PerformStep();
+			else
+				this.progressBarPollStatus.Value = 0;
+		}
+
+		/// <summary>
+		/// Shows text in the status bar on the UI thread (through the form's Invoke), so that the
+		/// worker threads can call it.
+		/// </summary>
+		private void ShowStatusText(string text)
+		{
+			this.Invoke(new GeneralDelegate(delegate { statusBarPanelStatusText.Text = text; }));
 		}
 
 		/// <summary>
