@@ -16,15 +16,13 @@ namespace Obrefen.UAT.Tests
 		private const string MAC = "00:AA:BB:CC:DD:44";
 
 		/// <summary>
-		/// Data › Download Usage Data Now of the selected printer; returns the download's worker thread.
+		/// Runs a step on the window's thread. Under Mono the form's Invoke runs a step on the calling thread
+		/// while the form has not yet recorded the thread that made its window; BeginInvoke always posts to
+		/// that thread.
 		/// </summary>
-		private static Thread DownloadNow(ClientWindow window)
+		private static T OnWindowThread<T>(ClientWindow window, Func<CUATMainForm, T> step)
 		{
-			return window.Do(m =>
-			{
-				ClientWindow.Field<MenuItem>(m, "menuItem_Data_Download_Now").PerformClick();
-				return ClientWindow.Field<Thread>(m, "WorkerThread");
-			});
+			return (T)window.Main.EndInvoke(window.Main.BeginInvoke(step, window.Main));
 		}
 
 		[Fact]
@@ -38,18 +36,29 @@ namespace Obrefen.UAT.Tests
 			}))
 			{
 				Assert.True(window.WaitFor(m => ClientTests.Holds(m.PrinterTreeView.Nodes, "Annex printer"), 60));
-				window.Do(m =>
+				OnWindowThread(window, m =>
 				{
 					foreach (TreeNode group in m.PrinterTreeView.Nodes[0].Nodes)
 						foreach (TreeNode printer in group.Nodes)
 							if (((CPrinter)printer.Tag).MacAddress == MAC)
 								m.PrinterTreeView.SelectedNode = printer;
+					return 0;
 				});
-				for (int run = 0; run < 2; run++)
+				for (int run = 1; run <= 2; run++)
 				{
-					Thread worker = DownloadNow(window);
-					Assert.True(worker.Join(TimeSpan.FromSeconds(60)), "download " + (run + 1) + " did not end");
-					Assert.True(window.Do(m => ClientWindow.Field<MenuItem>(m, "menuItem_Data_Discover_Now").Enabled));
+					// Data › Download Usage Data Now of the selected printer.
+					Thread worker = OnWindowThread(window, m =>
+					{
+						ClientWindow.Field<MenuItem>(m, "menuItem_Data_Download_Now").PerformClick();
+						return ClientWindow.Field<Thread>(m, "WorkerThread");
+					});
+					bool ended = worker.Join(TimeSpan.FromSeconds(60));
+					if (!ended)
+						worker.Abort();		// a download that never ends would keep the test run alive
+					Assert.True(ended, "download " + run + " did not end");
+					Assert.True(OnWindowThread(window, m => ClientWindow.Field<MenuItem>(m, "menuItem_Data_Discover_Now").Enabled));
+					// "Usage data download complete.", then "No new usage records on", and the printer's name.
+					Assert.EndsWith("Annex printer", OnWindowThread(window, m => ClientWindow.Field<StatusBarPanel>(m, "statusBarPanelStatusText").Text));
 				}
 			}
 		}
