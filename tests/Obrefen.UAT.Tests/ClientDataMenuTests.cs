@@ -1,0 +1,66 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using Obrefen.UAT.BusinessObjects;
+using Obrefen.UAT.Client;
+using Obrefen.UAT.ServerCore;
+using Xunit;
+
+namespace Obrefen.UAT.Tests
+{
+	/// <summary>
+	/// The client's Data menu jobs, run more than once in one session of the main window.
+	/// </summary>
+	public class ClientDataMenuTests
+	{
+		private const string MAC = "00:AA:BB:CC:DD:44";
+
+		/// <summary>
+		/// Runs a step on the window's thread. Under Mono the form's Invoke runs a step on the calling thread
+		/// while the form has not yet recorded the thread that made its window; BeginInvoke always posts to
+		/// that thread.
+		/// </summary>
+		private static T OnWindowThread<T>(ClientWindow window, Func<CUATMainForm, T> step)
+		{
+			return (T)window.Main.EndInvoke(window.Main.BeginInvoke(step, window.Main));
+		}
+
+		[Fact]
+		public void DownloadNow_RunsTwiceInOneSession_AndEnablesTheMenuAgain()
+		{
+			using (new PrinterStandInProcess("127.0.0.44", "Model 1000 Series", "1.3.6.1.4.1.99999.1.1000", "Annex printer", MAC, PrinterStandInProcess.SampleJobLog))
+			using (ClientWindow window = new ClientWindow(() =>
+			{
+				PrinterStandInProcess.WriteSettings("public", false);
+				Assert.Equal(0, new CUATDiscovery().AddPrinterByIP(new string[] { "127.0.0.44" }, ""));
+			}))
+			{
+				Assert.True(window.WaitFor(m => ClientTests.Holds(m.PrinterTreeView.Nodes, "Annex printer"), 60));
+				OnWindowThread(window, m =>
+				{
+					foreach (TreeNode group in m.PrinterTreeView.Nodes[0].Nodes)
+						foreach (TreeNode printer in group.Nodes)
+							if (((CPrinter)printer.Tag).MacAddress == MAC)
+								m.PrinterTreeView.SelectedNode = printer;
+					return 0;
+				});
+				for (int run = 1; run <= 2; run++)
+				{
+					// Data › Download Usage Data Now of the selected printer.
+					Thread worker = OnWindowThread(window, m =>
+					{
+						ClientWindow.Field<MenuItem>(m, "menuItem_Data_Download_Now").PerformClick();
+						return ClientWindow.Field<Thread>(m, "WorkerThread");
+					});
+					bool ended = worker.Join(TimeSpan.FromSeconds(60));
+					if (!ended)
+						worker.Abort();		// a download that never ends would keep the test run alive
+					Assert.True(ended, "download " + run + " did not end");
+					Assert.True(OnWindowThread(window, m => ClientWindow.Field<MenuItem>(m, "menuItem_Data_Discover_Now").Enabled));
+					// "Usage data download complete.", then "No new usage records on", and the printer's name.
+					Assert.EndsWith("Annex printer", OnWindowThread(window, m => ClientWindow.Field<StatusBarPanel>(m, "statusBarPanelStatusText").Text));
+				}
+			}
+		}
+	}
+}
