@@ -15,16 +15,6 @@ namespace Obrefen.UAT.Tests
 	{
 		private const string MAC = "00:AA:BB:CC:DD:44";
 
-		/// <summary>
-		/// Runs a step on the window's thread. Under Mono the form's Invoke runs a step on the calling thread
-		/// while the form has not yet recorded the thread that made its window; BeginInvoke always posts to
-		/// that thread.
-		/// </summary>
-		private static T OnWindowThread<T>(ClientWindow window, Func<CUATMainForm, T> step)
-		{
-			return (T)window.Main.EndInvoke(window.Main.BeginInvoke(step, window.Main));
-		}
-
 		[Fact]
 		public void DownloadNow_RunsTwiceInOneSession_AndEnablesTheMenuAgain()
 		{
@@ -36,7 +26,7 @@ namespace Obrefen.UAT.Tests
 			}))
 			{
 				Assert.True(window.WaitFor(m => ClientTests.Holds(m.PrinterTreeView.Nodes, "Annex printer"), 60));
-				OnWindowThread(window, m =>
+				window.Do(m =>
 				{
 					foreach (TreeNode group in m.PrinterTreeView.Nodes[0].Nodes)
 						foreach (TreeNode printer in group.Nodes)
@@ -47,7 +37,7 @@ namespace Obrefen.UAT.Tests
 				for (int run = 1; run <= 2; run++)
 				{
 					// Data › Download Usage Data Now of the selected printer.
-					Thread worker = OnWindowThread(window, m =>
+					Thread worker = window.Do(m =>
 					{
 						ClientWindow.Field<MenuItem>(m, "menuItem_Data_Download_Now").PerformClick();
 						return ClientWindow.Field<Thread>(m, "WorkerThread");
@@ -56,9 +46,9 @@ namespace Obrefen.UAT.Tests
 					if (!ended)
 						worker.Abort();		// a download that never ends would keep the test run alive
 					Assert.True(ended, "download " + run + " did not end");
-					Assert.True(OnWindowThread(window, m => ClientWindow.Field<MenuItem>(m, "menuItem_Data_Discover_Now").Enabled));
+					Assert.True(window.Do(m => ClientWindow.Field<MenuItem>(m, "menuItem_Data_Discover_Now").Enabled));
 					// "Usage data download complete.", then "No new usage records on", and the printer's name.
-					Assert.EndsWith("Annex printer", OnWindowThread(window, m => ClientWindow.Field<StatusBarPanel>(m, "statusBarPanelStatusText").Text));
+					Assert.EndsWith("Annex printer", window.Do(m => ClientWindow.Field<StatusBarPanel>(m, "statusBarPanelStatusText").Text));
 				}
 			}
 		}

@@ -70,11 +70,13 @@ namespace Obrefen.UAT.Tests
 		}
 
 		/// <summary>
-		/// Runs a step on the window's thread and returns its result.
+		/// Runs a step on the window's thread and returns its result. Posted with BeginInvoke: under Mono the
+		/// form's Invoke runs a step on the calling thread while the form has not yet recorded the thread that
+		/// made its window.
 		/// </summary>
 		public T Do<T>(Func<CUATMainForm, T> step)
 		{
-			return (T)Main.Invoke(step, Main);
+			return (T)Main.EndInvoke(Main.BeginInvoke(step, Main));
 		}
 
 		/// <summary>
@@ -82,7 +84,7 @@ namespace Obrefen.UAT.Tests
 		/// </summary>
 		public void Do(Action<CUATMainForm> step)
 		{
-			Main.Invoke(step, Main);
+			Main.EndInvoke(Main.BeginInvoke(step, Main));
 		}
 
 		/// <summary>
