@@ -309,9 +309,19 @@ namespace Obrefen.UAT.Client
 						// Only custom groups make tree labels editable.
 						if(clientController.PrinterGroupCollection[i].IsModelGroup == true)	//model group
 						{
-							if(tNode.Nodes.Count>0) tNodeManualG.Nodes.Add(tNode);
+							// A model group stands, as a leaf, under the roots its printers stand under
+							// in the main tree: manual for printers that cannot download, default for
+							// printers with a pending download.
+							bool bManual = false;
+							bool bDefault = false;
+							foreach(CPrinter printer in clientController.PrinterGroupCollection[i].printerCollection)
+							{
+								if(!printer.CanDownload && printer.DownloadStatus == Convert.ToInt32(DOWNLOAD_STATES.DOWNLOAD_NONE)) bManual = true;
+								if(printer.DownloadStatus == Convert.ToInt32(DOWNLOAD_STATES.DOWNLOAD_PENDING)) bDefault = true;
+							}
+							if(bManual) tNodeManualG.Nodes.Add(tNode);
 					
-							if(tNodeDef.Nodes.Count>0) tNodeDB.Nodes.Add(tNodeDef);
+							if(bDefault) tNodeDB.Nodes.Add(tNodeDef);
 						}
 						else	//custom group
 						{
