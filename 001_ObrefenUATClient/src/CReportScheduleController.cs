@@ -35,6 +35,11 @@ namespace Obrefen.UAT.Client
         public static string [] savedFileNames = null;
         public static int [] supportedFileTypes = null;
         public static enSupportedReportFileTypes selectedFileType = enSupportedReportFileTypes.CSV;
+        /// <summary>
+        /// The name of the schedule loaded on the Edit page, or null when creating: the options page
+        /// renames the schedule after its timing, and the save replaces the schedule of this name.
+        /// </summary>
+        public static string editedScheduleName = null;
         #endregion VARIABLES
 
         #region CONTRUCTORS
@@ -59,6 +64,7 @@ namespace Obrefen.UAT.Client
                 savedFileNames = null;
                 supportedFileTypes = null;
                 selectedFileType = enSupportedReportFileTypes.CSV;
+                editedScheduleName = null;
             }
 
             //--- get URL
@@ -141,6 +147,7 @@ namespace Obrefen.UAT.Client
             savedFileNames = null;
             supportedFileTypes = null;
             selectedFileType = enSupportedReportFileTypes.CSV;
+            editedScheduleName = null;
             reportSchedule = null;
 
             CUATMainForm.currReportWizardForm = null;
@@ -265,6 +272,7 @@ namespace Obrefen.UAT.Client
                     if ( UpdateReportSchedule() == false ) {
                         return enErrorCodes.INVALID_SCHEDULE;
                     }
+                    editedScheduleName = reportSchedule.reportScheduleName;
                     return enErrorCodes.NONE;   
                 } catch {
                    return enErrorCodes.INVALID_SCHEDULE;
@@ -348,6 +356,10 @@ namespace Obrefen.UAT.Client
                 //--- done
                 if ( errorCode != enErrorCodes.NONE ) {
                     return errorCode;
+                }
+                //--- an edit that renamed the schedule replaces the one it was loaded from
+                if ( editedScheduleName != null && editedScheduleName != reportSchedule.reportScheduleName ) {
+                    return (enErrorCodes) remSvrObj.DeleteReportSchedule( editedScheduleName );
                 }
                 return enErrorCodes.NONE ;
             }
