@@ -34,8 +34,12 @@ namespace Obrefen.UAT.Client
         public void RunBrowserThread()
         {
             enErrorCodes errorCode = enErrorCodes.EC_SUCCESS;
+            string htmlFilePath = System.IO.Directory.GetCurrentDirectory() + "\\" + tempDir + m_reportName + ".html";
             try
             {
+                // The page of an earlier run goes first, so a run that fails leaves no page to save.
+                if (File.Exists(htmlFilePath)) { File.Delete(htmlFilePath); }
+
                 // Any failure code from the server ends the run after showing that code; nothing
                 // is written to disk.
                 if ((errorCode = m_reportsController.GetGeneratedReport()) != enErrorCodes.EC_SUCCESS)
@@ -67,7 +71,6 @@ namespace Obrefen.UAT.Client
                 }
 
                 //apply XSL transformation:
-                string htmlFilePath = System.IO.Directory.GetCurrentDirectory() + "\\" + tempDir + m_reportName + ".html";
                 object flags = "";
                 object targetFrameName = "";
                 object postData = "";

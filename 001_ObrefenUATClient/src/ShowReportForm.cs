@@ -167,8 +167,15 @@ namespace Obrefen.UAT.Client
 			// The folder under the plain name, where the backslash paths of BrowserThread lead.
 			Directory.CreateDirectory(BrowserThread.tempDir.TrimEnd('\\'));
 
+			// Save is offered once this run has written its page; a run that fails writes none.
+			saveButton.Enabled = false;
+			string htmlFilePath = System.IO.Directory.GetCurrentDirectory() + "\\" + BrowserThread.tempDir + reportName + ".html";
 			BrowserThread browserThread = new BrowserThread(reportName, reportType, CReportsController, reportAxWebBrowser);
-			Thread thread = new Thread(new ThreadStart(browserThread.RunBrowserThread));
+			Thread thread = new Thread(delegate()
+			{
+				browserThread.RunBrowserThread();
+				try { BeginInvoke(new MethodInvoker(delegate { saveButton.Enabled = File.Exists(htmlFilePath); })); } catch (InvalidOperationException) { }
+			});
 			thread.SetApartmentState(ApartmentState.STA);
 			thread.IsBackground = true;
 			thread.Start();
