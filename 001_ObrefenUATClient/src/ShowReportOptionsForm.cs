@@ -352,6 +352,9 @@ namespace Obrefen.UAT.Client
 				}
 			}
 
+			// The tree is built and its node selected without drawing: expanding an attached node
+			// scrolls the window, which under Mono can wait forever on X events while the page maps.
+			reportsTreeView.BeginUpdate();
 			//Initialize the tree view first
 			reportsTreeView.Nodes.Clear();
 
@@ -403,6 +406,7 @@ namespace Obrefen.UAT.Client
 					nextButton.Enabled = false;
 				}
 			}
+			reportsTreeView.EndUpdate();
 			reportsTreeView.AllowDrop = false;
 			reportsTreeView.HideSelection = false;
 		}
