@@ -1,0 +1,147 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.ApplicationBlocks.UIProcess;
+using Obrefen.UAT.BusinessObjects;
+using Obrefen.UAT.Client;
+using Obrefen.UAT.Reports;
+using Obrefen.UAT.ServerCore;
+using Xunit;
+
+namespace Obrefen.UAT.Tests
+{
+	/// <summary>
+	/// The report wizards of the client's Reporting menu, run view by view in the main window's thread.
+	/// </summary>
+	public class ReportWizardTests
+	{
+		/// <summary>
+		/// The wizard view of type T now open (the last one shown).
+		/// </summary>
+		private static T View<T>() where T : WinFormView
+		{
+			return Application.OpenForms.OfType<T>().LastOrDefault();
+		}
+
+		/// <summary>
+		/// The lobby printer's usage, and a report "RepPrinters" of it.
+		/// </summary>
+		private static void ImportWithReport()
+		{
+			ClientTests.ImportLobbyPrinter();
+			CReportData report = new CReportData();
+			report.m_name = "RepPrinters";
+			report.m_reportType = 2;
+			report.m_reportTemplate = new CTemplate("PRINTER_USAGE_TEMPLATE", 0);
+			report.m_media = new string[] { "All Media" };
+			report.m_protocol = new string[] { "All Protocols" };
+			report.printers = new CReportPrinterDataCollection();
+			report.printers.Add(new CReportPrinterData("00:AA:BB:CC:DD:41", "Lobby printer"));
+			Assert.Equal(0, new CReportGenerator().SaveReport(report.Serialize(null)));
+		}
+
+		[Fact]
+		public void GroupReportOffersTheModelGroupsOfThePrinters()
+		{
+			using (ClientWindow window = new ClientWindow(ClientTests.ImportLobbyPrinter))
+			{
+				window.Do(m =>
+				{
+					CReportsController.bIsNewReport = true;
+					UIPManager.StartTask("ReportsWizard");
+					// A printer report by groups, as the type page leaves it.
+					CReportsController.reportData.m_reportType = 2;
+					CReportsController.reportData.m_bIsGroupWise = true;
+					((CReportsController)View<ReportsInitForm>().Controller).ShowNextStep();
+					((CReportsController)View<ReportsCreateForm>().Controller).ShowNextStep();
+					((CReportsController)View<ReportsTypeForm>().Controller).ShowNextStep();
+				});
+				ReportsPrintersSelectionForm page = window.Do(m => View<ReportsPrintersSelectionForm>());
+				TreeView tree = ClientWindow.Field<TreeView>(page, "printersTreeView");
+				ListBox list = ClientWindow.Field<ListBox>(page, "printersListBox");
+				window.Do(m =>
+				{
+					tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(root => root.Nodes.Cast<TreeNode>()).FirstOrDefault(node => node.Text == "Model 1000 Series");
+					ClientWindow.Field<Button>(page, "addButton").PerformClick();
+				});
+				Assert.Equal(new object[] { "Model 1000 Series" }, window.Do(m => list.Items.Cast<object>().ToArray()));
+				window.Do(m => { ClientWindow.Field<Button>(page, "cancelButton").PerformClick(); });
+			}
+		}
+
+		[Fact]
+		public void EditedScheduleTimingReplacesThePickedSchedule()
+		{
+			using (ClientWindow window = new ClientWindow(delegate
+			{
+				ImportWithReport();
+				ReportSchedule schedule = new ReportSchedule();
+				schedule.reportScheduleName = "RepPrinters: Weekly on Wednesday";
+				schedule.reportName = "RepPrinters";
+				schedule.printer = "default";
+				schedule.scheduleOption.weeklyEnable = true;
+				schedule.scheduleOption.weekly.Wed = true;
+				Assert.Equal(0, new CReportSchedule().SaveReportSchedule(ReportSchedule.SerializeReportSchedule(schedule)));
+			}))
+			{
+				window.Do(m =>
+				{
+					UIPManager.StartTask("EditReportScheduleWizard");
+					ClientWindow.Field<Button>(View<ReportScheduleInitForm>(), "nextButton").PerformClick();
+					ClientWindow.Field<Button>(View<ReportScheduleEditForm>(), "nextButton").PerformClick();
+					ReportScheduleOptionsForm options = View<ReportScheduleOptionsForm>();
+					ClientWindow.Field<RadioButton>(options, "fortnightlyRadioButton").Checked = true;
+					ClientWindow.Field<ComboBox>(options, "onDayComboBox").SelectedIndex = 5;
+					ClientWindow.Field<Button>(options, "nextButton").PerformClick();
+					ClientWindow.Field<Button>(View<ReportScheduleSummaryForm>(), "finishButton").PerformClick();
+				});
+				string[] names = CScheduleConfigFile.GetReportScheduleNames();
+				Assert.Single(names);
+				Assert.Contains("Friday", names[0]);
+			}
+		}
+
+		[Fact]
+		public void ReportWithoutRecordsLeavesNoPageToSave()
+		{
+			using (ClientWindow window = new ClientWindow(ImportWithReport))
+			{
+				string page = Path.Combine(Environment.CurrentDirectory, "report_temp", "RepPrinters.html");
+				File.Delete(page);
+				window.Do(m =>
+				{
+					UIPManager.StartTask("ShowReportWizard");
+					((CReportsController)View<ReportsInitForm>().Controller).ShowNextStep();
+				});
+				// March 2026, the month of the imported jobs.
+				window.Do(m =>
+				{
+					ShowReportOptionsForm options = View<ShowReportOptionsForm>();
+					ClientWindow.Field<RadioButton>(options, "givenDatesRadioButton").Checked = true;
+					ClientWindow.Field<DateTimePicker>(options, "fromDateTimePicker").Value = new DateTime(2026, 3, 1);
+					ClientWindow.Field<DateTimePicker>(options, "toDateTimePicker").Value = new DateTime(2026, 3, 31);
+					ClientWindow.Field<Button>(options, "nextButton").PerformClick();
+				});
+				Assert.True(window.WaitFor(m => File.Exists(page), 60));
+				// Back, and the current month, which has no jobs.
+				window.Do(m => ClientWindow.Field<Button>(View<ShowReportForm>(), "backButton").PerformClick());
+				window.Do(m =>
+				{
+					ShowReportOptionsForm options = View<ShowReportOptionsForm>();
+					ClientWindow.Field<RadioButton>(options, "currentMonthRadioButton").Checked = true;
+					ClientWindow.Field<Button>(options, "nextButton").PerformClick();
+				});
+				Assert.True(window.WaitFor(m => Application.OpenForms.Cast<Form>().Any(f => f.Text == "Usage Analysis Tool"), 60));
+				bool pageLeft = File.Exists(page);
+				bool saveOffered = window.Do(m => ClientWindow.Field<Button>(View<ShowReportForm>(), "saveButton").Enabled);
+				// The message runs in the report's thread: closed there, so that it does not hold the run.
+				Form box = window.Do(m => Application.OpenForms.Cast<Form>().First(f => f.Text == "Usage Analysis Tool"));
+				box.Invoke(new MethodInvoker(box.Close));
+				window.Do(m => ClientWindow.Field<Button>(View<ShowReportForm>(), "closeButton").PerformClick());
+				Assert.False(pageLeft);
+				Assert.False(saveOffered);
+			}
+		}
+	}
+}
