@@ -212,7 +212,8 @@ namespace Obrefen.UAT.Reports
 		}
 
 		/// <summary>
-		/// MAC addresses (printer group) or user names (user group) of the groups of that name.
+		/// MAC addresses (printer group) or user names (user group) of the groups of that name; a
+		/// printer group that is no custom group is the model group, the printers of that model.
 		/// </summary>
 		private static Hashtable GroupMembers(CUATTables data, string groupName, bool isPrinterGroup)
 		{
@@ -229,6 +230,14 @@ namespace Obrefen.UAT.Reports
 			{
 				if(groupIds.ContainsKey(row["GROUP_ID"].ToString()))
 					members[row[column].ToString()] = true;
+			}
+			if(isPrinterGroup && groupIds.Count == 0)
+			{
+				foreach(DataRow row in data[CUATDataSet.printerTableName].Rows)
+				{
+					if(row["PRINTER_MODEL"].ToString() == groupName)
+						members[row["MAC_ADDRESS"].ToString()] = true;
+				}
 			}
 			return members;
 		}
