@@ -71,6 +71,30 @@ namespace Obrefen.UAT.Tests
 		}
 
 		[Fact]
+		public void GroupReportOfAModelGroupHoldsThePrintersOfThatModel()
+		{
+			using (ServerFolder folder = new ServerFolder())
+			{
+				ClientTests.ImportLobbyPrinter();
+				CReportData report = new CReportData();
+				report.m_name = "RepGroups";
+				report.m_reportType = 2;
+				report.m_bIsGroupWise = true;
+				report.m_reportTemplate = new CTemplate("PRINTER_USAGE_TEMPLATE", 0);
+				report.m_media = new string[] { "All Media" };
+				report.m_protocol = new string[] { "All Protocols" };
+				report.groups = new CReportGroupDataCollection();
+				report.groups.Add(new CReportGroupData("Model 1000 Series", true));
+				Assert.Equal(0, new CReportGenerator().SaveReport(report.Serialize(null)));
+				string xml, xmlFile, chartFile, callContextName;
+				int reportType;
+				Assert.Equal(0, new CReportGenerator().GetGeneratedReport("en", false, "RepGroups", "3/1/2026 12:00:00 AM", "3/31/2026 11:59:59 PM",
+					out xml, out reportType, out xmlFile, out chartFile, out callContextName));
+				Assert.Contains("<section name=\"Model 1000 Series\">", xml);
+			}
+		}
+
+		[Fact]
 		public void EditedScheduleTimingReplacesThePickedSchedule()
 		{
 			using (ClientWindow window = new ClientWindow(delegate
@@ -118,6 +142,8 @@ namespace Obrefen.UAT.Tests
 				window.Do(m =>
 				{
 					ShowReportOptionsForm options = View<ShowReportOptionsForm>();
+					TreeView reports = ClientWindow.Field<TreeView>(options, "reportsTreeView");
+					reports.SelectedNode = reports.Nodes[0].Nodes.Cast<TreeNode>().First(node => node.Text == "RepPrinters");
 					ClientWindow.Field<RadioButton>(options, "givenDatesRadioButton").Checked = true;
 					ClientWindow.Field<DateTimePicker>(options, "fromDateTimePicker").Value = new DateTime(2026, 3, 1);
 					ClientWindow.Field<DateTimePicker>(options, "toDateTimePicker").Value = new DateTime(2026, 3, 31);
