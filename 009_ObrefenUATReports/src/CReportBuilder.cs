@@ -235,8 +235,8 @@ namespace Obrefen.UAT.Reports
 			{
 				foreach(DataRow row in data[CUATDataSet.printerTableName].Rows)
 				{
-					if(row["PRINTER_MODEL"].ToString() == groupName)
-						members[row["MAC_ADDRESS"].ToString()] = true;
+					if(row[CUATDataSet.prnTableColNamePrinterModel].ToString() == groupName)
+						members[row[CUATDataSet.prnTableColNameMacAddress].ToString()] = true;
 				}
 			}
 			return members;
