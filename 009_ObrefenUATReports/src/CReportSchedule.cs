@@ -46,7 +46,7 @@ namespace Obrefen.UAT.Reports
 
 		/// <summary>
 		/// Saves a schedule under its name with its next occurrence; its report must exist
-		/// (ERR_NO_REPORT otherwise).
+		/// (ERR_NO_REPORT otherwise), its name must not be empty (ERR_INVALID_PARAMETER).
 		/// </summary>
 		public int SaveReportSchedule(string reportSchedule)
 		{
@@ -63,8 +63,7 @@ namespace Obrefen.UAT.Reports
 				return (int)ERRORCODES.ERR_CANNOT_UPDATE_REPORT_SCHEDULE;
 			if(CReportFile.Read().Find(schedule.reportName) < 0)
 				return (int)enErrorCodes.REPORT_NO_ENTRY;
-			CScheduleConfigFile.SaveReportSchedule(schedule);
-			return (int)enErrorCodes.E_SUCCESS;
+			return CScheduleConfigFile.SaveReportSchedule(schedule);
 		}
 
 		/// <summary>
