@@ -106,6 +106,8 @@ namespace Obrefen.UAT.Reports
 					g.DrawImage(m_chart, 0, y, m_chart.Width * scale, m_chart.Height * scale);
 					y += m_chart.Height * scale + 10;
 				}
+				if(m_nextLine == 0)
+					FitFont(g, margins.Width);
 				float height = m_font.GetHeight(g);
 				while(m_nextLine < m_lines.Count && y + height <= margins.Height)
 				{
@@ -121,6 +123,25 @@ namespace Obrefen.UAT.Reports
 				page.Dispose();
 			}
 			e.HasMorePages = m_nextLine < m_lines.Count;
+		}
+
+		/// <summary>
+		/// Makes the font smaller, if need be, so that the widest line fits the width (in steps:
+		/// text widths do not follow the font size evenly).
+		/// </summary>
+		private void FitFont(Graphics g, int width)
+		{
+			while(true)
+			{
+				float widest = 0;
+				foreach(string line in m_lines)
+					widest = Math.Max(widest, g.MeasureString(line, m_font).Width);
+				if(widest <= width)
+					return;
+				Font font = new Font(m_font.FontFamily, m_font.Size * Math.Min(0.95f, width / widest));
+				m_font.Dispose();
+				m_font = font;
+			}
 		}
 	}
 }
