@@ -3,6 +3,7 @@ using System.Collections;
 using System.Data;
 using System.Globalization;
 using System.IO;
+using System.Resources;
 using System.Text;
 using System.Xml;
 using Obrefen.UAT.BusinessObjects;
@@ -17,7 +18,7 @@ namespace Obrefen.UAT.Reports
 	/// <code>
 	/// &lt;report&gt;
 	///   &lt;myImage/&gt;                  first child: the client writes the local chart file name here
-	///   &lt;title&gt;name&lt;/title&gt; &lt;template&gt;key&lt;/template&gt; &lt;from&gt;en-US date&lt;/from&gt; &lt;to&gt;…&lt;/to&gt;
+	///   &lt;title&gt;name&lt;/title&gt; &lt;template key="USAGE_CHART_TEMPLATE"&gt;Usage chart&lt;/template&gt; &lt;from&gt;en-US date&lt;/from&gt; &lt;to&gt;…&lt;/to&gt;
 	///   &lt;section name="printer, user or group"&gt;
 	///     &lt;columns&gt;&lt;column key="USER_NAME"&gt;User Name&lt;/column&gt;…&lt;/columns&gt;   (data templates)
 	///     &lt;row&gt;&lt;value&gt;…&lt;/value&gt;…&lt;/row&gt;…
@@ -37,6 +38,7 @@ namespace Obrefen.UAT.Reports
 		private const int PRINT_TYPE_MONO = 2;
 
 		private static readonly CultureInfo m_enUS = new CultureInfo("en-US", false);
+		private static readonly ResourceManager m_strings = new ResourceManager("Obrefen.UAT.Reports.StringResource", typeof(CReportBuilder).Assembly);
 
 		private CReportData m_report;
 		private CReportTemplateData m_template;
@@ -140,11 +142,15 @@ namespace Obrefen.UAT.Reports
 		}
 
 		/// <summary>
-		/// Plain English text of a column or axis key: JAT_SHEETS_PRINTED gives "Sheets Printed".
+		/// Text of a column or axis key in the client's string table (UAT3_CHART_JOBSPRINTED gives
+		/// "Jobs Printed"), else made from the key: JAT_SHEETS_PRINTED gives "Sheets Printed".
 		/// </summary>
 		public static string Text(string key)
 		{
-			string text = key;
+			string text = m_strings.GetString(key);
+			if(text != null)
+				return text;
+			text = key;
 			if(text.StartsWith("JAT_"))
 				text = text.Substring(4);
 			else if(text.StartsWith("UAT3_CHART_"))
@@ -317,7 +323,11 @@ namespace Obrefen.UAT.Reports
 			writer.WriteStartElement("report");
 			writer.WriteElementString("myImage", "");
 			writer.WriteElementString("title", m_report.m_name);
-			writer.WriteElementString("template", m_templateName);
+			string templateText = CReportTemplateData.stringTableRes.GetString(m_templateName);
+			writer.WriteStartElement("template");
+			writer.WriteAttributeString("key", m_templateName);
+			writer.WriteString(templateText == null ? m_templateName : templateText);
+			writer.WriteEndElement();
 			writer.WriteElementString("from", from.ToString(m_enUS));
 			writer.WriteElementString("to", to.ToString(m_enUS));
 			foreach(CReportSeries series in m_series)

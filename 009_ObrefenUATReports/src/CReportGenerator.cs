@@ -85,7 +85,7 @@ namespace Obrefen.UAT.Reports
 		/// kinds the JPEG chart is set base64 as a CallContextString in the call context under
 		/// callContextName. Failures are thrown as UATException (see Build), whose code 003
 		/// returns; no record in the period is ERR_REPORT_NO_RECORDS. lngCode and isScheduledReport
-		/// change nothing: texts are plain English made from the keys.
+		/// change nothing: texts are the English of the string tables (CReportBuilder.Text).
 		/// </summary>
 		public int GetGeneratedReport(string lngCode, bool isScheduledReport, string reportName, string startDate,
 			string endDate, out string report, out int reportType, out string xmlReportFileName,
