@@ -31,10 +31,18 @@ namespace Obrefen.UAT.Client
             m_reportAxWebBrowser = reportAxWebBrowser;
         }
 
+        /// <summary>
+        /// The report's page, which a run writes under tempDir.
+        /// </summary>
+        public string HtmlFilePath
+        {
+            get { return System.IO.Directory.GetCurrentDirectory() + "\\" + tempDir + m_reportName + ".html"; }
+        }
+
         public void RunBrowserThread()
         {
             enErrorCodes errorCode = enErrorCodes.EC_SUCCESS;
-            string htmlFilePath = System.IO.Directory.GetCurrentDirectory() + "\\" + tempDir + m_reportName + ".html";
+            string htmlFilePath = HtmlFilePath;
             try
             {
                 // The page of an earlier run goes first, so a run that fails leaves no page to save.

@@ -169,8 +169,8 @@ namespace Obrefen.UAT.Client
 
 			// Save is offered once this run has written its page; a run that fails writes none.
 			saveButton.Enabled = false;
-			string htmlFilePath = System.IO.Directory.GetCurrentDirectory() + "\\" + BrowserThread.tempDir + reportName + ".html";
 			BrowserThread browserThread = new BrowserThread(reportName, reportType, CReportsController, reportAxWebBrowser);
+			string htmlFilePath = browserThread.HtmlFilePath;
 			Thread thread = new Thread(delegate()
 			{
 				browserThread.RunBrowserThread();

@@ -197,7 +197,7 @@ namespace Obrefen.UAT.ServerCore
 			usageSummary = null;
 			if(printerGroupName == "")
 				return GetUsageData(null, false, uiLayoutName, out usageData, out usageSummary);
-			bool allGroups = printerGroupName == null || printerGroupName == "";
+			bool allGroups = printerGroupName == null;
 			Hashtable printers = new Hashtable();
 			CUATTables tables = new CUATTables(new string[] { CUATDataSet.printerTableName, CUATDataSet.groupTableName, CUATDataSet.printerGroupTableName });
 			try
