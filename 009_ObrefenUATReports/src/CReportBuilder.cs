@@ -340,8 +340,8 @@ namespace Obrefen.UAT.Reports
 			writer.WriteAttributeString("key", m_templateName);
 			writer.WriteString(templateText == null ? m_templateName : templateText);
 			writer.WriteEndElement();
-			writer.WriteElementString("from", from.ToString(m_enUS));
-			writer.WriteElementString("to", to.ToString(m_enUS));
+			writer.WriteElementString("from", from.ToString("d", m_enUS));
+			writer.WriteElementString("to", to.ToString("d", m_enUS));
 			foreach(CReportSeries series in m_series)
 			{
 				writer.WriteStartElement("section");

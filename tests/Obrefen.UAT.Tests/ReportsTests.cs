@@ -101,6 +101,7 @@ namespace Obrefen.UAT.Tests
 				Assert.Equal((int)enReportType.eDataReport, reportType);
 				Assert.Equal("", callContextName);
 				Assert.Equal("myImage", doc.DocumentElement.FirstChild.Name);
+				Assert.Equal("3/1/2024 - 3/31/2024", doc.SelectSingleNode("/report/from").InnerText + " - " + doc.SelectSingleNode("/report/to").InnerText);
 				XmlNodeList rows = doc.SelectNodes("/report/section[@name='First']/row");
 				Assert.Equal(2, rows.Count);
 				Assert.Equal("3/5/2024 10:00:00 AM", rows[0].ChildNodes[3].InnerText);
