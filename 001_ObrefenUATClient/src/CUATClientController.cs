@@ -1159,6 +1159,8 @@ namespace Obrefen.UAT.Client
             try
             {
                 PrinterTreeView.Nodes.Clear();
+                // Mono keeps a selected printer as SelectedNode after the clear; no old node stays selected.
+                PrinterTreeView.SelectedNode = null;
                 TreeNode defaultGroupsNode = new TreeNode(CUATMainForm.stringTableRes.GetString("DEFAULT_PRINTER_GROUP_NAME"));
                 TreeNode customGroupsNode = new TreeNode(CUATMainForm.stringTableRes.GetString("CUSTOM_PRINTER_GROUP_NAME"));
                 TreeNode manualGroupsNode = new TreeNode(CUATMainForm.stringTableRes.GetString("MANUAL_PRINTER_GROUP_NAME"));

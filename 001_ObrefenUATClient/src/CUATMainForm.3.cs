@@ -549,7 +549,9 @@ namespace Obrefen.UAT.Client
 						}
 					}
 				}
-				if (startdownload)
+				// An empty selection (none after a rebuild of the tree) is not queued: the worker
+				// would never take it off the queue, and every later download would wait behind it.
+				if (startdownload && this.PrinterTreeView.SelectedNode != null)
 				{
 					// The queue is changed only while holding the lock on this form.
 					Monitor.Enter(this);
@@ -738,9 +740,10 @@ namespace Obrefen.UAT.Client
 							{
 								MessageBox.Show(stringTableRes.GetString("PRINTER_GROUP_NAME_NO_SPECIAL_CHARACTERS"), "Usage Analysis Tool");
 								e.Label.Remove(0, e.Label.Length);
-								// Restarts the edit on an empty node and returns early. This skips
-								// turning LabelEdit and IsGroupEditing off, so the reopened edit
-								// still works.
+								// Restarts the edit on an empty node and returns early. CancelEdit keeps
+								// the tree from writing the rejected label and ending the reopened edit,
+								// and the early return skips turning LabelEdit and IsGroupEditing off.
+								e.CancelEdit = true;
 								e.Node.Text = "";
 								e.Node.BeginEdit();
 								return;
@@ -760,6 +763,7 @@ namespace Obrefen.UAT.Client
                                 MessageBox.Show(stringTableRes.GetString("LENGTH_OF_GROUP_EXCEEDS_LIMIT"), "Usage Analysis Tool");
 							}
 							e.Label.Remove(0, e.Label.Length);
+							e.CancelEdit = true;
 							e.Node.Text = "";
 							e.Node.BeginEdit();
 							return;
@@ -767,18 +771,20 @@ namespace Obrefen.UAT.Client
 						else
 						{
 							// The node text is reset before comparing. An empty result means a new
-							// group should be added, and otherwise it holds the name that was
-							// there before the rename.
-							if (!this.isRenameClicked)
+							// group should be added (its node has no group yet), and otherwise it
+							// holds the stored name of the group being renamed, whether by Rename,
+							// F2 or a second click. A typed name ends a retry after a failed add.
+							if (e.Node.Tag == null)
 							{
 								e.Node.Text = "";
 							}
 							else
 							{
-								e.Node.Text = this.originalGroupName;
+								e.Node.Text = ((CPrinterGroup)e.Node.Tag).GroupName;
 								this.isRenameClicked = false;
 								this.originalGroupName = "";
 							}
+							CUATMainForm.isDuplicateGroupName = false;
 							if (e.Node.Text.Trim() == string.Empty)
 							{
 								// The default and custom root group names are reserved. Choosing
@@ -810,6 +816,7 @@ namespace Obrefen.UAT.Client
 											CUATClientController.DisplayError(ErrorCode);
 										}
 										e.Label.Remove(0, e.Label.Length);
+										e.CancelEdit = true;
 										e.Node.Text = "";
 										e.Node.BeginEdit();
 										CUATMainForm.isDuplicateGroupName = true;
@@ -913,6 +920,7 @@ namespace Obrefen.UAT.Client
 				{
 					if (CUATMainForm.isDuplicateGroupName)
 					{
+						e.CancelEdit = true;
 						e.Node.Text = "";
 						e.Node.BeginEdit();
 						CUATMainForm.isLabelEmpty = true;
@@ -935,6 +943,7 @@ namespace Obrefen.UAT.Client
 			}
 			else if (CUATMainForm.isDuplicateGroupName)
 			{
+				e.CancelEdit = true;
 				e.Node.Text = "";
 				e.Node.BeginEdit();
 				CUATMainForm.isLabelEmpty = true;

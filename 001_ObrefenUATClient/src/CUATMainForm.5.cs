@@ -38,8 +38,10 @@ namespace Obrefen.UAT.Client
 						MessageBox.Show(stringTableRes.GetString("USER_GROUP_NAME_NO_SPECIAL_CHARACTERS"),"Usage Analysis Tool");
 						// Strings are immutable, so this Remove call has no effect. Clearing
 						// e.Node.Text and calling BeginEdit is what reopens the editor for another
-						// try.
+						// try; CancelEdit keeps the tree from writing the rejected label and
+						// ending the reopened edit.
 						e.Label.Remove(0,e.Label.Length);
+						e.CancelEdit = true;
 						e.Node.Text = "";
 						e.Node.BeginEdit();
 						return;
@@ -58,20 +60,25 @@ namespace Obrefen.UAT.Client
 						MessageBox.Show(stringTableRes.GetString("LENGTH_OF_GROUP_EXCEEDS_LIMIT"),"Usage Analysis Tool");
 					}
 					e.Label.Remove(0,e.Label.Length);
+					e.CancelEdit = true;
 					e.Node.Text = "";
 					e.Node.BeginEdit();
 					return;
 				}
-				if(isRenameClicked == false)
+				// A new group's node has no group yet; any other holds the stored name of the
+				// group being renamed, by Rename, F2 or a second click. A typed name ends a retry
+				// after a failed add.
+				if(e.Node.Tag == null)
 				{
 					e.Node.Text = "";
 				}
 				else
 				{
-					e.Node.Text = this.originalUserGroupName;
+					e.Node.Text = ((CUserGroup)e.Node.Tag).GroupName;
 					isRenameClicked = false;
 					originalUserGroupName = "";
 				}
+				isDuplicateGroupName = false;
 				if(e.Node.Text == string.Empty)
 				{
 					//	ADDING A NEW GROUP. SO chk IF Group with same NAme Alredy Exists IF SO PROMPT and delete the new node
@@ -99,6 +106,7 @@ namespace Obrefen.UAT.Client
 							if(result != -1)
 								CUATClientController.DisplayError(result);
 							e.Label.Remove(0,e.Label.Length);
+							e.CancelEdit = true;
 							e.Node.Text = "";
 							e.Node.BeginEdit();
 							isDuplicateGroupName = true;
@@ -167,6 +175,7 @@ namespace Obrefen.UAT.Client
 				// flags.
 				if(isDuplicateGroupName == true)
 				{
+					e.CancelEdit = true;
 					e.Node.Text = "";
 					e.Node.BeginEdit();
 					isLabelEmpty = true;
@@ -280,8 +289,9 @@ namespace Obrefen.UAT.Client
 				UserTreeView.LabelEdit = false;
 			}	
 			// While a label edit is being committed, selection changes from the tree refresh must
-			// not start a server query. The flag is cleared afterwards either way.
-			if(!IsGroupEditing)
+			// not start a server query, nor may an empty selection (the rebuild clears it). The
+			// flag is cleared afterwards either way.
+			if(!IsGroupEditing && UserTreeView.SelectedNode != null)
 			{
 				UpdateQueryStatusBar(this.UserTreeView,false);
 				this.Cursor = Cursors.WaitCursor;

@@ -1,8 +1,11 @@
 using System;
+using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Obrefen.UAT.BusinessObjects;
 using Obrefen.UAT.Client;
+using Mono.Data.Sqlite;
 using Obrefen.UAT.ServerCore;
 using Xunit;
 
@@ -49,6 +52,46 @@ namespace Obrefen.UAT.Tests
 					Assert.True(window.Do(m => ClientWindow.Field<MenuItem>(m, "menuItem_Data_Discover_Now").Enabled));
 					// "Usage data download complete.", then "No new usage records on", and the printer's name.
 					Assert.EndsWith("Annex printer", window.Do(m => ClientWindow.Field<StatusBarPanel>(m, "statusBarPanelStatusText").Text));
+				}
+			}
+		}
+
+		/// <summary>
+		/// Data › Disable Download, then Enable Download, on a selected printer: each stores the flag and rebuilds
+		/// the printer tree, and the Data menu then opens on the new tree (no node of the old tree stays selected).
+		/// </summary>
+		[Fact]
+		public void DisableThenEnableDownload_TheDataMenuOpensAfterEach()
+		{
+			using (ClientWindow window = new ClientWindow(delegate
+			{
+				using (SqliteConnection conn = new SqliteConnection("Data Source=" + Path.Combine(Environment.CurrentDirectory, "UATData.mdb") + ";Version=3"))
+				using (SqliteCommand cmd = new SqliteCommand("INSERT INTO PRINTER (MAC_ADDRESS, PRINTER_IP, PRINTER_NAME, PRINTER_MODEL, CAN_DOWNLOAD, DOWNLOAD_STATUS) VALUES ('" + MAC + "', '127.0.0.44', 'Annex printer', 'Model 1000 Series', 1, 1)", conn))
+				{
+					conn.Open();
+					cmd.ExecuteNonQuery();
+				}
+			}))
+			{
+				Assert.True(window.WaitFor(m => ClientTests.Holds(m.PrinterTreeView.Nodes, "Annex printer"), 60));
+				foreach (bool canDownload in new bool[] { false, true })
+				{
+					string popup = window.Do(m =>
+					{
+						m.PrinterTreeView.SelectedNode = m.PrinterTreeView.Nodes[0].Nodes[0].Nodes[0];
+						ClientWindow.Field<MenuItem>(m, "menuItem_Disable_Download").PerformClick();
+						try
+						{
+							typeof(MenuItem).GetMethod("OnPopup", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ClientWindow.Field<MenuItem>(m, "menuItem_Data"), new object[] { EventArgs.Empty });
+							return "opened";
+						}
+						catch (TargetInvocationException e)
+						{
+							return e.InnerException.Message;
+						}
+					});
+					Assert.Equal("opened", popup);
+					Assert.Equal(canDownload, window.Do(m => ((CPrinter)m.PrinterTreeView.Nodes[0].Nodes[0].Nodes[0].Tag).CanDownload));
 				}
 			}
 		}
