@@ -622,12 +622,11 @@ namespace Obrefen.UAT.Client
 			}
 		}
 		/// <summary>
-		/// Remembers the old name and sets isRenameClicked so that PrinterTreeView_AfterLabelEdit
-		/// can restore the old text and call rename instead of add.
+		/// Remembers the old name so that PrinterTreeView_AfterLabelEdit can restore it when the
+		/// edit is cancelled; the group's node makes the edit a rename instead of an add.
 		/// </summary>
 		private void menuItem_Groups_Printer_Rename_Group_Click(object sender, EventArgs e)
 		{
-			this.isRenameClicked = true;
 			this.originalGroupName = this.PrinterTreeView.SelectedNode.Text;
 			this.PrinterTreeView.LabelEdit = true;
 			this.PrinterTreeView.SelectedNode.BeginEdit();
@@ -781,7 +780,6 @@ namespace Obrefen.UAT.Client
 							else
 							{
 								e.Node.Text = ((CPrinterGroup)e.Node.Tag).GroupName;
-								this.isRenameClicked = false;
 								this.originalGroupName = "";
 							}
 							CUATMainForm.isDuplicateGroupName = false;

@@ -681,14 +681,13 @@ namespace Obrefen.UAT.Client
 		private void PrinterTreeView_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			// F2 starts a rename only for custom groups and only when no edit is already running.
-			// The original name is kept so the edit handler can compare against it.
+			// The original name is kept so the edit handler can put it back when the edit is cancelled.
 			if(e.KeyCode == Keys.F2 && this.PrinterTreeView.SelectedNode!=null && this.PrinterTreeView.SelectedNode.IsEditing!=true)
 			
 			{
 				PRINTER_TREE_NODE_TYPE printerTreeNodeType = this.Controller.GetPrinterTreeNodeType(PrinterTreeView.SelectedNode);
 				if(printerTreeNodeType ==PRINTER_TREE_NODE_TYPE.CustomGroup)
 				{
-					isRenameClicked =true;
 					originalGroupName = PrinterTreeView.SelectedNode.Text;
 					if(PrinterTreeView.LabelEdit !=true)
 						PrinterTreeView.LabelEdit=true;
@@ -752,8 +751,7 @@ namespace Obrefen.UAT.Client
 
 		private void menuItem_Groups_User_Rename_Group_Click(object sender, System.EventArgs e)
 		{
-			isRenameClicked =true;
-			// The old name is kept so the label edit can detect a change or restore the name.
+			// The old name is kept so the label edit can restore it when the edit is cancelled.
 			originalUserGroupName = UserTreeView.SelectedNode.Text;
 			UserTreeView.LabelEdit=true;
 			UserTreeView.SelectedNode.BeginEdit();

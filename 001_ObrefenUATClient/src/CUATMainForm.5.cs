@@ -75,7 +75,6 @@ namespace Obrefen.UAT.Client
 				else
 				{
 					e.Node.Text = ((CUserGroup)e.Node.Tag).GroupName;
-					isRenameClicked = false;
 					originalUserGroupName = "";
 				}
 				isDuplicateGroupName = false;
@@ -490,7 +489,6 @@ namespace Obrefen.UAT.Client
                 USER_TREE_NODE_TYPE nodeType = Controller.GetUserTreeNodeType(UserTreeView.SelectedNode);
                 if (nodeType == USER_TREE_NODE_TYPE.CustomGroup)
 				{
-					isRenameClicked = true;
 					this.originalUserGroupName = UserTreeView.SelectedNode.Text;
 					if(UserTreeView.LabelEdit == false)
 						UserTreeView.LabelEdit = true;

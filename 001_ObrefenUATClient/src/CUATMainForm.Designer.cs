@@ -24,7 +24,6 @@ namespace Obrefen.UAT.Client
 		private bool					IsGroupEditing;
 		private string					originalGroupName;
 		private string					originalUserGroupName;
-		private bool					isRenameClicked = false;
 		public const int				CTRL_BUTTON_PRESS = 8;
 		public const int				LOCALE_ID_HEBREW = 1037;
 
