@@ -109,6 +109,9 @@ namespace Obrefen.UAT.Client
 
 			PrinterTreeView.MouseDown += new MouseEventHandler(this.treeView_Printers_MouseClick);
 			UserTreeView.MouseDown += new MouseEventHandler(this.treeView_Users_MouseClick);
+			foreach(ContextMenu treeMenu in new ContextMenu[] { contextNullMenu, contextManualGroupMenu, contextDefaultMenu, contextCustomGroupMenu,
+				contextPrinterGroupMenu, contextPrinterMenu, contextCustomUserMenu, contextDefaultUserMenu, contextUserGroupMenu, contextUserMenu })
+				treeMenu.Collapse += new EventHandler(this.treeContextMenu_Collapse);
 			setMainWindowTitle(CUATClientController.PRINTER_VIEW_NAME);
 			result = Controller.OnRefreshPrinters(PrinterTreeView);
 			if ( result == 0)

@@ -204,6 +204,14 @@ namespace Obrefen.UAT.Client
 				}
 			}
 		}
+		/// <summary>
+		/// A tree's context menu is set by the right-click and is the tree's only while it is shown, so that
+		/// once it closes the tree's Alt+letters reach the menu bar again instead of the menu's items.
+		/// </summary>
+		private void treeContextMenu_Collapse(object sender, System.EventArgs e)
+		{
+			((ContextMenu)sender).SourceControl.ContextMenu = null;
+		}
         /// <summary>
         /// A printer counts as manual when any group holds a printer with the same MAC address that
         /// has CanDownload false and DownloadStatus 0. The group list is fetched from the

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -63,15 +64,7 @@ namespace Obrefen.UAT.Tests
 		[Fact]
 		public void DisableThenEnableDownload_TheDataMenuOpensAfterEach()
 		{
-			using (ClientWindow window = new ClientWindow(delegate
-			{
-				using (SqliteConnection conn = new SqliteConnection("Data Source=" + Path.Combine(Environment.CurrentDirectory, "UATData.mdb") + ";Version=3"))
-				using (SqliteCommand cmd = new SqliteCommand("INSERT INTO PRINTER (MAC_ADDRESS, PRINTER_IP, PRINTER_NAME, PRINTER_MODEL, CAN_DOWNLOAD, DOWNLOAD_STATUS) VALUES ('" + MAC + "', '127.0.0.44', 'Annex printer', 'Model 1000 Series', 1, 1)", conn))
-				{
-					conn.Open();
-					cmd.ExecuteNonQuery();
-				}
-			}))
+			using (ClientWindow window = new ClientWindow(AddAnnexPrinter))
 			{
 				Assert.True(window.WaitFor(m => ClientTests.Holds(m.PrinterTreeView.Nodes, "Annex printer"), 60));
 				foreach (bool canDownload in new bool[] { false, true })
@@ -93,6 +86,52 @@ namespace Obrefen.UAT.Tests
 					Assert.Equal("opened", popup);
 					Assert.Equal(canDownload, window.Do(m => ((CPrinter)m.PrinterTreeView.Nodes[0].Nodes[0].Nodes[0].Tag).CanDownload));
 				}
+			}
+		}
+
+		/// <summary>
+		/// A printer's right-click menu, shown and closed (Esc), then Alt+D on the tree: the Data menu opens, and no item
+		/// of the closed menu (its "Disable Usage Data Download") runs.
+		/// </summary>
+		[Fact]
+		public void AfterTheRightClickMenuClosesAltDOpensTheDataMenu()
+		{
+			using (ClientWindow window = new ClientWindow(AddAnnexPrinter))
+			{
+				Assert.True(window.WaitFor(m => ClientTests.Holds(m.PrinterTreeView.Nodes, "Annex printer"), 60));
+				bool dataMenuOpened = window.Do(m =>
+				{
+					bool opened = false;
+					ClientWindow.Field<MenuItem>(m, "menuItem_Data").Popup += delegate { opened = true; };
+					m.PrinterTreeView.ExpandAll();
+					Rectangle printer = m.PrinterTreeView.Nodes[0].Nodes[0].Nodes[0].Bounds;
+					// The right-click, as the tree's MouseDown hands it on, then the menu that it set, shown and closed as Esc closes it.
+					typeof(CUATMainForm).GetMethod("treeView_Printers_MouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m,
+						new object[] { m.PrinterTreeView, new MouseEventArgs(MouseButtons.Right, 1, printer.X + 2, printer.Y + 2, 0) });
+					ContextMenu menu = m.PrinterTreeView.ContextMenu;
+					m.BeginInvoke(new MethodInvoker(() => typeof(ContextMenu).GetMethod("Hide", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(menu, null)));
+					menu.Show(m.PrinterTreeView, printer.Location);
+					// Alt, then D, as the tree's WM_SYSKEYDOWNs.
+					foreach (Keys key in new Keys[] { Keys.Menu, Keys.D })
+						typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m.PrinterTreeView,
+							new object[] { Message.Create(m.PrinterTreeView.Handle, 0x104, (IntPtr)key, IntPtr.Zero), Keys.Alt | key });
+					return opened;
+				});
+				Assert.True(dataMenuOpened);
+				Assert.True(window.Do(m => ((CPrinter)m.PrinterTreeView.Nodes[0].Nodes[0].Nodes[0].Tag).CanDownload));
+			}
+		}
+
+		/// <summary>
+		/// The printer Annex printer in the database, in its model's group with download on.
+		/// </summary>
+		private static void AddAnnexPrinter()
+		{
+			using (SqliteConnection conn = new SqliteConnection("Data Source=" + Path.Combine(Environment.CurrentDirectory, "UATData.mdb") + ";Version=3"))
+			using (SqliteCommand cmd = new SqliteCommand("INSERT INTO PRINTER (MAC_ADDRESS, PRINTER_IP, PRINTER_NAME, PRINTER_MODEL, CAN_DOWNLOAD, DOWNLOAD_STATUS) VALUES ('" + MAC + "', '127.0.0.44', 'Annex printer', 'Model 1000 Series', 1, 1)", conn))
+			{
+				conn.Open();
+				cmd.ExecuteNonQuery();
 			}
 		}
 	}
