@@ -255,7 +255,7 @@ namespace Obrefen.UAT.Tests
 
 				Assert.Equal(0, result);
 				Assert.Contains("RCPT TO:<to@example.test>", received);
-				Assert.Contains("Subject: Users chart", received);
+				Assert.Contains("Subject: Users chart (3/1/2024 - 3/31/2024)", received);
 				Assert.Contains("content-id: <chart>", received.ToLowerInvariant());
 			}
 		}
