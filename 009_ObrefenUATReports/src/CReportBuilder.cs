@@ -51,6 +51,8 @@ namespace Obrefen.UAT.Reports
 		public string m_xml;
 		/// <summary>The chart as JPEG bytes after Build, or null for a data-only template.</summary>
 		public byte[] m_chart;
+		/// <summary>The period's first and last day after Build, as the report writes them (en-US short date).</summary>
+		public string m_from, m_to;
 
 		public CReportBuilder(CReportData report, CReportTemplateData template, string templateName)
 		{
@@ -138,7 +140,9 @@ namespace Obrefen.UAT.Reports
 
 			if(HasChart)
 				m_chart = DrawChart();
-			m_xml = WriteXml(from, to);
+			m_from = from.ToString("d", m_enUS);
+			m_to = to.ToString("d", m_enUS);
+			m_xml = WriteXml();
 		}
 
 		/// <summary>
@@ -328,7 +332,7 @@ namespace Obrefen.UAT.Reports
 		/// <summary>
 		/// The report XML (shape in the class comment).
 		/// </summary>
-		private string WriteXml(DateTime from, DateTime to)
+		private string WriteXml()
 		{
 			StringWriter text = new StringWriter(new StringBuilder());
 			XmlTextWriter writer = new XmlTextWriter(text);
@@ -340,8 +344,8 @@ namespace Obrefen.UAT.Reports
 			writer.WriteAttributeString("key", m_templateName);
 			writer.WriteString(templateText == null ? m_templateName : templateText);
 			writer.WriteEndElement();
-			writer.WriteElementString("from", from.ToString("d", m_enUS));
-			writer.WriteElementString("to", to.ToString("d", m_enUS));
+			writer.WriteElementString("from", m_from);
+			writer.WriteElementString("to", m_to);
 			foreach(CReportSeries series in m_series)
 			{
 				writer.WriteStartElement("section");

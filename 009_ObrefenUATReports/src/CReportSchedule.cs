@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Globalization;
 using System.IO;
 using System.Net.Mail;
 using System.Net.Mime;
@@ -21,8 +20,6 @@ namespace Obrefen.UAT.Reports
 		/// The server's report folder (in the working directory), where scheduled reports are saved.
 		/// </summary>
 		public const string REPORT_FOLDER = "Reports";
-
-		private static readonly CultureInfo m_enUS = new CultureInfo("en-US", false);
 
 		/// <summary>
 		/// Names of the report schedules.
@@ -156,8 +153,7 @@ namespace Obrefen.UAT.Reports
 						message.To.Add(toAddresses[index]);
 					for(int index = 0; index < ccCount; index++)
 						message.CC.Add(ccAddresses[index]);
-					message.Subject = reportName + " (" + DateTime.Parse(fromDate, m_enUS).ToString("d", m_enUS)
-						+ " - " + DateTime.Parse(toDate, m_enUS).ToString("d", m_enUS) + ")";
+					message.Subject = reportName + " (" + builder.m_from + " - " + builder.m_to + ")";
 					message.Body = CReportOutput.Csv(builder.m_xml);
 					string page = CReportOutput.Html(builder.m_xml, builder.m_chart == null ? "" : "cid:chart");
 					AlternateView view = AlternateView.CreateAlternateViewFromString(page, Encoding.UTF8, MediaTypeNames.Text.Html);
