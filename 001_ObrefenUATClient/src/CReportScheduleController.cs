@@ -237,9 +237,9 @@ namespace Obrefen.UAT.Client
             if ( remSvrObj == null ) {
                 return enErrorCodes.SERVER_NOT_AVAILABLE;
             }
-            // The schedule name must be set on the shared schedule before calling; reportSchedule
-            // is assumed non-null here, as the constructor guarantees.
-            if ( reportSchedule.reportScheduleName == null || reportSchedule.reportScheduleName == "" ) {
+            // The schedule name must be set on the shared schedule before calling; a missing
+            // schedule is reported as an invalid schedule.
+            if ( reportSchedule == null || reportSchedule.reportScheduleName == null || reportSchedule.reportScheduleName == "" ) {
                 return enErrorCodes.INVALID_SCHEDULE;
             }
 
