@@ -208,6 +208,7 @@ namespace Obrefen.UAT.Client
 			}
 			else
 			{
+				checkBoxBackupExist.Enabled = false;
 				button_Backup.Enabled = false;
 			}
 		}
