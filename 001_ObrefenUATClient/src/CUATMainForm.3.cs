@@ -287,6 +287,15 @@ namespace Obrefen.UAT.Client
 					{
 						this.menuItem_Data_Discover_Now.Enabled = true;
 						this.menuItem_Data_Download_Now.Enabled = true;
+						if (printerTreeNodeType == PRINTER_TREE_NODE_TYPE.CustomGroup && this.PrinterTreeView.SelectedNode.GetNodeCount(true) == 0)
+						{
+							this.menuItem_Data_Download_Now.Enabled = false;
+						}
+						else if (printerTreeNodeType == PRINTER_TREE_NODE_TYPE.CustomPrinter && this.isManualGroup((CPrinter)this.PrinterTreeView.SelectedNode.Tag))
+						{
+							this.menuItem_Data_Discover_Now.Enabled = false;
+							this.menuItem_Data_Download_Now.Enabled = false;
+						}
 					}
 				}
 				else
