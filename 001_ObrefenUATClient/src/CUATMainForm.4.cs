@@ -358,6 +358,7 @@ namespace Obrefen.UAT.Client
 			while(UsageDataGrid.DataSource == null)
 			{
 				Thread.Sleep(100);
+				Application.DoEvents();
 				if(this.progressBarPollStatus.Value !=20)
 				{
 					this.progressBarPollStatus.PerformStep();
