@@ -431,12 +431,18 @@ namespace Obrefen.UAT.Client
 		}
 
         /// <summary>
-        /// Runs on a worker thread started by Apply. After saving, both change markers are reset,
+        /// Started by Apply on a worker thread, which hands the work to the form's thread, where
+        /// its controls live. After saving, both change markers are reset,
         /// so a second Apply with no edits does nothing. Capacities are written only after a
         /// download has filled them.
         /// </summary>
         public void ConsumableCostApplyThread()
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new MethodInvoker(ConsumableCostApplyThread));
+                return;
+            }
             if (this.costEditChange == true || this.checkBoxMediaCostInclude.Checked != this.IsMediaCostChecked)
             {
                 this.Enabled = false;
@@ -462,6 +468,11 @@ namespace Obrefen.UAT.Client
         /// </summary>
         public void ConsumableCostOkThread()
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new MethodInvoker(ConsumableCostOkThread));
+                return;
+            }
             if (this.costEditChange == true || this.checkBoxMediaCostInclude.Checked != this.IsMediaCostChecked)
             {
                 this.Enabled = false;
@@ -666,6 +677,8 @@ namespace Obrefen.UAT.Client
 			// entity.
 			readerSettings.DtdProcessing = DtdProcessing.Ignore;
 			readerSettings.XmlResolver = null;
+			try
+			{
 			XPathDocument xpathDoc;
 			using (XmlReader costReader = XmlReader.Create("WebCost.xml", readerSettings))
 			{
@@ -776,7 +789,7 @@ namespace Obrefen.UAT.Client
                             }
                             if (xPathNav.Name == consumableCostField)
                             {
-                                costFinal[index].NewCost = Convert.ToDouble(xPathNav.Value.ToString());
+                                costFinal[index].NewCost = Convert.ToDouble(xPathNav.Value.ToString(), cInfo);
                             }
                         }
                         // new consumable item is being added
@@ -867,6 +880,24 @@ namespace Obrefen.UAT.Client
                 {
                     System.Windows.Forms.MessageBox.Show(string.Format(CUATMainForm.stringTableRes.GetString("COST_NOTAVAILABLE"), SelectedType.ToString()), "Usage Analysis Tool");
                 }
+			}
+			}
+			catch (Exception ex)
+			{
+				ConsumableCapacityCollection.Clear();
+				if (CUATMainForm.currentUserCulture.LCID == 1037)
+				{
+					System.Windows.Forms.MessageBox.Show(CUATMainForm.stringTableRes.GetString("COST_DOWNLOAD_FAILED") + ex.Message.ToString(), "Usage Analysis Tool",
+						System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.None, System.Windows.Forms.MessageBoxDefaultButton.Button1,
+						System.Windows.Forms.MessageBoxOptions.RightAlign | System.Windows.Forms.MessageBoxOptions.RtlReading);
+				}
+				else
+				{
+					System.Windows.Forms.MessageBox.Show(CUATMainForm.stringTableRes.GetString("COST_DOWNLOAD_FAILED") + ex.Message.ToString(), "Usage Analysis Tool");
+				}
+				downloadCostStatus = false;
+				this.Cursor = System.Windows.Forms.Cursors.Default;
+				return;
 			}
 
 			// Also runs when the model was not found, rebinding the grid to the copied rows. Tag
