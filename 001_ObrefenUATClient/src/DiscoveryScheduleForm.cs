@@ -440,7 +440,7 @@ namespace Obrefen.UAT.Client
 			if (time == string.Empty)
 			{
 				//Set default time (12 midnight) if no time picked
-				inputSchedule.scheduleOption.time.hour = Convert.ToByte(24);
+				inputSchedule.scheduleOption.time.hour = Convert.ToByte(0);
 				inputSchedule.scheduleOption.time.minute = Convert.ToByte(0);
 			}
 			else
