@@ -299,14 +299,14 @@ namespace Obrefen.UAT.Client
 			// first. Returning skips UpdateControls either way.
 			if ( result == -1 )
 			{
-				Dispose();
+				Close();
 				return;
 			}
 			
 			if ( result != 0 ) //communication problem or something
 			{
 				CUATClientController.DisplayError(result);
-				Dispose();
+				Close();
 				return;
 			}
 
