@@ -277,6 +277,8 @@ namespace Obrefen.UAT.Client
 				string s = CUATMainForm.stringTableRes.GetString( "SHOW_REPORT_OPTIONS_DLG_TREEHEADER" );
 				if ( s != null && s != "" )
 					this.reportTreeView.Nodes.Add( s );
+				else
+					this.reportTreeView.Nodes.Add( "" );
 
 				foreach (string reportName in CReportScheduleController.reportNames)
 					this.reportTreeView.Nodes[0].Nodes.Add( new TreeNode (reportName) );

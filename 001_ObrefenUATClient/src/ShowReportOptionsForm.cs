@@ -362,6 +362,8 @@ namespace Obrefen.UAT.Client
 			String sTemp = CUATMainForm.stringTableRes.GetString("SHOW_REPORT_OPTIONS_DLG_TREEHEADER");
 			if ( sTemp != null && sTemp != "")
 				reportsTreeView.Nodes.Add(sTemp);
+			else
+				reportsTreeView.Nodes.Add("");
 
 			// Report nodes hang under the first root node, which is the header and never a report.
 			foreach(String sTemp1 in Obrefen.UAT.Client.CReportsController.reportNames)
