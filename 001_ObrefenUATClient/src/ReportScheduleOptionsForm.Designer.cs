@@ -404,12 +404,11 @@ namespace Obrefen.UAT.Client
 			{
 				// product  specific
 				CReportScheduleController.isPrintSelected = printCheckBox.Checked;
+				if(printCheckBox.Checked)
+					CReportScheduleController.reportSchedule.printer = "default";
+				else
+					CReportScheduleController.reportSchedule.printer = "";
 			}
-
-			if(printCheckBox.Checked)
-				CReportScheduleController.reportSchedule.printer = "default";
-			else
-				CReportScheduleController.reportSchedule.printer = "";
 			
 			EnableNextButton();
 		}
