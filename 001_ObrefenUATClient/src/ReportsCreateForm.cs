@@ -539,7 +539,7 @@ namespace Obrefen.UAT.Client
 						}
 					}
 
-					if(CReportsController.reportData.m_reportTemplate != null)
+					if((CReportsController.reportData.m_reportTemplate != null) && (reportTemplateTreeView.SelectedNode != null) && (reportTemplateTreeView.SelectedNode.Parent != null))
 					{
 						if(reportTemplateTreeView.SelectedNode.Parent.Text == CUATMainForm.stringTableRes.GetString("DEFAULT_REPORT_TEMPLATES"))
 						{
