@@ -495,7 +495,7 @@ namespace Obrefen.UAT.Client
                 for (int j = 0; j < groupCollection[i].printerCollection.Count; j++)
                 {
                     string printerName = groupCollection[i].printerCollection[j].PrinterName;
-                    if (CReportsController.reportData.printers != null)
+                    if (CReportsController.reportData != null && CReportsController.reportData.printers != null)
                     { 
                         foreach (CReportPrinterData printerData in CReportsController.reportData.printers) 
                         { 
