@@ -197,6 +197,8 @@ namespace Obrefen.UAT.Scheduler
                         if(uatSchedule.nextOccurance > DateTime.Now)
                             break;
 
+                        try
+                        {
                         // An exact type match is used, so a subclass of these schedule types falls
                         // through every branch and is neither run nor rescheduled.
                         if(uatSchedule.GetType() == typeof(Obrefen.UAT.BusinessObjects.DiscoverySchedule))
@@ -334,12 +336,18 @@ namespace Obrefen.UAT.Scheduler
 
                             updatedSchedulesList.Add(reportScheduleObject);
                         }
+                        }
+                        catch(System.Exception exc)
+                        {
+                            EventLog.WriteEntry(serviceName,
+                                "OnSchedulerTimeElapsed: " + exc.Message,
+                                System.Diagnostics.EventLogEntryType.Error);
+                        }
                     }
                 }
 
-                // Only schedules that ran in this pass are written back. If an exception occurs,
-                // none of them are saved, including ones already processed, so they run again on
-                // the next tick.
+                // Only schedules that ran in this pass are written back. A schedule whose
+                // processing throws is logged and not saved, so it runs again on the next tick.
                 if(updatedSchedulesList.Count > 0)
                 {
                     Obrefen.UAT.BusinessObjects.UATSchedule[]

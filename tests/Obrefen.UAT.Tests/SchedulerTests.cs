@@ -3,6 +3,7 @@ using System.Reflection;
 using Obrefen.UAT.BusinessObjects;
 using Obrefen.UAT.Scheduler;
 using Obrefen.UAT.ServerCore;
+using Obrefen.UAT.UATDataManager;
 using Xunit;
 
 namespace Obrefen.UAT.Tests
@@ -33,15 +34,29 @@ namespace Obrefen.UAT.Tests
 				download.scheduleOption.enable = true;
 				download.scheduleOption.repeatHours = 2;
 				Every(download.scheduleOption.weekly);
-				download.nextOccurance = due;
+				download.nextOccurance = due.AddMinutes(-5);
 				file.JobDownloadSchedules = new JobDataDownloadSchedule[] { download };
 				file.SerializeScheduleConfigFile();
 
 				new CUATScheduler();
-				typeof(CUATScheduler).GetMethod("OnSchedulerTimeElapsed", BindingFlags.NonPublic | BindingFlags.Static)
-					.Invoke(null, new object[] { null, null });
-
+				MethodInfo pass = typeof(CUATScheduler).GetMethod("OnSchedulerTimeElapsed", BindingFlags.NonPublic | BindingFlags.Static);
+				// While a backup holds the database the download, due first, fails: it stays due, and the
+				// discovery after it still runs and moves on.
+				Assert.True(CDBResource.LockDB());
+				try
+				{
+					pass.Invoke(null, new object[] { null, null });
+				}
+				finally
+				{
+					CDBResource.ReleaseDBLock();
+				}
 				CScheduleConfigFile after = CScheduleConfigFile.DeSerializeScheduleConfigFile();
+				Assert.True(after.JobDownloadSchedules[0].nextOccurance < DateTime.Now);
+				Assert.True(after.discoverySchedule.nextOccurance > DateTime.Now);
+
+				pass.Invoke(null, new object[] { null, null });
+				after = CScheduleConfigFile.DeSerializeScheduleConfigFile();
 				Assert.True(after.discoverySchedule.nextOccurance > DateTime.Now);
 				Assert.Equal(3, after.discoverySchedule.nextOccurance.Hour);
 				Assert.True(after.JobDownloadSchedules[0].nextOccurance > DateTime.Now);
