@@ -98,9 +98,9 @@ namespace Obrefen.UAT.UATDataManager
 		{
 			lock(typeof(CDBResource))
 			{
-				// The write lock is granted only when no references are held. This code does not
-				// check whether it is already locked, so two callers can both succeed.
-				if (referenceCount == 0)
+				// The write lock is granted only when no references are held and it is not
+				// already locked, so only one caller can succeed.
+				if (referenceCount == 0 && bIsDBLocked == false)
 				{
 					bIsDBLocked = true;					
 					return(true);

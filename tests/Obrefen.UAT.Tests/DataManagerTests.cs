@@ -169,6 +169,18 @@ namespace Obrefen.UAT.Tests
 					inUse.Dispose();
 				}
 				Assert.Equal(0, backup.BackupData("second"));
+
+				// A backup or restore that is running holds the lock: another one is refused.
+				Assert.True(CDBResource.LockDB());
+				try
+				{
+					Assert.Equal((int)enErrorCodes.EAPPLICATIONLOCKED, backup.BackupData("third"));
+					Assert.Equal((int)enErrorCodes.EAPPLICATIONLOCKED, backup.RestoreData("first"));
+				}
+				finally
+				{
+					CDBResource.ReleaseDBLock();
+				}
 			}
 		}
 	}
