@@ -69,9 +69,11 @@ namespace Obrefen.UAT.UATDataManager
 		{
 			CUATConfigFile configFile = new CUATConfigFile();
 			configFile = DeSerializeConfigFile();
-			// Copies only the first size entries into the array already loaded from the file. The
-			// file's subnet list keeps its length, and entries past size keep their old values.
-			Array.Copy(subNets, configFile.appSettings.discoverySettings.subNets, size);
+			// Copies only the first size entries into a new array that replaces the file's subnet
+			// list, so the saved list has exactly size entries.
+			string[] newSubNets = new string[size];
+			Array.Copy(subNets, newSubNets, size);
+			configFile.appSettings.discoverySettings.subNets = newSubNets;
 			SerializeConfigFile(configFile);
 		}
 
@@ -142,7 +144,7 @@ namespace Obrefen.UAT.UATDataManager
 
 			int modelNamesCount = size;
 			
-			int supportedModelsCount = configFile.appSettings.discoverySettings.supportedPrinterModels.Length;
+			int supportedModelsCount = (configFile.appSettings.discoverySettings.supportedPrinterModels == null) ? 0 : configFile.appSettings.discoverySettings.supportedPrinterModels.Length;
 			// Each supported model is switched off first, then switched on again if its name
 			// matches one of the first size names exactly (case-sensitive).
 			for (model = 0; model < supportedModelsCount; model++)
