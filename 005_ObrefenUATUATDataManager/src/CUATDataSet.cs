@@ -211,8 +211,8 @@ namespace Obrefen.UAT.UATDataManager
 		public CUATDataSet(string [] tableNames)
 		{
 			// Every successful AddReference is paired with the ReleaseReference in Dispose, which
-			// also runs on each failure path here, so the reference count is balanced whichever
-			// branch is taken.
+			// also runs on the failure path after a successful AddReference, so the reference count
+			// is balanced whichever branch is taken.
 			if(CDBResource.AddReference())
 			{
 				//Initialize the m_ds
@@ -231,10 +231,10 @@ namespace Obrefen.UAT.UATDataManager
 			}
 			else
 			{
-				// No data set is created on this path, yet Dispose still calls ReleaseReference
-				// even though AddReference returned false.
+				// No data set is created on this path, and no reference is released because
+				// AddReference returned false.
 				m_enErrorCodes		=	enErrorCodes.E_INV_DB_NAME;
-				Dispose();
+				m_dataSet			=	null;
 			}
 		}
 

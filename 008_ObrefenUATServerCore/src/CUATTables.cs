@@ -27,7 +27,7 @@ namespace Obrefen.UAT.ServerCore
 			enErrorCodes status = m_uatDataSet.GetDataSet(ref m_dataSet);
 			if(m_dataSet == null)
 			{
-				// The failed CUATDataSet has already released its reference.
+				// The failed CUATDataSet holds no reference (it released any it took).
 				throw new UATException(status, "The database tables could not be built");
 			}
 			foreach(string tableName in tableNames)
