@@ -46,7 +46,7 @@ namespace Obrefen.UAT.Client
 
             // For this culture the whole form, including the custom group box, is mirrored to
             // right-to-left layout.
-            if (CUATMainForm.currentUserCulture.LCID == 1037)
+            if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
             {
                 RightToLeft = RightToLeft.Yes;
                 RightToLeftLayout = true;

@@ -133,7 +133,7 @@ namespace Obrefen.UAT.Client
             }
             catch (Exception e)
             {
-                if (CUATMainForm.currentUserCulture.LCID == 1037)
+                if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                     MessageBox.Show(e.Message, "", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                 else
                     MessageBox.Show(e.Message);
@@ -1143,7 +1143,7 @@ namespace Obrefen.UAT.Client
             }
             catch (Exception exp)
             {
-                if (CUATMainForm.currentUserCulture.LCID == 1037)
+                if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                     MessageBox.Show(exp.Message, "", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                 else
                     MessageBox.Show(exp.Message);
@@ -1228,7 +1228,7 @@ namespace Obrefen.UAT.Client
             }
             catch (Exception exp)
             {
-                if (CUATMainForm.currentUserCulture.LCID == 1037)
+                if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                     MessageBox.Show(exp.Message, "UsageAnalysisTool", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                 else
                     MessageBox.Show(exp.Message, "UsageAnalysisTool");
@@ -1618,7 +1618,7 @@ namespace Obrefen.UAT.Client
             DialogResult DlgResult;
             // For culture 1037 every message box is shown right-aligned with right-to-left
             // reading. The same branch repeats throughout this class.
-            if (CUATMainForm.currentUserCulture.LCID == 1037)
+            if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                 DlgResult = MessageBox.Show(CUATMainForm.stringTableRes.GetString("CONFIRM_DELETE") + SelectedNode.Text, CUATMainForm.stringTableRes.GetString("CONFIRM_DELETE_TITLE"), MsgBoxButts, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
             else
                 DlgResult = MessageBox.Show(CUATMainForm.stringTableRes.GetString("CONFIRM_DELETE") + SelectedNode.Text, CUATMainForm.stringTableRes.GetString("CONFIRM_DELETE_TITLE"), MsgBoxButts);
@@ -2060,7 +2060,7 @@ namespace Obrefen.UAT.Client
             int iStatus = Convert.ToInt32(ERRORCODES.ERR_NO_ERROR);
             MessageBoxButtons MsgBoxButts = MessageBoxButtons.OKCancel;
             DialogResult DlgResult;
-            if (CUATMainForm.currentUserCulture.LCID == 1037)
+            if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                 DlgResult = MessageBox.Show(CUATMainForm.stringTableRes.GetString("CONFIRM_DELETE") + UserName, CUATMainForm.stringTableRes.GetString("CONFIRM_DELETE_TITLE"), MsgBoxButts, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
             else
                 DlgResult = MessageBox.Show(CUATMainForm.stringTableRes.GetString("CONFIRM_DELETE") + UserName, CUATMainForm.stringTableRes.GetString("CONFIRM_DELETE_TITLE"), MsgBoxButts);
@@ -2743,7 +2743,7 @@ namespace Obrefen.UAT.Client
             switch (iError)
             {
                 case (int)ERRORCODES.ERR_REMOTING_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("REMOTING_SERVICE_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("REMOTING_SERVICE_FAILED"), csCaption);
@@ -2751,451 +2751,451 @@ namespace Obrefen.UAT.Client
                 case (int)ERRORCODES.UAT_CONNECTION_FAILED:
                     // The connection message takes the server name twice, for two placeholders in
                     // the resource string. It is empty if the constructor never parsed a URL.
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(String.Format(CUATMainForm.stringTableRes.GetString("UAT_CONNECTION_FAILED"), UAT_SERVER_NAME, UAT_SERVER_NAME), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(String.Format(CUATMainForm.stringTableRes.GetString("UAT_CONNECTION_FAILED"), UAT_SERVER_NAME, UAT_SERVER_NAME), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_DISCOVERY_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("DISCOVERY_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("DISCOVERY_FAILED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_DATABASE_LOCKED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("DATABASE_LOCKED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("DATABASE_LOCKED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_INVALID_SERVER_CONFIG:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("INVALID_SERVER_CONFIG"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("INVALID_SERVER_CONFIG"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_INVALID_CLIENT_CONFIG:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("INVALID_CLIENT_CONFIG"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("INVALID_CLIENT_CONFIG"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_DATABASE_LOCK_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("DATABASE_LOCK_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("DATABASE_LOCK_FAILED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_INVALID_DATABASE:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("INVALID_DATABASE"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("INVALID_DATABASE"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_GROUP_EXISTS:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("GROUP_EXISTS"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("GROUP_EXISTS"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_ADD_PRN_TO_GROUP_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("ADD_PRN_TO_GROUP_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("ADD_PRN_TO_GROUP_FAILED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_ADD_USR_TO_GROUP_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("ADD_USR_TO_GROUP_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("ADD_USR_TO_GROUP_FAILED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_DELETE_PRINTER_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("DELETE_PRINTER_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("DELETE_PRINTER_FAILED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_DELETE_USER_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("DELETE_USER_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("DELETE_USER_FAILED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_RENAME_GROUP_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("RENAME_GROUP_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("RENAME_GROUP_FAILED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_DELETE_GROUP_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("DELETE_GROUP_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("DELETE_GROUP_FAILED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_JOB_DOWNLOAD_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("JOB_DOWNLOAD_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("JOB_DOWNLOAD_FAILED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_NO_SUPPLIES_COST_IN_DB:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_SUPPLIES_COST_IN_DB"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_SUPPLIES_COST_IN_DB"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_NO_SUPPLIES_COST_IN_WEB:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_SUPPLIES_COST_IN_WEB"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_SUPPLIES_COST_IN_WEB"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_SUPP_COST_DOWNLOAD_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("SUPP_COST_DOWNLOAD_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("SUPP_COST_DOWNLOAD_FAILED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_VIEW_EXISTS:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("VIEW_EXISTS"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("VIEW_EXISTS"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_NO_VIEW:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_VIEW"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_VIEW"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_NO_REPORT_TEMPLATE:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_REPORT_TEMPLATE"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_REPORT_TEMPLATE"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_REPORT_TEMPLATE_EXISTS:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("REPORT_TEMPLATE_EXISTS"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("REPORT_TEMPLATE_EXISTS"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_NO_REPORT:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_REPORT"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_REPORT"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_REPORT_EXISTS:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("REPORT_EXISTS"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("REPORT_EXISTS"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_NO_REPORT_SCHEDULE:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_REPORT_SCHEDULE"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_REPORT_SCHEDULE"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_REPORT_SCHEDULE_EXISTS:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("REPORT_SCHEDULE_EXISTS"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("REPORT_SCHEDULE_EXISTS"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_NOT_LOGGED_INTO_MAIL:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NOT_LOGGED_INTO_MAIL"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NOT_LOGGED_INTO_MAIL"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_INVALID_MAIL_ACCOUNT:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("INVALID_MAIL_ACCOUNT"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("INVALID_MAIL_ACCOUNT"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_NO_PRINTER:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_PRINTER"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_PRINTER"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_IMPORT_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("IMPORT_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("IMPORT_FAILED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_SERIALIZATION_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("SERIALIZATION_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("SERIALIZATION_FAILED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_PRINTERS_EXIST_IN_GROUP:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("PRINTERS_EXIST_IN_GROUP"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("PRINTERS_EXIST_IN_GROUP"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_USERS_EXIST_IN_GROUP:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("USERS_EXIST_IN_GROUP"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("USERS_EXIST_IN_GROUP"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_MOVE_PRINTER_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("MOVE_PRINTER_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("MOVE_PRINTER_FAILED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_MOVE_USER_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("MOVE_USER_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("MOVE_USER_FAILED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_NO_FILE_EXISTS:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_FILE_EXISTS"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_FILE_EXISTS"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_SUPP_COST_UPDATE_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("SUPP_COST_UPDATE_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("SUPP_COST_UPDATE_FAILED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_DESERIALIZATION_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("DESERIALIZATION_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("DESERIALIZATION_FAILED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_NO_USER_GROUP:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_USER_GROUP"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_USER_GROUP"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_NO_PRINTER_GROUP:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_PRINTER_GROUP"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_PRINTER_GROUP"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_CANNOT_MODIFY_DEFAULT_GROUP:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CANNOT_MODIFY_DEFAULT_GROUP"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CANNOT_MODIFY_DEFAULT_GROUP"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_DISCOVERY_ALREADY_IN_PROGRESS:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("DISCOVERY_ALREADY_IN_PROGRESS"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("DISCOVERY_ALREADY_IN_PROGRESS"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_DATABASE_QUERY_ERROR:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("DATABASE_QUERY_ERROR"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("DATABASE_QUERY_ERROR"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_REPORT_GENERATION_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("REPORT_GENERATION_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("REPORT_GENERATION_FAILED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_CANNOT_RENAME_DEFAULT_GROUP:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CANNOT_RENAME_DEFAULT_GROUP"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CANNOT_RENAME_DEFAULT_GROUP"), csCaption); 
                     break;
                 case (int)ERRORCODES.ERR_INVALID_PARAMETER:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("INVALID_PARAMETER"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("INVALID_PARAMETER"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_REPORT_SAVE_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("REPORT_SAVE_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("REPORT_SAVE_FAILED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_REPORT_PRINT_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("REPORT_PRINT_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("REPORT_PRINT_FAILED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_REPORT_MAIL_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("REPORT_MAIL_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("REPORT_MAIL_FAILED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_REPORT_NO_RECORDS:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("REPORT_NO_RECORDS"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("REPORT_NO_RECORDS"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_INVALID_SCHEDULER_CONFIG:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("INVALID_SCHEDULER_CONFIG"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("INVALID_SCHEDULER_CONFIG"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_NO_IMAGE:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_IMAGE"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_IMAGE"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_NO_CONSUMABLE_INFO:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_CONSUMABLE_INFO"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("NO_CONSUMABLE_INFO"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_CANNOT_UPDATE_DISCOVERY_SCHEDULE:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CANNOT_UPDATE_DISCOVERY_SCHEDULE"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CANNOT_UPDATE_DISCOVERY_SCHEDULE"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_CANNOT_UPDATE_DOWNLOAD_SCHEDULE:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CANNOT_UPDATE_DOWNLOAD_SCHEDULE"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CANNOT_UPDATE_DOWNLOAD_SCHEDULE"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_CANNOT_UPDATE_REPORT_SCHEDULE:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CANNOT_UPDATE_REPORT_SCHEDULE"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CANNOT_UPDATE_REPORT_SCHEDULE"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_CANNOT_READ_DISCOVERY_SCHEDULE:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CANNOT_READ_DISCOVERY_SCHEDULE"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CANNOT_READ_DISCOVERY_SCHEDULE"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_CANNOT_READ_DOWNLOAD_SCHEDULE:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CANNOT_READ_DOWNLOAD_SCHEDULE"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CANNOT_READ_DOWNLOAD_SCHEDULE"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_CANNOT_READ_REPORT_SCHEDULE:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CANNOT_READ_REPORT_SCHEDULE"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CANNOT_READ_REPORT_SCHEDULE"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_REPORT_IN_SCHEDULE:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("REPORT_IN_SCHEDULE"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("REPORT_IN_SCHEDULE"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_TEMPLATE_IN_REPORT:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("TEMPLATE_IN_REPORT"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("TEMPLATE_IN_REPORT"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_GET_BACKUP_DB_NAME_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("GET_BACKUP_DB_NAME_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("GET_BACKUP_DB_NAME_FAILED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_BACKUP_FILE_NOT_AVAILABLE:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("BACKUP_FILE_NOT_AVAILABLE"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("BACKUP_FILE_NOT_AVAILABLE"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_BACKUP_DB_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("BACKUP_DB_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("BACKUP_DB_FAILED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_INVALID_BACKUP_DB_FILE_NAME:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("INVALID_BACKUP_DB_FILE_NAME"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("INVALID_BACKUP_DB_FILE_NAME"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_UAT_DB_NOTAVAILABLE:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("UAT_DB_NOTAVAILABLE"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("UAT_DB_NOTAVAILABLE"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_RESTORE_DB_FAILED:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("RESTORE_DB_FAILED"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("RESTORE_DB_FAILED"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_CANNOT_RENAME_GROUP_EXISTS:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CANNOT_RENAME_GROUP_EXISTS"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CANNOT_RENAME_GROUP_EXISTS"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_CANT_FIND_BCAST_ADDRESS:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CANNOT_FIND_BCAST_ADDRESS"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CANNOT_FIND_BCAST_ADDRESS"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_CORRUPTED_IMPORT_DATA:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CORRUPTED_IMPORT_DATA"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CORRUPTED_IMPORT_DATA"), csCaption);
                     break;
 				case (int)ERRORCODES.ERR_CORRRUPTED_DATABASE:
-					if (CUATMainForm.currentUserCulture.LCID == 1037)
+					if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CORRUPTED_DATABASE"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("CORRUPTED_DATABASE"), csCaption);
 					break;
 				case (int)ERRORCODES.ERR_FILTERS_LIMIT:
-					if (CUATMainForm.currentUserCulture.LCID == 1037)
+					if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
 						MessageBox.Show(CUATMainForm.stringTableRes.GetString("REPORTS_ERROR_FILTER_LIMIT"),csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
 					else
 						MessageBox.Show(CUATMainForm.stringTableRes.GetString("REPORTS_ERROR_FILTER_LIMIT"),csCaption);
 					break;
                 case (int)ERRORCODES.ERR_UNKNOWN_ERROR:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("UNKNOWN_ERROR"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("UNKNOWN_ERROR"), csCaption);
                     break;
                 case (int)ERRORCODES.ERR_UNSUPPORTED_MODELNAME:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("UNSUPPORTED_MODELNAME"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("UNSUPPORTED_MODELNAME"), csCaption);
                     break;
 				case (int)ERRORCODES.ERR_MACADDRESS_ALREADY_EXISTS:
-					if (CUATMainForm.currentUserCulture.LCID == 1037)
+					if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
 						MessageBox.Show(CUATMainForm.stringTableRes.GetString("MACADDRESS_ALREADY_EXISTS"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
 					else
 						MessageBox.Show(CUATMainForm.stringTableRes.GetString("MACADDRESS_ALREADY_EXISTS"), csCaption);
@@ -3205,7 +3205,7 @@ namespace Obrefen.UAT.Client
                 case (int)ERRORCODES.OPERATION_CANCELLED:
                     break;
                 default:
-                    if (CUATMainForm.currentUserCulture.LCID == 1037)
+                    if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("UNKNOWN_ERROR"), csCaption, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                     else
                         MessageBox.Show(CUATMainForm.stringTableRes.GetString("UNKNOWN_ERROR"), csCaption);
@@ -3340,7 +3340,7 @@ namespace Obrefen.UAT.Client
             }
             else
             {
-                if (CUATMainForm.currentUserCulture.LCID == 1037)
+                if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                     MessageBox.Show(CUATMainForm.stringTableRes.GetString("EMPTY_USAGE_TABLE"), "", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                 else
                     MessageBox.Show(CUATMainForm.stringTableRes.GetString("EMPTY_USAGE_TABLE"));

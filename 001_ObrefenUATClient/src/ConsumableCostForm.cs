@@ -67,7 +67,7 @@ namespace Obrefen.UAT.Client
 			//
 			InitializeComponent();
             //RTL support
-            if (CUATMainForm.currentUserCulture.LCID == 1037)
+            if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
             {
                 this.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
                 this.RightToLeftLayout = true;
@@ -605,7 +605,7 @@ namespace Obrefen.UAT.Client
             }
             catch(Exception ex)
             {
-                if (CUATMainForm.currentUserCulture.LCID == 1037)
+                if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                 {
                     System.Windows.Forms.MessageBox.Show(CUATMainForm.stringTableRes.GetString("COST_DOWNLOAD_FAILED") + ex.Message.ToString(), "Usage Analysis Tool",
                         System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.None, System.Windows.Forms.MessageBoxDefaultButton.Button1,
@@ -870,7 +870,7 @@ namespace Obrefen.UAT.Client
 			//selected Model not found
 			else
 			{
-                if (CUATMainForm.currentUserCulture.LCID == 1037)
+                if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                 {
                     System.Windows.Forms.MessageBox.Show(string.Format(CUATMainForm.stringTableRes.GetString("COST_NOTAVAILABLE"), SelectedType.ToString()), "Usage Analysis Tool",
                         System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.None, System.Windows.Forms.MessageBoxDefaultButton.Button1,
@@ -885,7 +885,7 @@ namespace Obrefen.UAT.Client
 			catch (Exception ex)
 			{
 				ConsumableCapacityCollection.Clear();
-				if (CUATMainForm.currentUserCulture.LCID == 1037)
+				if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
 				{
 					System.Windows.Forms.MessageBox.Show(CUATMainForm.stringTableRes.GetString("COST_DOWNLOAD_FAILED") + ex.Message.ToString(), "Usage Analysis Tool",
 						System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.None, System.Windows.Forms.MessageBoxDefaultButton.Button1,

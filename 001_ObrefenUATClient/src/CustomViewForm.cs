@@ -73,7 +73,7 @@ namespace Obrefen.UAT.Client
 			
 			// For culture LCID 1037, the form, its tabs, group boxes and date pickers are laid out
 			// right-to-left.
-			if (CUATMainForm.currentUserCulture.LCID == 1037 )
+			if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW )
 			{
 				this.RightToLeft = RightToLeft.Yes;
 				this.RightToLeftLayout = true;
@@ -1155,7 +1155,7 @@ namespace Obrefen.UAT.Client
 						|| comboBoxViewNames.Text == CUATMainForm.stringTableRes.GetString("USERS_DEFAULT_VIEW")
 						|| checkExistance == true)
 					{	
-						if (CUATMainForm.currentUserCulture.LCID == 1037 )
+						if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW )
 						{
 							MessageBox.Show(
 								CUATMainForm.stringTableRes.GetString("VIEW_EXISTS"),
@@ -1243,7 +1243,7 @@ namespace Obrefen.UAT.Client
                         || comboBoxViewNames.Text == CUATMainForm.stringTableRes.GetString("USERS_DEFAULT_VIEW")
                         || checkExistance == true)
                     {
-                        if (CUATMainForm.currentUserCulture.LCID == 1037)
+                        if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
                         {
                             MessageBox.Show(
                                 CUATMainForm.stringTableRes.GetString("VIEW_EXISTS"),
@@ -1317,7 +1317,7 @@ namespace Obrefen.UAT.Client
 						nPos = listBoxSortOrder.Items.IndexOf(listBoxShowColumns.SelectedItem);
 						if(nPos >= 0)
 						{
-							if (CUATMainForm.currentUserCulture.LCID == 1037 )
+							if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW )
 							{
 								result = MessageBox.Show("Remove " + listBoxShowColumns.SelectedItem + " Column from Sort order list", "Sorting Column",
 									messageBoxButtons, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
@@ -1362,7 +1362,7 @@ namespace Obrefen.UAT.Client
 				}
 				else
 				{
-					if (CUATMainForm.currentUserCulture.LCID == 1037 )
+					if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW )
 					{
 						MessageBox.Show(
 							CUATMainForm.stringTableRes.GetString("VIEW_SHOW_COLUMNS_EMPTY_WARNING"),
@@ -1462,7 +1462,7 @@ namespace Obrefen.UAT.Client
 					if(strMessage != null && strMessage != string.Empty && 
 						strMessageHeader != null && strMessageHeader != string.Empty)
 					{
-						if (CUATMainForm.currentUserCulture.LCID == 1037 )
+						if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW )
 						{
 							MessageBox.Show(strMessage,strMessageHeader, MessageBoxButtons.OK,
 								MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
@@ -1480,7 +1480,7 @@ namespace Obrefen.UAT.Client
 					if(strMessage != null && strMessage != string.Empty && 
 						strMessageHeader != null && strMessageHeader != string.Empty)
 					{
-						if (CUATMainForm.currentUserCulture.LCID == 1037 )
+						if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW )
 						{
 							MessageBox.Show(strMessage,strMessageHeader, MessageBoxButtons.OK,
 								MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);

@@ -43,7 +43,7 @@ namespace Obrefen.UAT.Client
 			//
 			// Handle UI Culture Information
 			//
-			if(CUATMainForm.currentUserCulture.LCID == 1037)
+			if(CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
 			{
 				// LCID 1037 is Hebrew, so the form and the group box are mirrored for
 				// right-to-left reading.

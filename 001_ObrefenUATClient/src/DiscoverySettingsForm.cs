@@ -37,7 +37,7 @@ namespace Obrefen.UAT.Client
 			//
 			InitializeComponent();
 
-			if (CUATMainForm.currentUserCulture.LCID == 1037) // Hebrew-Israel. Our only RTL language now...
+			if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW) // Hebrew-Israel. Our only RTL language now...
 			{
 				this.RightToLeft = RightToLeft.Yes;
 				//list view
@@ -262,7 +262,7 @@ namespace Obrefen.UAT.Client
 						CUATClientController.DisplayError(result);
 					}
 				}
-				else if (CUATMainForm.currentUserCulture.LCID == 1037)
+				else if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
 				{
 					// Hebrew message boxes are right-aligned with RTL reading order to match the
 					// form.

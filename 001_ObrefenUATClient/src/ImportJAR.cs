@@ -27,7 +27,7 @@ namespace Obrefen.UAT.Client
 			// LCID 1037 switches the whole dialog, including the status bar, to a mirrored
 			// right-to-left layout; every message box below checks the same LCID to add RtlReading
 			// and RightAlign.
-			if(CUATMainForm.currentUserCulture.LCID == 1037)
+			if(CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
 			{	
 				this.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
 				this.RightToLeftLayout = true;
@@ -206,7 +206,7 @@ namespace Obrefen.UAT.Client
 									// name is appended so the user sees which printer it was.
 									if(iStatusCode == 81) 
 									{	
-										if(CUATMainForm.currentUserCulture.LCID == 1037)
+										if(CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
 										{
 											System.Windows.Forms.MessageBox.Show(CUATMainForm.stringTableRes.GetString("STATUS_DOWNLOAD_NO_RECORDS") + " " + PrinterName,
 												"UsageAnalysisTool", 
@@ -250,7 +250,7 @@ namespace Obrefen.UAT.Client
 						}
 						else
 						{
-							if(CUATMainForm.currentUserCulture.LCID == 1037)
+							if(CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
 							{
 								System.Windows.Forms.MessageBox.Show(CUATMainForm.stringTableRes.GetString("INVALID_IP"),
 									"Usage Analysis Tool", 
@@ -269,7 +269,7 @@ namespace Obrefen.UAT.Client
 					}
 					else
 					{
-						if(CUATMainForm.currentUserCulture.LCID == 1037)
+						if(CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
 						{
 							System.Windows.Forms.MessageBox.Show(CUATMainForm.stringTableRes.GetString("INVALID_MAC_ADDRESS"),
 								"Usage Analysis Tool", 
@@ -288,7 +288,7 @@ namespace Obrefen.UAT.Client
 				}
 				else
 				{
-					if(CUATMainForm.currentUserCulture.LCID == 1037)
+					if(CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
 					{
 						System.Windows.Forms.MessageBox.Show(CUATMainForm.stringTableRes.GetString("IMPORT_JAR_TEXTBOX_FIELD_EMPTY"),
 							"UsageAnalysisTool", 
@@ -312,7 +312,7 @@ namespace Obrefen.UAT.Client
 			}
 			catch(Exception ex)
 			{
-				if(CUATMainForm.currentUserCulture.LCID == 1037)
+				if(CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
 				{
 					System.Windows.Forms.MessageBox.Show(ex.Message,"",
 						System.Windows.Forms.MessageBoxButtons.OK, 

@@ -32,7 +32,7 @@ namespace Obrefen.UAT.Client
             //
             InitializeComponent();
 
-            if (CUATMainForm.currentUserCulture.LCID == 1037)
+            if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
             {
                 RightToLeft = RightToLeft.Yes;
                 RightToLeftLayout = true;

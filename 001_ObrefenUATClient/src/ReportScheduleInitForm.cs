@@ -34,7 +34,7 @@ namespace Obrefen.UAT.Client
 			//
 			InitializeComponent();
 			// For this culture the page is mirrored right-to-left, as on the delivery page.
-			if( CUATMainForm.currentUserCulture.LCID == 1037 )
+			if( CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW )
 			{
 				this.RightToLeft = RightToLeft.Yes;
 				this.RightToLeftLayout = true;

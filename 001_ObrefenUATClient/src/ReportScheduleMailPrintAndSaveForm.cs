@@ -47,7 +47,7 @@ namespace Obrefen.UAT.Client
 			InitializeComponent();
 			// For this culture the form and the group box are mirrored for right-to-left reading,
 			// and the title is centred.
-			if( CUATMainForm.currentUserCulture.LCID == 1037 )
+			if( CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW )
 			{
 				this.RightToLeft = RightToLeft.Yes;
 				this.RightToLeftLayout = true;

@@ -44,7 +44,7 @@ namespace Obrefen.UAT.Client
 			//
 			InitializeComponent();
 
-            if (CUATMainForm.currentUserCulture.LCID == 1037)
+            if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
             {
                 this.RightToLeft = RightToLeft.Yes;
                 this.RightToLeftLayout = true;

@@ -53,7 +53,7 @@ namespace Obrefen.UAT.Client
             InitializeComponent();
 			// For culture 1037 the form switches to right-to-left with a mirrored layout,
 			// including the group box.
-			if (CUATMainForm.currentUserCulture.LCID == 1037)
+			if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
 			{
                 this.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
                 this.RightToLeftLayout = true;
@@ -893,7 +893,7 @@ namespace Obrefen.UAT.Client
 							// Reports within the cap do not stop the loop.
 							if (BasicReportLimit > 56)
 							{
-								if (CUATMainForm.currentUserCulture.LCID == 1037)
+								if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
 								{
 									MessageBox.Show(CUATMainForm.stringTableRes.GetString("REPORT_TEMPLALTE_YAXIS_MAX_ERROR"), "Obrefen Usage Analysis Tool", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign|MessageBoxOptions.RtlReading);
 								}

@@ -54,7 +54,7 @@ namespace Obrefen.UAT.Client
 
 
 			// LCID 1037 is Hebrew, and the form is laid out right to left only for that culture.
-			if (CUATMainForm.currentUserCulture.LCID == 1037) // Hebrew
+			if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW) // Hebrew
 			{
 				this.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
 				this.RightToLeftLayout = true;
@@ -852,7 +852,7 @@ namespace Obrefen.UAT.Client
 							string tmp = string.Format(delConfirmMessage,showColumnListBox.SelectedItem);						
 							// Hebrew messages are shown right-aligned with right-to-left reading
 							// order.
-							if (CUATMainForm.currentUserCulture.LCID == 1037) // Hebrew
+							if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW) // Hebrew
 							{
 								dlg = MessageBox.Show(tmp, delConfirmMessageHeader, button, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);		
 							}
@@ -969,7 +969,7 @@ namespace Obrefen.UAT.Client
 						string AddSortColErrMessageHeader = CUATMainForm.stringTableRes.GetString("DUPLICATE_SORT_COL_MESSAGE_HEADER");
 						if (TmpErrorMsg2 != null && TmpErrorMsg2 != "" && AddSortColErrMessageHeader != null && AddSortColErrMessageHeader != "")
 						{	
-							if (CUATMainForm.currentUserCulture.LCID == 1037) // Hebrew
+							if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW) // Hebrew
 							{
 								MessageBox.Show(TmpErrorMsg2, AddSortColErrMessageHeader, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
 							}
@@ -986,7 +986,7 @@ namespace Obrefen.UAT.Client
 					string AddSortColErrMessageHeader = CUATMainForm.stringTableRes.GetString("ADD_SORT_COL_ERR_MESSAGE_HEADER");
 					if (TmpErrorMsg1 != null && TmpErrorMsg1 != "" && AddSortColErrMessageHeader != null && AddSortColErrMessageHeader != "")
 					{
-						if (CUATMainForm.currentUserCulture.LCID == 1037) // Hebrew
+						if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW) // Hebrew
 						{
 							MessageBox.Show(TmpErrorMsg1, AddSortColErrMessageHeader, MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
 						}

@@ -42,7 +42,7 @@ namespace Obrefen.UAT.Client
 			InitializeComponent();
 
             // For this culture the form and both RTL group boxes are laid out right to left.
-            if (CUATMainForm.currentUserCulture.LCID == 1037)
+            if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
             {
                 this.RightToLeft = RightToLeft.Yes;
                 this.RightToLeftLayout = true;

@@ -59,7 +59,7 @@ namespace Obrefen.UAT.Client
 			InitializeComponent();
 
 			// Hebrew
-			if(CUATMainForm.currentUserCulture.LCID == 1037)
+			if(CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
 			{
 				// RightToLeftLayout only mirrors the form when RightToLeft is Yes, so both are
 				// set.

@@ -28,7 +28,7 @@ namespace Obrefen.UAT.Client
 
 			// Hebrew locale. RightToLeft passes down to child controls, so only the form needs
 			// setting.
-			if(CUATMainForm.currentUserCulture.LCID == 1037) 
+			if(CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW) 
 			{
 				this.RightToLeft = RightToLeft.Yes;
 				this.RightToLeftLayout = true;

@@ -62,7 +62,7 @@ namespace Obrefen.UAT.Client
 
 			InitializeComponent();
 			// The form is mirrored right-to-left for the culture with LCID 1037.
-			if(CUATMainForm.currentUserCulture.LCID==1037)
+			if(CUATMainForm.currentUserCulture.LCID==CUATMainForm.LOCALE_ID_HEBREW)
 			{
 				RightToLeft=RightToLeft.Yes;
 				RightToLeftLayout=true;

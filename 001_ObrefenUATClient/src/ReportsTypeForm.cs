@@ -33,7 +33,7 @@ namespace Obrefen.UAT.Client
 		public ReportsTypeForm()
 		{
 			InitializeComponent();
-			if (CUATMainForm.currentUserCulture.LCID == 1037) // Hebrew
+			if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW) // Hebrew
 			{
 				this.RightToLeft = RightToLeft.Yes;
 				this.RightToLeftLayout = true;

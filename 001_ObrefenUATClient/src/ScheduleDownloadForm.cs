@@ -57,7 +57,7 @@ namespace Obrefen.UAT.Client
             
             // Only this one culture ID switches the dialog and its settings group to a mirrored
             // right-to-left layout. Every other culture keeps the default layout.
-            if (CUATMainForm.currentUserCulture.LCID == 1037)
+            if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
             {
                 this.RightToLeft = RightToLeft.Yes;                
                 this.RightToLeftLayout = true;

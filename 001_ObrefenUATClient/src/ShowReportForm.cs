@@ -33,7 +33,7 @@ namespace Obrefen.UAT.Client
 			InitializeComponent();
 
 			// 1037 is the Hebrew locale ID.
-			if(CUATMainForm.currentUserCulture.LCID == 1037)
+			if(CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
 			{
 				this.RightToLeft = RightToLeft.Yes;
 				this.RightToLeftLayout = true;

@@ -32,7 +32,7 @@ namespace Obrefen.UAT.Client
 
 			// 1037 is the Hebrew locale ID. RightToLeftLayout is not inherited from the form, so
 			// the tree and the date pickers get it themselves.
-			if(CUATMainForm.currentUserCulture.LCID == 1037) 
+			if(CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW) 
 			{
 				this.RightToLeft = RightToLeft.Yes;
 				this.RightToLeftLayout = true;

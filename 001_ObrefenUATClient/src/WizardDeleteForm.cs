@@ -29,7 +29,7 @@ namespace Obrefen.UAT.Client
 		{
 			InitializeComponent();
 
-			if (CUATMainForm.currentUserCulture.LCID == 1037)
+			if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
 			{
 				RightToLeft = RightToLeft.Yes;
 				RightToLeftLayout = true;
@@ -235,7 +235,7 @@ namespace Obrefen.UAT.Client
 			string name = nameListBox.SelectedItem.ToString();
 
 			DialogResult dlgResult;
-			if (CUATMainForm.currentUserCulture.LCID == 1037)
+			if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
 				dlgResult = MessageBox.Show(CUATMainForm.stringTableRes.GetString("CONFIRM_DELETE") + name, CUATMainForm.stringTableRes.GetString("CONFIRM_DELETE_TITLE"), MessageBoxButtons.OKCancel, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
 			else
 				dlgResult = MessageBox.Show(CUATMainForm.stringTableRes.GetString("CONFIRM_DELETE") + name, CUATMainForm.stringTableRes.GetString("CONFIRM_DELETE_TITLE"), MessageBoxButtons.OKCancel);
