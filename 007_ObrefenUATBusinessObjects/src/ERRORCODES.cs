@@ -8,13 +8,13 @@ namespace Obrefen.UAT.BusinessObjects
 	/// CUATErrorCode (008), because the same int travels from the server to DisplayError.
 	/// Numbers fixed by callers:
 	///   0   ERR_NO_ERROR: every caller tests 0 as success.
-	///   -1  OPERATION_CANCELLED: CUATMainForm.2.cs tests -1 for "silent" (CC:1138).
+	///   -1  OPERATION_CANCELLED: CUATMainForm.LoadAndViews.cs tests -1 for "silent" (CC:1138).
 	///   1..73 follow the case order of DisplayError; this gives 31 = ERR_IMPORT_FAILED
 	///       (ImportJAR.cs:200 shows server code 31 as 71), 53 = ERR_NO_IMAGE
 	///       (ReportTemplateTypeForm.cs:399), 71 = ERR_CORRUPTED_IMPORT_DATA,
 	///       72 = ERR_CORRRUPTED_DATABASE (CUATRestore.cs:206), 73 = ERR_FILTERS_LIMIT
 	///       (ReportsPrintersSelectionForm.cs, ReportsUsersSelectionForm.cs).
-	///   78  ERR_UNKNOWN_ERROR: DisplayError(78) for any UI exception (CUATMainForm.2.cs:35).
+	///   78  ERR_UNKNOWN_ERROR: DisplayError(78) for any UI exception (CUATMainForm.LoadAndViews.cs).
 	///   79, 80 ERR_UNSUPPORTED_MODELNAME, ERR_MACADDRESS_ALREADY_EXISTS (ImportJAR.cs:225-233).
 	///   81  ERR_NO_USAGE_RECORDS: the JAR file held no records (ImportJAR.cs:207).
 	///   74..77 are free; DisplayError shows them as UNKNOWN_ERROR.
