@@ -1,4 +1,4 @@
-// Part of the stand-in for System.Data.OleDb (stubs/OleDb): turns the Jet SQL that 005 writes into SQLite's.
+// Part of the stand-in for System.Data.OleDb (stubs/OleDb): turns the Jet SQL that the data manager writes into SQLite's.
 using System;
 using System.Data;
 using System.Globalization;
@@ -9,7 +9,7 @@ namespace System.Data.OleDb
 {
 	/// <summary>
 	/// Jet SQL to SQLite: a #date# literal becomes a DateTime parameter, so that it is written exactly as
-	/// the provider writes stored dates; text inside '...' is left alone. The rest of the Jet SQL that 005
+	/// the provider writes stored dates; text inside '...' is left alone. The rest of the Jet SQL that the data manager
 	/// uses (a table alias without AS, the closing ';') SQLite reads as it is.
 	/// </summary>
 	internal static class JetSql

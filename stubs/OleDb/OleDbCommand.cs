@@ -1,4 +1,4 @@
-// A stand-in for System.Data.OleDb.OleDbCommand, written from its callers in 005: Jet SQL run through Mono.Data.Sqlite.
+// A stand-in for System.Data.OleDb.OleDbCommand, written from its callers in the data manager: Jet SQL run through Mono.Data.Sqlite.
 using System;
 using Mono.Data.Sqlite;
 

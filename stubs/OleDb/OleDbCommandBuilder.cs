@@ -1,4 +1,4 @@
-// A stand-in for System.Data.OleDb.OleDbCommandBuilder, written from its callers in 005: the adapter's writes are made by Mono.Data.Sqlite's command builder.
+// A stand-in for System.Data.OleDb.OleDbCommandBuilder, written from its callers in the data manager: the adapter's writes are made by Mono.Data.Sqlite's command builder.
 using System;
 
 namespace System.Data.OleDb

@@ -1,4 +1,4 @@
-// A stand-in for System.Data.OleDb.OleDbConnection, written from its callers in 005: the database file that the Jet connection string names is a SQLite file opened through Mono.Data.Sqlite.
+// A stand-in for System.Data.OleDb.OleDbConnection, written from its callers in the data manager: the database file that the Jet connection string names is a SQLite file opened through Mono.Data.Sqlite.
 using System;
 using Mono.Data.Sqlite;
 

@@ -1,4 +1,4 @@
-// A stand-in for System.Data.OleDb.OleDbDataAdapter, written from its callers in 005: fills and writes data set tables through Mono.Data.Sqlite.
+// A stand-in for System.Data.OleDb.OleDbDataAdapter, written from its callers in the data manager: fills and writes data set tables through Mono.Data.Sqlite.
 using System;
 using System.Data;
 using Mono.Data.Sqlite;

@@ -1,4 +1,4 @@
-// A stand-in for System.Data.OleDb.OleDbException, written from its callers in 005: the error of a database call made through Mono.Data.Sqlite.
+// A stand-in for System.Data.OleDb.OleDbException, written from its callers in the data manager: the error of a database call made through Mono.Data.Sqlite.
 using System;
 using System.Data.Common;
 

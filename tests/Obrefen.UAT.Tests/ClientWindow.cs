@@ -50,7 +50,7 @@ namespace Obrefen.UAT.Tests
 			string here = AppDomain.CurrentDomain.BaseDirectory;
 			foreach (string file in Directory.GetFiles(m_folder.Path))
 				File.Copy(file, Path.Combine(here, Path.GetFileName(file)), true);
-			File.Copy(Path.Combine(Repo, "001_ObrefenUATClient", "UATClient.config"), Path.Combine(here, "UATClient.config"), true);
+			File.Copy(Path.Combine(Repo, "Obrefen.UAT.Client", "UATClient.config"), Path.Combine(here, "UATClient.config"), true);
 			RemotingServiceTests.Start();
 			// As the program runs: in its own folder (the client's controller, made once a process, moves there once).
 			Environment.CurrentDirectory = here;

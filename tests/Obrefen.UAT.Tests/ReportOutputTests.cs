@@ -9,7 +9,7 @@ using Xunit;
 namespace Obrefen.UAT.Tests
 {
 	/// <summary>
-	/// A report's printed page and the saving of report schedules (009).
+	/// A report's printed page and the saving of report schedules (Reports).
 	/// </summary>
 	public class ReportOutputTests
 	{

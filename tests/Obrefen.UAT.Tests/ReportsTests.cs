@@ -14,7 +14,7 @@ using Xunit;
 namespace Obrefen.UAT.Tests
 {
 	/// <summary>
-	/// Templates, reports and report schedules of 009 on usage records in a server folder.
+	/// Templates, reports and report schedules (Reports) on usage records in a server folder.
 	/// </summary>
 	public class ReportsTests
 	{

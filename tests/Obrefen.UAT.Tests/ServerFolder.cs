@@ -7,7 +7,7 @@ namespace Obrefen.UAT.Tests
 {
 	/// <summary>
 	/// A temporary server folder for a test: the server's shipped files (UAT.config, UATDatabase.xsd and the
-	/// other data files of bin/server/, else of 005's data folder), a fresh UATData.mdb made from the schema
+	/// other data files of bin/server/, else of the data manager's data folder), a fresh UATData.mdb made from the schema
 	/// script, no database reference or lock held (CDBResource), and the working directory set to it.
 	/// Dispose restores the working directory and deletes the folder.
 	/// <code>using (var f = new ServerFolder()) { ... f.Path ... }</code>
@@ -55,7 +55,7 @@ namespace Obrefen.UAT.Tests
 		}
 
 		/// <summary>
-		/// bin/server/ when the build has filled it, otherwise 005's data folder.
+		/// bin/server/ when the build has filled it, otherwise the data manager's data folder.
 		/// </summary>
 		private static string SourceFolder()
 		{
@@ -66,7 +66,7 @@ namespace Obrefen.UAT.Tests
 			string server = System.IO.Path.Combine(root, "bin", "server");
 			if (File.Exists(System.IO.Path.Combine(server, "UAT.config")) && File.Exists(System.IO.Path.Combine(server, SCHEMA_SCRIPT)))
 				return server;
-			return System.IO.Path.Combine(root, "005_ObrefenUATUATDataManager", "data");
+			return System.IO.Path.Combine(root, "Obrefen.UAT.UATDataManager", "data");
 		}
 
 		/// <summary>

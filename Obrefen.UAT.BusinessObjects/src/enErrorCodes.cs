@@ -8,7 +8,7 @@ namespace Obrefen.UAT.BusinessObjects
 	/// means, so the int reaching CUATClientController.DisplayError shows the right message.
 	/// Numbers fixed by callers:
 	///   0  all success names: CUATDataSet.GetDataSet compares the unset field with E_SUCCESS,
-	///      005 compares ENOEXCEPTION with ExecuteQuery's literal 0, the report forms test
+	///      the data manager compares ENOEXCEPTION with ExecuteQuery's literal 0, the report forms test
 	///      NONE/NoError/EC_SUCCESS/... on what the controllers pass on from the server.
 	///   2  every "connection lost" name (= (int)ERRORCODES.UAT_CONNECTION_FAILED): a form tests one
 	///      name on a code its controller returns under another (e.g. ReportsSummaryForm tests
@@ -87,7 +87,7 @@ namespace Obrefen.UAT.BusinessObjects
 		UATERR_READ_SCHEDULES_FILE = (int)ERRORCODES.ERR_INVALID_SCHEDULER_CONFIG,
 		INVALID_SCHEDULE = (int)ERRORCODES.ERR_CANNOT_READ_REPORT_SCHEDULE,
 
-		// ServerCore (008) throws these in UATException
+		// ServerCore throws these in UATException
 		ERR_INVALID_PARAMETER = (int)ERRORCODES.ERR_INVALID_PARAMETER,
 		ERR_INVALID_SCHEDULER_CONFIG = (int)ERRORCODES.ERR_INVALID_SCHEDULER_CONFIG,
 		ERR_CANNOT_UPDATE_DISCOVERY_SCHEDULE = (int)ERRORCODES.ERR_CANNOT_UPDATE_DISCOVERY_SCHEDULE,

@@ -50,7 +50,7 @@ namespace Obrefen.UAT.ServerCore
 		}
 
 		/// <summary>
-		/// Turns off every download schedule (setup, 006).
+		/// Turns off every download schedule (the setup program, UATMigration).
 		/// </summary>
 		public void DisableDownloadSchedule()
 		{

@@ -4,7 +4,7 @@ using Obrefen.UAT.UATDataManager;
 namespace Obrefen.UAT.ServerCore
 {
 	/// <summary>
-	/// Reads and writes UAT.config (in the working directory) through 005's CUATConfigFile.
+	/// Reads and writes UAT.config (in the working directory) through the data manager's CUATConfigFile.
 	/// </summary>
 	internal class CUATConfigStore
 	{

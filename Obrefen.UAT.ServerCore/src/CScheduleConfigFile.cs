@@ -9,7 +9,7 @@ namespace Obrefen.UAT.ServerCore
 	/// <summary>
 	/// The schedules file (Schedules.xml beside UAT.config): the discovery schedule, the report
 	/// schedules by name and the job data download schedules by printer group name ("" = all
-	/// printers). The scheduler (004) reads it whole on every pass; the setters below store a
+	/// printers). The scheduler reads it whole on every pass; the setters below store a
 	/// schedule with its next occurrence worked out by CSchedulerConfig.
 	/// </summary>
 	[XmlRoot("schedules")]
@@ -165,7 +165,7 @@ namespace Obrefen.UAT.ServerCore
 		/// <summary>
 		/// Stores a report schedule under its reportScheduleName, replacing a schedule of that
 		/// name, with its next occurrence set; ERR_INVALID_PARAMETER when it has no name. For
-		/// Reports (009).
+		/// Reports.
 		/// </summary>
 		public static int SaveReportSchedule(ReportSchedule schedule)
 		{
@@ -184,7 +184,7 @@ namespace Obrefen.UAT.ServerCore
 		}
 
 		/// <summary>
-		/// The report schedule of that name, or null. For Reports (009).
+		/// The report schedule of that name, or null. For Reports.
 		/// </summary>
 		public static ReportSchedule GetReportSchedule(string reportScheduleName)
 		{
@@ -194,7 +194,7 @@ namespace Obrefen.UAT.ServerCore
 		}
 
 		/// <summary>
-		/// Deletes the report schedule of that name; false if there is none. For Reports (009).
+		/// Deletes the report schedule of that name; false if there is none. For Reports.
 		/// </summary>
 		public static bool DeleteReportSchedule(string reportScheduleName)
 		{
@@ -215,7 +215,7 @@ namespace Obrefen.UAT.ServerCore
 		}
 
 		/// <summary>
-		/// The names of all report schedules, in stored order. For Reports (009).
+		/// The names of all report schedules, in stored order. For Reports.
 		/// </summary>
 		public static string[] GetReportScheduleNames()
 		{

@@ -5,7 +5,7 @@ namespace Obrefen.UAT.BusinessObjects
 	/// <summary>
 	/// Status codes that the server returns and the client shows through
 	/// CUATClientController.DisplayError. One numbering with enErrorCodes and the server's
-	/// CUATErrorCode (008), because the same int travels from the server to DisplayError.
+	/// CUATErrorCode (ServerCore), because the same int travels from the server to DisplayError.
 	/// Numbers fixed by callers:
 	///   0   ERR_NO_ERROR: every caller tests 0 as success.
 	///   -1  OPERATION_CANCELLED: CUATMainForm.LoadAndViews.cs tests -1 for "silent" (CC:1138).

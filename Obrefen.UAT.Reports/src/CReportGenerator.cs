@@ -83,7 +83,7 @@ namespace Obrefen.UAT.Reports
 		/// Runs the saved report between the two en-US dates. The report XML is the shape
 		/// CReportBuilder writes; reportType is the template's kind (enReportType), and for chart
 		/// kinds the JPEG chart is set base64 as a CallContextString in the call context under
-		/// callContextName. Failures are thrown as UATException (see Build), whose code 003
+		/// callContextName. Failures are thrown as UATException (see Build), whose code the server
 		/// returns; no record in the period is ERR_REPORT_NO_RECORDS. lngCode and isScheduledReport
 		/// change nothing: texts are the English of the string tables (CReportBuilder.Text).
 		/// </summary>
