@@ -759,8 +759,7 @@ namespace Obrefen.UAT.Client
 		{
             // Unlike the other methods, this one shows errors itself and returns null on any
             // failure instead of an error code.
-            CConsumableCostCollection consumablesCollection = new CConsumableCostCollection();
-            consumablesCollection = null;
+            CConsumableCostCollection consumablesCollection = null;
  
 			string consumablesDittoCost = null;
 			int ret = 0;

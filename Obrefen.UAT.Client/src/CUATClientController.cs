@@ -1020,8 +1020,7 @@ namespace Obrefen.UAT.Client
         /// </summary>
         public CConsumableCostCollection GetConsumableCost(string printerModel)
         {
-            CConsumableCostCollection currentConsumableCosts = new CConsumableCostCollection();
-            currentConsumableCosts = null;
+            CConsumableCostCollection currentConsumableCosts = null;
             string consumableCostXML = null;
             int iStatus = Convert.ToInt32(ERRORCODES.ERR_NO_ERROR); ;
 
@@ -1060,8 +1059,7 @@ namespace Obrefen.UAT.Client
         /// </summary>
         public CConsumableCostCollection GetConsumableCost(System.Collections.ArrayList printerModelsList)
         {
-            CConsumableCostCollection currentConsumableCosts = new CConsumableCostCollection();
-            currentConsumableCosts = null;
+            CConsumableCostCollection currentConsumableCosts = null;
             string consumableCostXML = null;
             int iStatus = Convert.ToInt32(ERRORCODES.ERR_NO_ERROR); ;
 
@@ -1602,8 +1600,7 @@ namespace Obrefen.UAT.Client
         #region OnRemovePrinterFromGroup
         public int OnRemovePrinterFromGroup(TreeNode SelectedNode, string group)
         {
-            CPrinter prnToDelete = new CPrinter();
-            prnToDelete = (CPrinter)SelectedNode.Tag;
+            CPrinter prnToDelete = (CPrinter)SelectedNode.Tag;
             bool isManual = false;
             PRINTER_TREE_NODE_TYPE nodeType = GetPrinterTreeNodeType(SelectedNode);
             // The manual flag tells the server that the printer is being removed from the manual
@@ -1647,8 +1644,7 @@ namespace Obrefen.UAT.Client
         public int OnMoveToGroup(TreeView PrinterTreeView)
         {
             GroupList frmGroupList = new GroupList();
-            TreeNode groupsNode = new TreeNode();
-            groupsNode = PrinterTreeView.Nodes[0].NextNode;
+            TreeNode groupsNode = PrinterTreeView.Nodes[0].NextNode;
             for (int index = 0; index < groupsNode.Nodes.Count; index++)
             {
                 if (PrinterTreeView.SelectedNode.Parent.Text != groupsNode.Nodes[index].Text)
@@ -1667,8 +1663,7 @@ namespace Obrefen.UAT.Client
             if (frmGroupList.ShowDialog() == DialogResult.OK)
             {
                 int status = 0;
-                CPrinter movePrinter = new CPrinter();
-                movePrinter = (CPrinter)PrinterTreeView.SelectedNode.Tag;
+                CPrinter movePrinter = (CPrinter)PrinterTreeView.SelectedNode.Tag;
                 try
                 {
                     // The source group is the selected printer's parent node text, so the
@@ -1730,8 +1725,7 @@ namespace Obrefen.UAT.Client
                 }
                 else if (SelectedNode.Tag.ToString() == "Obrefen.UAT.BusinessObjects.CPrinterGroup")
                 {
-                    CPrinterGroup prnGroup = new CPrinterGroup();
-                    prnGroup = (CPrinterGroup)SelectedNode.Tag;
+                    CPrinterGroup prnGroup = (CPrinterGroup)SelectedNode.Tag;
                     if (prnGroup.IsModelGroup)
                     {
                         // FullPath is joined with the TreeView's default "\" separator, so element
@@ -2089,8 +2083,7 @@ namespace Obrefen.UAT.Client
         public int OnMoveUserToGroup(TreeView UserTreeView)
         {
             GroupList frmGroupList = new GroupList();
-            TreeNode groupsNode = new TreeNode();
-            groupsNode = UserTreeView.Nodes[0].NextNode;
+            TreeNode groupsNode = UserTreeView.Nodes[0].NextNode;
             for (int index = 0; index < groupsNode.Nodes.Count; index++)
             {
                 frmGroupList.GroupslistBox.Items.Add(groupsNode.Nodes[index].Text);
@@ -2379,8 +2372,7 @@ namespace Obrefen.UAT.Client
             string UserUsageSummaryXml = null;
             
             int iStatus = 0;
-            CUsageRecordCollection userUsageRecords = new CUsageRecordCollection();
-            userUsageRecords=null;
+            CUsageRecordCollection userUsageRecords = null;
             
             setupUsageDataGrid(usageRecordTable, usageRecordView, UsageDataGrid, false);
             USER_TREE_NODE_TYPE selectedNodeType = GetUserTreeNodeType(SelectedNode);

@@ -325,8 +325,7 @@ namespace Obrefen.UAT.Client
 		private void view_Click(object sender, System.EventArgs e)
 		{		
 			int result = 0;		
-			MenuItem menuItem = new MenuItem();			
-			menuItem = (MenuItem) sender;			
+			MenuItem menuItem = (MenuItem) sender;			
 			string newViewName = menuItem.Text.ToString();			
 			// Menu text has the form "N.Name", so everything up to and including the first dot is
 			// removed. For example, "2.My View" becomes "My View". If there is no dot, IndexOf
@@ -631,8 +630,7 @@ namespace Obrefen.UAT.Client
 				}
 				else if (PrinterTreeView.SelectedNode.Tag.ToString() == PRINTER_GROUP_OBJECT)
 				{
-					CPrinterGroup selectedGroup = new CPrinterGroup();					
-					selectedGroup = (CPrinterGroup)PrinterTreeView.SelectedNode.Tag;
+					CPrinterGroup selectedGroup = (CPrinterGroup)PrinterTreeView.SelectedNode.Tag;
 					if (selectedGroup.IsModelGroup == true)
 					{
 						modelName = PrinterTreeView.SelectedNode.Text;
@@ -644,8 +642,7 @@ namespace Obrefen.UAT.Client
 				}
 				else if (PrinterTreeView.SelectedNode.Tag.ToString() == PRINTER_OBJECT)
 				{
-					CPrinter selectedPrinterModel = new CPrinter();
-					selectedPrinterModel =(CPrinter) PrinterTreeView.SelectedNode.Tag;
+					CPrinter selectedPrinterModel = (CPrinter) PrinterTreeView.SelectedNode.Tag;
 					modelName = selectedPrinterModel.PrinterModel;
 				}
 				else			

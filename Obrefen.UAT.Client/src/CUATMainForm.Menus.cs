@@ -538,10 +538,8 @@ namespace Obrefen.UAT.Client
 					{
 						if (nodetype == PRINTER_TREE_NODE_TYPE.DefaultPrinter || nodetype == PRINTER_TREE_NODE_TYPE.CustomPrinter)
 						{
-							CPrinter seltagprinter = new CPrinter();
-							seltagprinter = (CPrinter)node.Tag;
-							CPrinter tagprinter = new CPrinter();
-							tagprinter = (CPrinter)this.PrinterTreeView.SelectedNode.Tag;
+							CPrinter seltagprinter = (CPrinter)node.Tag;
+							CPrinter tagprinter = (CPrinter)this.PrinterTreeView.SelectedNode.Tag;
 							if (tagprinter.MacAddress == seltagprinter.MacAddress)
 							{
 								startdownload = false;
@@ -589,8 +587,7 @@ namespace Obrefen.UAT.Client
 		/// </summary>
 		private void menuItem_Groups_Printer_Add_Group_Click(object sender, EventArgs e)
 		{
-			TreeNode node = new TreeNode();
-			node = this.PrinterTreeView.SelectedNode;
+			TreeNode node = this.PrinterTreeView.SelectedNode;
 			node.Expand();
 			node.Nodes.Add("");
 			node = node.LastNode;

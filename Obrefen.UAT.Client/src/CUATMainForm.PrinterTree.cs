@@ -709,8 +709,7 @@ namespace Obrefen.UAT.Client
 
 		private void menuItem_Groups_User_Add_Group_Click(object sender, System.EventArgs e)
 		{
-			TreeNode newNode = new TreeNode();
-			newNode= this.UserTreeView.SelectedNode;
+			TreeNode newNode = this.UserTreeView.SelectedNode;
 			newNode.Expand();
 			// An empty child node is added and put into edit mode so the user types the new
 			// group's name directly in the tree.

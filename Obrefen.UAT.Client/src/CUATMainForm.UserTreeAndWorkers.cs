@@ -378,8 +378,7 @@ namespace Obrefen.UAT.Client
 			targetPoint.Y = e.Y;
 			targetPoint = UserTreeView.PointToClient(targetPoint);
 			TreeNode destinationNode = UserTreeView.GetNodeAt(targetPoint);
-			TreeNode selectedNode = new TreeNode();
-			selectedNode = UserTreeView.SelectedNode;
+			TreeNode selectedNode = UserTreeView.SelectedNode;
 			// A drop onto the dragged node itself, or onto its current parent, is ignored. Only
 			// custom groups accept drops.
 			if(destinationNode != null && selectedNode != destinationNode && selectedNode.Parent != destinationNode)

@@ -298,8 +298,7 @@ namespace Obrefen.UAT.Client
 		private void LoadCostToFormControls(string GroupName)
 		{
 			//get printer list info
-			CConsumableCostCollection SuppliesCosts = new CConsumableCostCollection();
-			SuppliesCosts = Controller.GetConsumableCost(PrinterModelscomboBox.Text);
+			CConsumableCostCollection SuppliesCosts = Controller.GetConsumableCost(PrinterModelscomboBox.Text);
             if (SuppliesCosts.Count != 0)
             {
                 if (SuppliesCosts[SuppliesCosts.Count - 1].ConsumableName.ToString() == "INCLUDE_MEDIA")
@@ -499,8 +498,7 @@ namespace Obrefen.UAT.Client
 		/// </summary>
 		public void updateConsumableCost()
 		{
-			CConsumableCostCollection consumableCost = new CConsumableCostCollection();
-			consumableCost = (CConsumableCostCollection)this.SuppliesCostdataGrid.Tag;
+			CConsumableCostCollection consumableCost = (CConsumableCostCollection)this.SuppliesCostdataGrid.Tag;
 			statusBarText.Text = CUATMainForm.stringTableRes.GetString("STATUS_UPDATING_SUPPLIES");
 			this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
             System.Globalization.CultureInfo cInfo = new System.Globalization.CultureInfo("en-US", false);

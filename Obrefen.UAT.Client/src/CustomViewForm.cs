@@ -1191,8 +1191,7 @@ namespace Obrefen.UAT.Client
 				}
 				else if(entryType == "EDIT")
 				{
-					CUILayout storeCUILayout = new CUILayout();
-                    storeCUILayout = updateViewCollection();
+					CUILayout storeCUILayout = updateViewCollection();
                     // Edits are also written through CreateView, under the name shown in the combo
                     // box.
                     hr = Controller.CreateView(storeCUILayout.m_viewName, storeCUILayout);
@@ -1260,8 +1259,7 @@ namespace Obrefen.UAT.Client
                     }
                     else
                     {
-                        CUILayout storeCUILayout = new CUILayout();
-                        storeCUILayout = updateViewCollection();
+                        CUILayout storeCUILayout = updateViewCollection();
 
                         hr = Controller.CreateView(storeCUILayout.m_viewName, storeCUILayout);
                         if (hr != 0)
@@ -1274,8 +1272,7 @@ namespace Obrefen.UAT.Client
                 }
                 else if (entryType == "EDIT")
                 {
-					CUILayout storeCUILayout = new CUILayout();
-                    storeCUILayout = updateViewCollection();
+					CUILayout storeCUILayout = updateViewCollection();
                     hr = Controller.CreateView(storeCUILayout.m_viewName, storeCUILayout);
 
                     if (hr != 0)

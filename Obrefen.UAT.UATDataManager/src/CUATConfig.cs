@@ -39,8 +39,7 @@ namespace Obrefen.UAT.UATDataManager
 		{
 			// Every getter and setter reads UAT.config again from disk, so edits made outside this
 			// object are seen and nothing is cached between calls.
-			CUATConfigFile configFile = new CUATConfigFile();
-			configFile = DeSerializeConfigFile();	
+			CUATConfigFile configFile = DeSerializeConfigFile();	
 
 			return configFile.appSettings.dbConnection ;
 		}
@@ -54,8 +53,7 @@ namespace Obrefen.UAT.UATDataManager
 		/// </returns>
 		public string[] GetDiscoveryScope()
 		{
-			CUATConfigFile configFile = new CUATConfigFile();
-			configFile = DeSerializeConfigFile();
+			CUATConfigFile configFile = DeSerializeConfigFile();
 			return configFile.appSettings.discoverySettings.subNets ;
 		}
 		
@@ -67,8 +65,7 @@ namespace Obrefen.UAT.UATDataManager
 		/// </returns>
 		public void SetDiscoveryScope(string[] subNets, int size)
 		{
-			CUATConfigFile configFile = new CUATConfigFile();
-			configFile = DeSerializeConfigFile();
+			CUATConfigFile configFile = DeSerializeConfigFile();
 			// Copies only the first size entries into a new array that replaces the file's subnet
 			// list, so the saved list has exactly size entries.
 			string[] newSubNets = new string[size];
@@ -86,8 +83,7 @@ namespace Obrefen.UAT.UATDataManager
 		/// </returns>
 		public string[] GetPrinterModelsToDiscover()
 		{
-			CUATConfigFile configFile = new CUATConfigFile();
-			configFile = DeSerializeConfigFile();
+			CUATConfigFile configFile = DeSerializeConfigFile();
 			
 			CUATConfigFile.AppSettings.DiscoverySettings.SupportedPrinterModel[] printerModels = configFile.appSettings.discoverySettings.supportedPrinterModels ;
 
@@ -167,8 +163,7 @@ namespace Obrefen.UAT.UATDataManager
 		/// </summary>
 		public CUATConfigFile.AppSettings.DiscoverySettings.SupportedPrinterModel[] GetSupportedPrinterModels()
 		{
-			CUATConfigFile configFile = new CUATConfigFile();
-			configFile = DeSerializeConfigFile();
+			CUATConfigFile configFile = DeSerializeConfigFile();
 						
 			CUATConfigFile.AppSettings.DiscoverySettings.SupportedPrinterModel[] supportedPrinterModels = configFile.appSettings.discoverySettings.supportedPrinterModels ;
 				
@@ -185,8 +180,7 @@ namespace Obrefen.UAT.UATDataManager
 		/// </summary>
 		public CUATConfigFile.AppSettings.DiscoverySettings.UnsupportedPrinterModel[] GetUnsupportedPrinterModels()
 		{
-			CUATConfigFile configFile = new CUATConfigFile();
-			configFile = DeSerializeConfigFile();
+			CUATConfigFile configFile = DeSerializeConfigFile();
 						
 			CUATConfigFile.AppSettings.DiscoverySettings.UnsupportedPrinterModel[] unsupportedPrinterModels = configFile.appSettings.discoverySettings.unsupportedPrinterModels ;
 				
@@ -214,8 +208,7 @@ namespace Obrefen.UAT.UATDataManager
 			try
 			{	
 				
-				CUATConfigFile configFile = new CUATConfigFile();
-				configFile = DeSerializeConfigFile();
+				CUATConfigFile configFile = DeSerializeConfigFile();
 				CUATConfigFile.AppSettings.DiscoverySettings.SupportedPrinterModel[] newSupportedModels;
 				
 				if(configFile.appSettings.discoverySettings.unsupportedPrinterModels != null)
