@@ -37,7 +37,7 @@ namespace Obrefen.UAT.Client
 			InitializeComponent();
 
             // Mirrors the layout for Hebrew.
-            if (CUATMainForm.currentUserCulture.LCID == (int)UIConstants.HEBREW_LCID)
+            if (CUATMainForm.currentUserCulture.LCID == UIConstants.HEBREW_LCID)
             {
                 this.RightToLeft = RightToLeft.Yes;
                 this.RightToLeftLayout = true;

@@ -68,7 +68,7 @@ namespace Obrefen.UAT.Client
             InitializeComponent();
             // Mirrors the layout for Hebrew. Each list view has its own RightToLeftLayout, so it
             // is set next to the form's.
-            if (CUATMainForm.currentUserCulture.LCID == (int)UIConstants.HEBREW_LCID)
+            if (CUATMainForm.currentUserCulture.LCID == UIConstants.HEBREW_LCID)
             {
                 this.RightToLeft = RightToLeft.Yes;
                 this.RightToLeftLayout = true;
@@ -476,7 +476,7 @@ namespace Obrefen.UAT.Client
             }
             catch (Exception e0)
             {
-                if (CUATMainForm.currentUserCulture.LCID == (int)UIConstants.HEBREW_LCID)
+                if (CUATMainForm.currentUserCulture.LCID == UIConstants.HEBREW_LCID)
                 {
                     MessageBox.Show(e0.Message, "", MessageBoxButtons.OK, MessageBoxIcon.None, MessageBoxDefaultButton.Button1, MessageBoxOptions.RightAlign | MessageBoxOptions.RtlReading);
                 }
