@@ -603,20 +603,7 @@ namespace Obrefen.UAT.Client
             }
             catch(Exception ex)
             {
-                if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
-                {
-                    System.Windows.Forms.MessageBox.Show(CUATMainForm.stringTableRes.GetString("COST_DOWNLOAD_FAILED") + ex.Message.ToString(), "Usage Analysis Tool",
-                        System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.None, System.Windows.Forms.MessageBoxDefaultButton.Button1,
-                        System.Windows.Forms.MessageBoxOptions.RightAlign | System.Windows.Forms.MessageBoxOptions.RtlReading);
-                }
-                else
-                {
-                    System.Windows.Forms.MessageBox.Show(CUATMainForm.stringTableRes.GetString("COST_DOWNLOAD_FAILED") + ex.Message.ToString(), "Usage Analysis Tool");
-                }
-                // On failure the grid is left unchanged. Clearing the flag lets the next timer
-                // tick hide the progress bar.
-                downloadCostStatus = false;
-                this.Cursor = System.Windows.Forms.Cursors.Default;
+                ShowCostDownloadFailed(ex);
                 return;
             }
 
@@ -883,18 +870,7 @@ namespace Obrefen.UAT.Client
 			catch (Exception ex)
 			{
 				ConsumableCapacityCollection.Clear();
-				if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
-				{
-					System.Windows.Forms.MessageBox.Show(CUATMainForm.stringTableRes.GetString("COST_DOWNLOAD_FAILED") + ex.Message.ToString(), "Usage Analysis Tool",
-						System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.None, System.Windows.Forms.MessageBoxDefaultButton.Button1,
-						System.Windows.Forms.MessageBoxOptions.RightAlign | System.Windows.Forms.MessageBoxOptions.RtlReading);
-				}
-				else
-				{
-					System.Windows.Forms.MessageBox.Show(CUATMainForm.stringTableRes.GetString("COST_DOWNLOAD_FAILED") + ex.Message.ToString(), "Usage Analysis Tool");
-				}
-				downloadCostStatus = false;
-				this.Cursor = System.Windows.Forms.Cursors.Default;
+				ShowCostDownloadFailed(ex);
 				return;
 			}
 
@@ -903,6 +879,27 @@ namespace Obrefen.UAT.Client
 			SuppliesCostdataGrid.DataSource = costFinal;
 			SuppliesCostdataGrid.Tag = costFinal;
 			downloadCostStatus = false; 
+			this.Cursor = System.Windows.Forms.Cursors.Default;
+		}
+
+		/// <summary>
+		/// Tells that the cost file could not be downloaded or read, and ends the download.
+		/// </summary>
+		private void ShowCostDownloadFailed(Exception ex)
+		{
+			if (CUATMainForm.currentUserCulture.LCID == CUATMainForm.LOCALE_ID_HEBREW)
+			{
+				System.Windows.Forms.MessageBox.Show(CUATMainForm.stringTableRes.GetString("COST_DOWNLOAD_FAILED") + ex.Message.ToString(), "Usage Analysis Tool",
+					System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.None, System.Windows.Forms.MessageBoxDefaultButton.Button1,
+					System.Windows.Forms.MessageBoxOptions.RightAlign | System.Windows.Forms.MessageBoxOptions.RtlReading);
+			}
+			else
+			{
+				System.Windows.Forms.MessageBox.Show(CUATMainForm.stringTableRes.GetString("COST_DOWNLOAD_FAILED") + ex.Message.ToString(), "Usage Analysis Tool");
+			}
+			// On failure the grid is left unchanged. Clearing the flag lets the next timer
+			// tick hide the progress bar.
+			downloadCostStatus = false;
 			this.Cursor = System.Windows.Forms.Cursors.Default;
 		}
 
