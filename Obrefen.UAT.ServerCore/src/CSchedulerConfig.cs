@@ -7,13 +7,13 @@ namespace Obrefen.UAT.ServerCore
 	/// Works out the next occurrence of each kind of schedule, and writes back those the
 	/// scheduler ran. A schedule with no day (or no time) set gets DateTime.MinValue, which the
 	/// scheduler skips.
-	/// Discovery: the next set weekday at time.hour:minute, hour 24 meaning 00:00 (stored
-	/// schedules may hold it for "12 midnight"). Download: on set weekdays, every repeatHours hours from 00:00 when
-	/// repeatHours is above 0, else at each of the times whose hour is below 24 (24:24 marks an
-	/// unused slot). Report (at 00:00, the client sends no time): weekly on the set weekday,
-	/// fortnightly on the set weekday every 14 days, monthly on monthDay and quarterly on
-	/// quarterDay every 3 months (the last day of a shorter month); when more than one period
-	/// is set the scheduler's order applies, quarterly before monthly before fortnightly.
+	/// Discovery: the next set weekday at time.hour:minute, hour 24 meaning 00:00 (stored schedules
+	/// may hold it for "12 midnight"). Download: on set weekdays, every repeatHours hours from
+	/// 00:00 when repeatHours is above 0, else at each of the times whose hour is below 24 (24:24
+	/// marks an unused slot). Report (at 00:00, the client sends no time): weekly on the set
+	/// weekday, fortnightly on the set weekday every 14 days, monthly on monthDay and quarterly on
+	/// quarterDay every 3 months (the last day of a shorter month); when more than one period is
+	/// set the scheduler's order applies, quarterly before monthly before fortnightly.
 	/// </summary>
 	public class CSchedulerConfig
 	{
