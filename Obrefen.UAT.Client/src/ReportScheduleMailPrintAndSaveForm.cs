@@ -409,7 +409,7 @@ namespace Obrefen.UAT.Client
 		{
 			this.fileNameLabel.Enabled = flag;
 			this.fileNameComboBox.Enabled = flag;
-			this.overwriteFileCheckBox.Enabled = !flag;
+			this.overwriteFileCheckBox.Enabled = flag;
 			this.fileTypeLabel.Enabled = flag;
 			this.fileTypeComboBox.Enabled = flag;
 		}
@@ -434,9 +434,8 @@ namespace Obrefen.UAT.Client
 		/// </summary>
         private void FillSavedFileNamesComboListControl()
 		{            
-			// The list is rebuilt only when the schedule already carries a file name. With no file
-			// name, the saved names are not loaded into the combo box.
-			if (CReportScheduleController.reportSchedule.fileName != null && CReportScheduleController.reportSchedule.fileName.Length > 0)
+			// The saved names are listed whether or not the schedule already carries a file name.
+			if (CReportScheduleController.savedFileNames != null)
 			{
 				fileNameComboBox.Items.Clear();
 				// Saved names are shown without their last extension. For example, "Q1.pdf" is
@@ -569,7 +568,7 @@ namespace Obrefen.UAT.Client
 			}
 			else
 			{
-				if (CReportScheduleController.isSaveSelected == false)
+				if (CReportScheduleController.isMailSelected == false)
 				{
 					nextButton.Enabled = true;
 				}

@@ -613,9 +613,9 @@ namespace Obrefen.UAT.Client
 
 					int	printerGroupCount = 0;
 					int	printerCount = 0;
-					if(CReportsController.reportData.groups != null && CReportsController.reportData.groups.Count > 0)
+					if(groupCollection.Count > 0)
 					{
-						foreach(CReportGroupData group in CReportsController.reportData.groups)
+						foreach(CReportGroupData group in groupCollection)
 						{
 							if(group.m_bIsPrinterGroup == true)
 							{
@@ -632,9 +632,9 @@ namespace Obrefen.UAT.Client
 					{	// leaf node
 						if(CReportsController.reportTemplateData != null && CReportsController.reportTemplateData.m_axis!=null && CReportsController.reportTemplateData.m_axis.m_Yaxis!= null)
 						{
-							// printerGroupCount and printerCount come from the saved
-							// reportData.groups, not from the list box. The +1 stands for the
-							// group being added.
+							// printerGroupCount and printerCount come from the list box's groups,
+							// which are the saved reportData.groups once any were saved. The +1
+							// stands for the group being added.
 							maxItemCount = CReportsController.reportTemplateData.m_axis.m_Yaxis.Length * (printerGroupCount+1);
 
 							if(printerCount > 0){ maxItemCount *= printerCount; }
@@ -653,11 +653,12 @@ namespace Obrefen.UAT.Client
 					{
 						if(CReportsController.reportTemplateData != null && CReportsController.reportTemplateData.m_axis!=null && CReportsController.reportTemplateData.m_axis.m_Yaxis!= null)
 						{
-							// Groups already in the list are subtracted by matching display text,
-							// because adding them again is skipped. Factors of zero are left out
-							// of the product rather than turning it into zero. For example, 8 Y
-							// entries × 2 printers × 3 new groups = 48 passes.
-							printerGroupCount = printersTreeView.SelectedNode.Nodes.Count;
+							// The root's groups are added to those already in the list, less the
+							// ones listed already, matched by display text, because adding them
+							// again is skipped. Factors of zero are left out of the product rather
+							// than turning it into zero. For example, 8 Y entries × 2 printers ×
+							// (1 listed + 2 new groups) = 48 passes.
+							printerGroupCount += printersTreeView.SelectedNode.Nodes.Count;
 
 							foreach(TreeNode node in printersTreeView.SelectedNode.Nodes)
 							{

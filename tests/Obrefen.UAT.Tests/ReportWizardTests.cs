@@ -41,10 +41,20 @@ namespace Obrefen.UAT.Tests
 			Assert.Equal(0, new CReportGenerator().SaveReport(report.Serialize(null)));
 		}
 
+		/// <summary>
+		/// A printer report by groups offers the printers' model group; with the TCO template's 3 chart values, the
+		/// list takes 18 groups (3 × 18 = 54 of the 56 rows a report may ask for), whether they are added one by
+		/// one or with their root.
+		/// </summary>
 		[Fact]
 		public void GroupReportOffersTheModelGroupsOfThePrinters()
 		{
-			using (ClientWindow window = new ClientWindow(ClientTests.ImportLobbyPrinter))
+			using (ClientWindow window = new ClientWindow(delegate
+			{
+				ClientTests.ImportLobbyPrinter();
+				for (int group = 1; group <= 18; group++)
+					Assert.Equal(0, new CPrinterGroupManager().AddPrinterGroup("G" + group.ToString("00")));
+			}))
 			{
 				window.Do(m =>
 				{
@@ -66,8 +76,40 @@ namespace Obrefen.UAT.Tests
 					ClientWindow.Field<Button>(page, "addButton").PerformClick();
 				});
 				Assert.Equal(new object[] { "Model 1000 Series" }, window.Do(m => list.Items.Cast<object>().ToArray()));
+
+				Button add = window.Do(m => ClientWindow.Field<Button>(page, "addButton"));
+				TreeNode custom = window.Do(m => tree.Nodes[1]);
+				window.Do(m => Assert.Equal(enErrorCodes.NONE, ((CReportsController)page.Controller).GetTemplate("TCO_TEMPLATE", true)));
+				// The custom root's 18 groups besides the model group: 19 are refused, with a message.
+				window.Main.BeginInvoke(new MethodInvoker(() => { tree.SelectedNode = custom; add.PerformClick(); }));
+				Assert.True(window.WaitFor(AnswerMessage, 30));
+				Assert.Equal(1, window.Do(m => list.Items.Count));
+				// One by one: the 17th is the last taken.
+				window.Do(m =>
+				{
+					for (int group = 0; group < 17; group++)
+					{
+						tree.SelectedNode = custom.Nodes[group];
+						add.PerformClick();
+					}
+				});
+				Assert.Equal(18, window.Do(m => list.Items.Count));
+				window.Main.BeginInvoke(new MethodInvoker(() => { tree.SelectedNode = custom.Nodes[17]; add.PerformClick(); }));
+				Assert.True(window.WaitFor(AnswerMessage, 30));
+				Assert.Equal(18, window.Do(m => list.Items.Count));
 				window.Do(m => { ClientWindow.Field<Button>(page, "cancelButton").PerformClick(); });
 			}
+		}
+
+		/// <summary>
+		/// Answers OK to the program's message box ("Usage Analysis Tool") when one is open beside the wizard.
+		/// </summary>
+		private static bool AnswerMessage(CUATMainForm m)
+		{
+			Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Visible && form.Text == "Usage Analysis Tool");
+			if (box != null)
+				box.DialogResult = DialogResult.OK;
+			return box != null;
 		}
 
 		[Fact]
@@ -109,6 +151,10 @@ namespace Obrefen.UAT.Tests
 				Assert.Equal(0, new CReportSchedule().SaveReportSchedule(ReportSchedule.SerializeReportSchedule(schedule)));
 			}))
 			{
+				// A report saved before, in the server's report folder.
+				string saved = Path.Combine(Environment.CurrentDirectory, CReportSchedule.REPORT_FOLDER, "Q1.csv");
+				Directory.CreateDirectory(Path.GetDirectoryName(saved));
+				File.WriteAllText(saved, "");
 				window.Do(m =>
 				{
 					UIPManager.StartTask("EditReportScheduleWizard");
@@ -117,12 +163,37 @@ namespace Obrefen.UAT.Tests
 					ReportScheduleOptionsForm options = View<ReportScheduleOptionsForm>();
 					ClientWindow.Field<RadioButton>(options, "fortnightlyRadioButton").Checked = true;
 					ClientWindow.Field<ComboBox>(options, "onDayComboBox").SelectedIndex = 5;
+					// Mailed as well: the page's saving controls, the overwrite box with them, are off.
+					ClientWindow.Field<CheckBox>(options, "mailCheckBox").Checked = true;
 					ClientWindow.Field<Button>(options, "nextButton").PerformClick();
+					ReportScheduleMailPrintAndSaveForm page = View<ReportScheduleMailPrintAndSaveForm>();
+					Assert.False(ClientWindow.Field<CheckBox>(page, "overwriteFileCheckBox").Enabled);
+					ClientWindow.Field<Button>(page, "backButton").PerformClick();
+					// Saved instead, under the name of a report saved before: the saved names are offered, and the
+					// overwrite box alone (no mail addresses) lets the page go on.
+					options = View<ReportScheduleOptionsForm>();
+					ClientWindow.Field<CheckBox>(options, "mailCheckBox").Checked = false;
+					ClientWindow.Field<CheckBox>(options, "saveCheckBox").Checked = true;
+					ClientWindow.Field<Button>(options, "nextButton").PerformClick();
+					page = View<ReportScheduleMailPrintAndSaveForm>();
+					ComboBox fileName = ClientWindow.Field<ComboBox>(page, "fileNameComboBox");
+					Assert.Equal(new object[] { "Q1" }, fileName.Items.Cast<object>().ToArray());
+					// Picking a saved name checks the overwrite box; unchecked, the page waits for it.
+					fileName.Text = "Q1";
+					CheckBox overwrite = ClientWindow.Field<CheckBox>(page, "overwriteFileCheckBox");
+					Button next = ClientWindow.Field<Button>(page, "nextButton");
+					overwrite.Checked = false;
+					Assert.False(next.Enabled);
+					overwrite.Checked = true;
+					Assert.True(next.Enabled);
+					next.PerformClick();
 					ClientWindow.Field<Button>(View<ReportScheduleSummaryForm>(), "finishButton").PerformClick();
 				});
+				File.Delete(saved);
 				string[] names = CScheduleConfigFile.GetReportScheduleNames();
 				Assert.Single(names);
 				Assert.Contains("Friday", names[0]);
+				Assert.StartsWith("Q1.", CScheduleConfigFile.GetReportSchedule(names[0]).fileName);
 			}
 		}
 
