@@ -870,9 +870,8 @@ namespace Obrefen.UAT.Client
 
         #region OnSuppliesCost Dialog
         /// <summary>
-        /// The model list is filled from the server's supported models. An empty SelPrinterModel
-        /// selects the first model, which needs at least one. A model not in the list gives index
-        /// -1 and throws.
+        /// The model list is filled from the server's supported models. An empty SelPrinterModel,
+        /// or a model not in the list, selects the first model, which needs at least one.
         /// </summary>
         public void OnSuppliesCost(object sender, EventArgs e, string SelPrinterModel)
         {
@@ -900,7 +899,7 @@ namespace Obrefen.UAT.Client
                 {
                     CC.PrinterModelscomboBox.Items.Add(modelName);
                 }
-                if (SelPrinterModel == "")
+                if (SelPrinterModel == "" || CC.PrinterModelscomboBox.Items.IndexOf(SelPrinterModel) == -1)
                 {
                     CC.PrinterModelscomboBox.Text = CC.PrinterModelscomboBox.Items[0].ToString();
                 }
@@ -3210,7 +3209,7 @@ namespace Obrefen.UAT.Client
         /// <summary>
         /// bExportType true exports the records held in the grid's Tag. False fetches every
         /// default-group record for the "Printer Default Views" view from the server. Returns -1
-        /// only when the save dialog is cancelled.
+        /// when the save dialog is cancelled, and the status of a failed fetch.
         /// </summary>
         public int OnExportUsageData(object sender, EventArgs e, DataGrid UsageDataGrid, bool bExportType)
         {
@@ -3237,9 +3236,22 @@ namespace Obrefen.UAT.Client
             {
 
                 saveFileDialog.Title = CUATMainForm.stringTableRes.GetString("EXPORT_ENTRE_DATA");
-                // A failed whole-database fetch leaves the XML null. Its exceptions are not caught
-                // here.
-                remSvrObj.GetPrinterGroupUsageData("", "Printer Default Views", false, "defaultgroup", out printerUsageDataXml, out printerUsageSummaryXml);
+                // A failed whole-database fetch, or a server that does not answer, is shown and
+                // ends the export before the save dialog.
+                int iStatus;
+                try
+                {
+                    iStatus = remSvrObj.GetPrinterGroupUsageData("", "Printer Default Views", false, "defaultgroup", out printerUsageDataXml, out printerUsageSummaryXml);
+                }
+                catch
+                {
+                    iStatus = (int)ERRORCODES.UAT_CONNECTION_FAILED;
+                }
+                if (iStatus != Convert.ToInt32(ERRORCODES.ERR_NO_ERROR))
+                {
+                    DisplayError(iStatus);
+                    return iStatus;
+                }
                 usageRecords = CUsageRecordCollection.DeSerialize(printerUsageDataXml, false);
             }
             // A null record collection, meaning nothing has been loaded, shows an empty-table

@@ -683,6 +683,8 @@ namespace Obrefen.UAT.Client
 				this.listBoxHideColumns.Items.Clear();
 				this.listBoxShowColumns.Items.Clear();
 				this.listBoxSortOrder.Items.Clear();
+				// The sort list is filled in priority order, not column order.
+				System.Collections.SortedList sortColumns = new System.Collections.SortedList();
 
 				for(int i =0; i < UILayout.m_columns.Length; i++)
 				{
@@ -697,7 +699,7 @@ namespace Obrefen.UAT.Client
 							//Add to Sort Order List as well
 							if(UILayout.m_columns[i].m_sortPriority != 0)
 							{
-								this.listBoxSortOrder.Items.Add(colName);
+								sortColumns.Add(UILayout.m_columns[i].m_sortPriority, colName);
 							}
 						}
 						else//Hide the Column
@@ -706,6 +708,10 @@ namespace Obrefen.UAT.Client
 						}
 					}
 
+				}
+				foreach(string sortColumn in sortColumns.GetValueList())
+				{
+					this.listBoxSortOrder.Items.Add(sortColumn);
 				}
 
 				// Start is set first so its ValueChanged handler raises the end picker's MinDate

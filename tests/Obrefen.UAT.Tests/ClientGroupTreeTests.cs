@@ -118,7 +118,7 @@ namespace Obrefen.UAT.Tests
 		/// <summary>
 		/// Answers OK to a message box (a form of its own on the window's thread) when one is open.
 		/// </summary>
-		private static bool AnswerBox(CUATMainForm m)
+		internal static bool AnswerBox(CUATMainForm m)
 		{
 			foreach (Form form in Application.OpenForms)
 			{

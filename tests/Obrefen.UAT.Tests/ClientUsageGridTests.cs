@@ -2,8 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using Obrefen.UAT.BusinessObjects;
 using Obrefen.UAT.Client;
+using Obrefen.UAT.RemotingServer;
+using Obrefen.UAT.ServerCore;
 using Xunit;
 
 namespace Obrefen.UAT.Tests
@@ -67,6 +72,87 @@ namespace Obrefen.UAT.Tests
 					return string.Join(";", shown.ToArray());
 				});
 				Assert.Equal("Annex printer;Annex printer;Annex printer;Lobby printer;Lobby printer;Lobby printer", names);
+			}
+		}
+
+		/// <summary>
+		/// View › Edit View of a saved view whose sort priorities run against its column order (start time first,
+		/// user name second): the sort list shows them by priority, and Save stores them so.
+		/// </summary>
+		[Fact]
+		public void EditView_SortListFollowsThePriorities_AndSaveKeepsThem()
+		{
+			using (ClientWindow window = new ClientWindow(() =>
+			{
+				ClientTests.ImportLobbyPrinter();
+				string layout;
+				Assert.Equal(0, new CUILayoutManager().GetLayout(null, "Printer Default Views", out layout));
+				CUILayout view = CUILayout.DeSerialize(layout, false);
+				view.m_viewName = "Sorted";
+				view.m_isDefault = 0;
+				foreach (CColumn column in view.m_columns)
+				{
+					column.m_show = 1;
+					column.m_sortPriority = (byte)(column.m_name == "JAT_START_TIME" ? 1 : column.m_name == "USER_NAME" ? 2 : 0);
+				}
+				Assert.Equal(0, new CUILayoutManager().SaveLayout(null, "Sorted", view.Serialize(null)));
+			}))
+			{
+				window.Main.BeginInvoke(new MethodInvoker(ClientWindow.Field<MenuItem>(window.Main, "menuItem_View_Edit").PerformClick));
+				// Its Load has filled the lists from the current view.
+				Assert.True(window.WaitFor(m => Application.OpenForms.OfType<CustomViewForm>().Any(dialog => ClientWindow.Field<ListBox>(dialog, "listBoxShowColumns").Items.Count > 0), 30));
+				string[] sortList = window.Do(m =>
+				{
+					CustomViewForm dialog = Application.OpenForms.OfType<CustomViewForm>().First();
+					ClientWindow.Field<ComboBox>(dialog, "comboBoxViewNames").SelectedItem = "Sorted";
+					string[] shown = ClientWindow.Field<ListBox>(dialog, "listBoxSortOrder").Items.Cast<object>().Select(item => item.ToString()).ToArray();
+					ClientWindow.Field<Button>(dialog, "button_Save").PerformClick();
+					return shown;
+				});
+				Assert.Equal(new string[] { CUATMainForm.stringTableRes.GetString("JAT_START_TIME"), CUATMainForm.stringTableRes.GetString("USER_NAME") }, sortList);
+				string stored;
+				Assert.Equal(0, new CUILayoutManager().GetLayout(null, "Sorted", out stored));
+				CColumn[] columns = CUILayout.DeSerialize(stored, false).m_columns;
+				Assert.Equal(1, columns.First(column => column.m_name == "JAT_START_TIME").m_sortPriority);
+				Assert.Equal(2, columns.First(column => column.m_name == "USER_NAME").m_sortPriority);
+			}
+		}
+
+		/// <summary>
+		/// File › Export › Entire Usage Data while the server does not answer: the client says so in a message,
+		/// and the menu's handler ends without an exception.
+		/// </summary>
+		[Fact]
+		public void ExportEntireData_ServerUnreachable_IsShown()
+		{
+			using (ClientWindow window = new ClientWindow(ClientTests.ImportLobbyPrinter))
+			{
+				CUATClientController controller = CUATClientController.GetInstance();
+				FieldInfo server = typeof(CUATClientController).GetField("remSvrObj", BindingFlags.Instance | BindingFlags.NonPublic);
+				object reachable = server.GetValue(controller);
+				// Nothing listens on port 1 of this machine.
+				server.SetValue(controller, Activator.GetObject(typeof(IUATRemotingServer), "http://localhost:1/UATRemotingServer.rem"));
+				Exception thrown = null;
+				try
+				{
+					window.Main.BeginInvoke(new MethodInvoker(() =>
+					{
+						try
+						{
+							ClientWindow.Field<MenuItem>(window.Main, "menuItem_File_Entire_Usate_Data").PerformClick();
+						}
+						catch (Exception e)
+						{
+							thrown = e;
+						}
+					}));
+					Assert.True(window.WaitFor(ClientGroupTreeTests.AnswerBox, 30));
+				}
+				finally
+				{
+					server.SetValue(controller, reachable);
+				}
+				Assert.Null(thrown);
 			}
 		}
 	}
