@@ -507,6 +507,7 @@ namespace Obrefen.UAT.Client
 		/// </summary>
 		public void Download_Usage_Data_Now()
 		{
+			bool mutexTaken = false;
 			try
 			{
 				lock(this)
@@ -516,7 +517,7 @@ namespace Obrefen.UAT.Client
 				Controller.IsCancelClicked(false);
 				
 			// The Selected node will be the one from which we dl the usage
-				threadQMutex.WaitOne();
+				mutexTaken = threadQMutex.WaitOne();
 				
 				DownloadMenuItemDisableInvoker = new GeneralDelegate(DownloadMenuItemDisable);
 				toolBarMain.Invoke(DownloadMenuItemDisableInvoker);
@@ -713,12 +714,15 @@ namespace Obrefen.UAT.Client
 					DownloadMenuItemEnableInvoker = new GeneralDelegate(DownloadMenuItemEnable);
 					toolBarMain.Invoke(DownloadMenuItemEnableInvoker);
 				}
-				// This release is skipped if an exception is thrown. The catch below only stops
-				// the status timer.
+				// An exception skips this release; the catch below releases the mutex then.
 				threadQMutex.ReleaseMutex();
 			}
 			catch{
 				//This is to catch thread exceptions that doesnot use the try catch and handler in this thread.
+				if(mutexTaken)
+				{
+					threadQMutex.ReleaseMutex();
+				}
 				if(statusTimer!=null)
 				{
 					if(statusTimer.Enabled == true)
