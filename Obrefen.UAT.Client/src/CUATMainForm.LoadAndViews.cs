@@ -54,7 +54,8 @@ namespace Obrefen.UAT.Client
             System.Threading.Thread splashThread;
             // The splash runs its own modal loop on a separate thread so it stays painted while
             // this thread loads. Every exit below must set HideSplash and then Join this thread,
-            // or the splash outlives the form.
+            // or the splash outlives the form. It is made before its thread starts, so every exit finds it.
+            Splash = new SplashScreen();
             System.Threading.ThreadStart objTS = new System.Threading.ThreadStart(this.SplashWindow);
             splashThread = new System.Threading.Thread(objTS);
             splashThread.Start();
@@ -145,7 +146,6 @@ namespace Obrefen.UAT.Client
 
 		private void SplashWindow()
         {            
-            Splash = new SplashScreen();
             Splash.ShowDialog();            
         }
 
